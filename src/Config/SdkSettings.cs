@@ -1,3 +1,4 @@
+using App.Text;
 namespace Config
 {
 /// <summary>

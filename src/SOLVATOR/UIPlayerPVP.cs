@@ -1,4 +1,4 @@
-using D;
+using SOLVATOR.D;
 using UnityEngine;
 
 namespace SOLVATOR

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using D;
+using SOLVATOR.D;
 using GameNet.Protocol;
 using SOLVATOR;
 using UnityEngine;

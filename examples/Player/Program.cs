@@ -1,0 +1,306 @@
+// Example host: it does the engine host's part for the game and no more. It creates the Main
+// object, runs frames, and reads commands, one a line, from a file or standard input:
+//   show UITownStore 0 0 true          opens a screen as the game does (IBaseUI<T>.simpleShow)
+//   call UITownStore onChooseVipItem   runs a method of a screen or of an object made with new,
+//                                      or a static method of a type
+//   set UISelectRole.m_inputName Bob   sets a member; an input or toggle gets its value set
+//   new hero SOLVATOR.Unit             makes an object (a component gets an object of its own)
+//   wait 2                             runs frames for 2 seconds of game time
+//   dump                               prints every shown screen
+// Values: numbers, true/false, null, "quoted strings", Enum.Value, (x,y,z) for a Vector3, and
+// $name for an object made with new. One frame runs after each command.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using SOLVATOR;
+using UnityEngine;
+
+public static class Program
+{
+    private static readonly Dictionary<string, object> s_objects = new Dictionary<string, object>();
+    private static bool s_quit;
+
+    public static int Main(string[] args)
+    {
+        Console.OutputEncoding = Encoding.UTF8;
+        TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+        Application.quitting += () => s_quit = true;
+        new GameObject("Main").AddComponent<SOLVATOR.Main>();
+        EngineLoop.RunFrame();
+        string line;
+        while (!s_quit && (line = input.ReadLine()) != null)
+        {
+            List<string> words = Split(line);
+            if (words.Count == 0)
+            {
+                continue;
+            }
+            try
+            {
+                Run(words);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e).Message);
+            }
+            EngineLoop.RunFrame();
+        }
+        return 0;
+    }
+
+    private static void Run(List<string> words)
+    {
+        string[] args = words.Skip(words[0] == "new" || words[0] == "call" ? 3 : 2).ToArray();
+        switch (words[0])
+        {
+            case "show":
+                Type screen = FindType(words[1]);
+                MethodInfo show = screen.GetMethod("simpleShow", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
+                show.Invoke(null, Convert(args.Concat(new[] { "null", "null", "null" }).Take(3).ToArray(), show.GetParameters()));
+                break;
+            case "call":
+                // A method of an object made with new or of a screen, or a static method of a type.
+                bool isObject = s_objects.ContainsKey(words[1].TrimStart('$'));
+                Type owner = isObject ? s_objects[words[1].TrimStart('$')].GetType() : FindType(words[1]);
+                MethodInfo method = owner.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
+                    .First(m => m.Name == words[2] && m.GetParameters().Length == args.Length);
+                method.Invoke(method.IsStatic ? null : Target(words[1]), Convert(args, method.GetParameters()));
+                break;
+            case "set":
+                string[] path = words[1].Split('.');
+                object member = Target(path[0]);
+                for (int i = 1; i < path.Length - 1; i++)
+                {
+                    member = Get(member, path[i]);
+                }
+                Set(member, path[path.Length - 1], args[0]);
+                break;
+            case "new":
+                Type type = FindType(words[2]);
+                if (typeof(Component).IsAssignableFrom(type))
+                {
+                    GameObject go = new GameObject(words[1]);
+                    s_objects[words[1]] = type == typeof(Transform) ? go.transform : go.AddComponent(type);
+                }
+                else
+                {
+                    ConstructorInfo ctor = type.GetConstructors().First(c => c.GetParameters().Length == args.Length);
+                    s_objects[words[1]] = ctor.Invoke(Convert(args, ctor.GetParameters()));
+                }
+                break;
+            case "wait":
+                EngineLoop.Run(float.Parse(words[1]));
+                break;
+            case "dump":
+                Dump();
+                break;
+            default:
+                throw new ArgumentException("unknown command " + words[0]);
+        }
+    }
+
+    /// <summary>An object made with new, or the instance of a screen.</summary>
+    private static object Target(string name)
+    {
+        if (s_objects.TryGetValue(name.TrimStart('$'), out object obj))
+        {
+            return obj;
+        }
+        return FindType(name).GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).GetValue(null);
+    }
+
+    private static MemberInfo Member(object owner, string name)
+    {
+        return owner.GetType().GetMember(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
+            .First(m => m is FieldInfo || m is PropertyInfo);
+    }
+
+    private static object Get(object owner, string name)
+    {
+        MemberInfo member = Member(owner, name);
+        return member is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)member).GetValue(owner);
+    }
+
+    private static void Set(object owner, string name, string word)
+    {
+        object current = Get(owner, name);
+        if (current is UIInput || current is UIToggle)
+        {
+            // Typing into an input or tapping a toggle sets its value.
+            Set(current, "value", word);
+            return;
+        }
+        MemberInfo member = Member(owner, name);
+        if (member is FieldInfo f)
+        {
+            f.SetValue(owner, Convert(Value(word), f.FieldType));
+        }
+        else
+        {
+            PropertyInfo p = (PropertyInfo)member;
+            p.SetValue(owner, Convert(Value(word), p.PropertyType));
+        }
+    }
+
+    private static object[] Convert(string[] words, ParameterInfo[] parameters)
+    {
+        return words.Select((w, i) => Convert(Value(w), parameters[i].ParameterType)).ToArray();
+    }
+
+    private static object Convert(object value, Type type)
+    {
+        if (value == null || type.IsInstanceOfType(value))
+        {
+            return value;
+        }
+        return type.IsEnum ? Enum.ToObject(type, value) : System.Convert.ChangeType(value, type);
+    }
+
+    private static object Value(string word)
+    {
+        if (word == "null")
+        {
+            return null;
+        }
+        if (word == "true" || word == "false")
+        {
+            return word == "true";
+        }
+        if (word.StartsWith("\""))
+        {
+            return word.Substring(1, word.Length - 2);
+        }
+        if (word.StartsWith("("))
+        {
+            float[] xyz = word.Trim('(', ')').Split(',').Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            return new Vector3(xyz[0], xyz[1], xyz[2]);
+        }
+        if (word.StartsWith("$"))
+        {
+            return s_objects[word.Substring(1)];
+        }
+        if (int.TryParse(word, out int i))
+        {
+            return i;
+        }
+        if (float.TryParse(word, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f))
+        {
+            return f;
+        }
+        int dot = word.LastIndexOf('.');
+        if (dot > 0)
+        {
+            Type enumType = AllTypes().FirstOrDefault(t => t.IsEnum && IsNamed(t, word.Substring(0, dot)));
+            if (enumType != null)
+            {
+                return Enum.Parse(enumType, word.Substring(dot + 1));
+            }
+        }
+        return word;
+    }
+
+    private static IEnumerable<Type> AllTypes()
+    {
+        return new[] { typeof(SOLVATOR.Main), typeof(GameObject), typeof(UIWidget) }.SelectMany(t => t.Assembly.GetTypes());
+    }
+
+    private static bool IsNamed(Type type, string name)
+    {
+        string full = type.FullName.Replace('+', '.');
+        return full == name || full.EndsWith("." + name);
+    }
+
+    private static Type FindType(string name)
+    {
+        return AllTypes().FirstOrDefault(t => !t.IsGenericTypeDefinition && IsNamed(t, name)) ?? throw new ArgumentException("no type " + name);
+    }
+
+    /// <summary>
+    /// Every shown screen: its active objects with their labels, sprites, sliders, toggles and
+    /// buttons; then where each object made with new stands.
+    /// </summary>
+    private static void Dump()
+    {
+        foreach (GameObject go in EngineLoop.Objects.ToArray())
+        {
+            MonoBehaviour screen = go.transform.parent == null && go.activeSelf ? go.GetComponent<MonoBehaviour>() : null;
+            if (screen != null && IsScreen(screen.GetType()))
+            {
+                Console.WriteLine("== {0} (alpha {1})", screen.GetType().Name, go.GetComponent<UIWidget>().alpha);
+                Dump(go.transform, 1);
+            }
+        }
+        foreach (KeyValuePair<string, object> pair in s_objects)
+        {
+            if (pair.Value is Component c && c != null)
+            {
+                Console.WriteLine("${0} at {1}", pair.Key, c.transform.position);
+            }
+        }
+    }
+
+    private static bool IsScreen(Type type)
+    {
+        for (; type != null; type = type.BaseType)
+        {
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IBaseUI<>))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    private static void Dump(Transform parent, int depth)
+    {
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            Transform child = parent.GetChild(i);
+            if (!child.gameObject.activeSelf)
+            {
+                continue;
+            }
+            StringBuilder text = new StringBuilder(new string(' ', depth * 2) + child.name);
+            UILabel label = child.GetComponent<UILabel>();
+            UISprite sprite = child.GetComponent<UISprite>();
+            UISlider slider = child.GetComponent<UISlider>();
+            UIToggle toggle = child.GetComponent<UIToggle>();
+            UIButton button = child.GetComponent<UIButton>();
+            if (label != null) text.AppendFormat(" label \"{0}\"", label.text);
+            if (sprite != null) text.AppendFormat(" sprite \"{0}\"", sprite.spriteName);
+            if (slider != null) text.AppendFormat(" slider {0:0.00}", slider.value);
+            if (toggle != null) text.Append(toggle.value ? " toggle on" : " toggle off");
+            if (button != null) text.Append(button.isEnabled ? " button" : " button disabled");
+            Console.WriteLine(text);
+            Dump(child, depth + 1);
+        }
+    }
+
+    private static List<string> Split(string line)
+    {
+        List<string> words = new List<string>();
+        StringBuilder word = null;
+        bool quoted = false;
+        foreach (char c in line)
+        {
+            if (!quoted && c == '#')
+            {
+                break;
+            }
+            if (!quoted && char.IsWhiteSpace(c))
+            {
+                if (word != null) words.Add(word.ToString());
+                word = null;
+                continue;
+            }
+            word = word ?? new StringBuilder();
+            word.Append(c);
+            quoted ^= c == '"';
+        }
+        if (word != null) words.Add(word.ToString());
+        return words;
+    }
+}

@@ -1,0 +1,118 @@
+// Stand-in for the Unity engine's runtime services (Time, Application, Debug, Screen, Camera,
+// Collider, yield instructions, attributes): plain versions with no device behind them.
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>Game time, advanced by EngineLoop.RunFrame.</summary>
+    public static class Time
+    {
+        public static float time { get; internal set; }
+        public static float deltaTime { get; internal set; }
+        public static float realtimeSinceStartup { get; internal set; }
+    }
+
+    public static class Application
+    {
+        /// <summary>False unless the host says it runs in the editor.</summary>
+        public static bool isEditor { get; set; }
+
+        /// <summary>Raised when the game asks to quit.</summary>
+        public static event Action quitting;
+
+        public static void Quit()
+        {
+            Debug.Log("Application.Quit");
+            quitting?.Invoke();
+        }
+
+        public static void OpenURL(string url)
+        {
+            Debug.Log("Application.OpenURL " + url);
+        }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) => Console.WriteLine(message);
+        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
+        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
+        public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
+    }
+
+    public static class Screen
+    {
+        public static int width { get; private set; } = 960;
+        public static int height { get; private set; } = 640;
+
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
+    }
+
+    /// <summary>
+    /// An orthographic camera looking down +z with no rotation: WorldToScreenPoint is the plain
+    /// orthographic projection onto the camera's pixel rect.
+    /// </summary>
+    public class Camera : Behaviour
+    {
+        public Rect rect = new Rect(0f, 0f, 1f, 1f);
+        public float orthographicSize = 1f;
+
+        /// <summary>The first enabled, active camera tagged "MainCamera".</summary>
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject go in EngineLoop.s_objects)
+                {
+                    Camera cam = go.GetComponent<Camera>();
+                    if (cam != null && cam.enabled && go.activeInHierarchy && go.tag == "MainCamera")
+                    {
+                        return cam;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            float pixelHeight = rect.height * Screen.height;
+            float pixelsPerUnit = pixelHeight / (2f * orthographicSize);
+            Vector3 d = position - transform.position;
+            return new Vector3(rect.x * Screen.width + rect.width * Screen.width / 2f + d.x * pixelsPerUnit,
+                rect.y * Screen.height + pixelHeight / 2f + d.y * pixelsPerUnit, d.z);
+        }
+    }
+
+    public class Collider : Component { }
+
+    public class WaitForSeconds
+    {
+        internal readonly float m_Seconds;
+
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+
+    public sealed class WaitForEndOfFrame { }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0;
+
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName) { }
+    }
+}
