@@ -32,11 +32,13 @@ namespace UnityEngine
 
         public override int GetHashCode() => base.GetHashCode();
 
-        public override string ToString() => name;
-
         /// <summary>Instantiates a prefab that Resources.Load returned.</summary>
         public static Object Instantiate(Object original)
         {
+            if (original == null)
+            {
+                throw new ArgumentException("The Object you want to instantiate is null.");
+            }
             if (original is GameObject prefab && prefab.m_viewSpec != null)
             {
                 return Resources.Build(prefab);
