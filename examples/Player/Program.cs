@@ -63,8 +63,7 @@ public static class Program
                 break;
             case "call":
                 // A method of an object made with new or of a screen, or a static method of a type.
-                bool isObject = s_objects.ContainsKey(words[1].TrimStart('$'));
-                Type owner = isObject ? s_objects[words[1].TrimStart('$')].GetType() : FindType(words[1]);
+                Type owner = s_objects.TryGetValue(words[1].TrimStart('$'), out object made) ? made.GetType() : FindType(words[1]);
                 MethodInfo method = owner.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
                     .First(m => m.Name == words[2] && m.GetParameters().Length == args.Length);
                 method.Invoke(method.IsStatic ? null : Target(words[1]), Convert(args, method.GetParameters()));
@@ -120,20 +119,24 @@ public static class Program
 
     private static object Get(object owner, string name)
     {
-        MemberInfo member = Member(owner, name);
+        return Get(owner, Member(owner, name));
+    }
+
+    private static object Get(object owner, MemberInfo member)
+    {
         return member is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)member).GetValue(owner);
     }
 
     private static void Set(object owner, string name, string word)
     {
-        object current = Get(owner, name);
+        MemberInfo member = Member(owner, name);
+        object current = Get(owner, member);
         if (current is UIInput || current is UIToggle)
         {
             // Typing into an input or tapping a toggle sets its value.
             Set(current, "value", word);
             return;
         }
-        MemberInfo member = Member(owner, name);
         if (member is FieldInfo f)
         {
             f.SetValue(owner, Convert(Value(word), f.FieldType));

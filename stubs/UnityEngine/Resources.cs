@@ -19,6 +19,9 @@ namespace UnityEngine
 {
     public static class Resources
     {
+        // The node of an object the view says nothing about.
+        private static readonly JsonElement s_noSpec = JsonDocument.Parse("{}").RootElement;
+
         /// <summary>Loads a prefab from Resources/&lt;path&gt;.json, or returns null when there is none.</summary>
         public static Object Load(string path)
         {
@@ -50,13 +53,13 @@ namespace UnityEngine
             return go;
         }
 
-        private static Component Build(JsonElement? node, Type type, string name, Transform parent, Component root, HashSet<Type> path)
+        private static Component Build(JsonElement node, Type type, string name, Transform parent, Component root, HashSet<Type> path)
         {
-            if (node.HasValue && node.Value.TryGetProperty("type", out JsonElement typeName))
+            if (node.TryGetProperty("type", out JsonElement typeName))
             {
                 type = FindType(typeName.GetString());
             }
-            if (node.HasValue && node.Value.TryGetProperty("name", out JsonElement nodeName))
+            if (node.TryGetProperty("name", out JsonElement nodeName))
             {
                 name = nodeName.GetString();
             }
@@ -72,14 +75,14 @@ namespace UnityEngine
                 FillFields(c, node, root, path);
                 path.Remove(type);
             }
-            if (node.HasValue && node.Value.TryGetProperty("children", out JsonElement children))
+            if (node.TryGetProperty("children", out JsonElement children))
             {
                 foreach (JsonProperty child in children.EnumerateObject())
                 {
                     Build(child.Value, typeof(GameObject), child.Name, go.transform, root, path);
                 }
             }
-            if (node.HasValue && node.Value.TryGetProperty("events", out JsonElement events))
+            if (node.TryGetProperty("events", out JsonElement events))
             {
                 foreach (JsonProperty e in events.EnumerateObject())
                 {
@@ -88,36 +91,37 @@ namespace UnityEngine
                     list.Add(Activator.CreateInstance(delegateType, root, e.Value.GetString()));
                 }
             }
-            if (node.HasValue && node.Value.TryGetProperty("hidden", out JsonElement hidden) && hidden.GetBoolean())
+            if (node.TryGetProperty("hidden", out JsonElement hidden) && hidden.GetBoolean())
             {
                 go.m_activeSelf = false;
             }
             return c;
         }
 
-        private static void FillFields(Component c, JsonElement? node, Component root, HashSet<Type> path)
+        private static void FillFields(Component c, JsonElement node, Component root, HashSet<Type> path)
         {
-            JsonElement fields = default;
-            bool hasFields = node.HasValue && node.Value.TryGetProperty("fields", out fields);
+            if (!node.TryGetProperty("fields", out JsonElement fields))
+            {
+                fields = s_noSpec;
+            }
             foreach (FieldInfo field in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                JsonElement? spec = null;
-                if (hasFields && fields.TryGetProperty(field.Name, out JsonElement s))
+                if (!fields.TryGetProperty(field.Name, out JsonElement spec))
                 {
-                    spec = s;
+                    spec = s_noSpec;
                 }
                 Type type = field.FieldType;
                 if (type.IsArray && IsEngineType(type.GetElementType()))
                 {
-                    List<JsonElement?> elements = new List<JsonElement?>();
-                    if (spec.HasValue && spec.Value.ValueKind == JsonValueKind.Array)
+                    List<JsonElement> elements = new List<JsonElement>();
+                    if (spec.ValueKind == JsonValueKind.Array)
                     {
-                        foreach (JsonElement e in spec.Value.EnumerateArray())
+                        foreach (JsonElement e in spec.EnumerateArray())
                         {
                             elements.Add(e);
                         }
                     }
-                    else if (spec.HasValue && spec.Value.TryGetProperty("length", out JsonElement length))
+                    else if (spec.TryGetProperty("length", out JsonElement length))
                     {
                         for (int i = 0; i < length.GetInt32(); i++)
                         {
