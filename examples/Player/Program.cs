@@ -15,6 +15,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using SOLVATOR;
 using UnityEngine;
 
@@ -69,13 +70,16 @@ public static class Program
                 method.Invoke(method.IsStatic ? null : Target(words[1]), Convert(args, method.GetParameters()));
                 break;
             case "set":
+                // A member of an object made with new or of a screen, or a static member of a type.
                 string[] path = words[1].Split('.');
                 object member = Target(path[0]);
+                Type memberType = member?.GetType() ?? FindType(path[0]);
                 for (int i = 1; i < path.Length - 1; i++)
                 {
-                    member = Get(member, path[i]);
+                    member = Get(member, Member(memberType, path[i]));
+                    memberType = member.GetType();
                 }
-                Set(member, path[path.Length - 1], args[0]);
+                Set(member, memberType, path[path.Length - 1], args[0]);
                 break;
             case "new":
                 Type type = FindType(words[2]);
@@ -91,7 +95,12 @@ public static class Program
                 }
                 break;
             case "wait":
-                EngineLoop.Run(float.Parse(words[1]));
+                // Frames run in step with real time, so that the network has time to answer.
+                for (float end = Time.time + float.Parse(words[1]) - EngineLoop.FrameTime / 2f; Time.time < end;)
+                {
+                    EngineLoop.RunFrame();
+                    Thread.Sleep(TimeSpan.FromSeconds(EngineLoop.FrameTime));
+                }
                 break;
             case "dump":
                 Dump();
@@ -101,25 +110,20 @@ public static class Program
         }
     }
 
-    /// <summary>An object made with new, or the instance of a screen.</summary>
+    /// <summary>An object made with new, or the instance of a screen or manager; null for a type with neither.</summary>
     private static object Target(string name)
     {
         if (s_objects.TryGetValue(name.TrimStart('$'), out object obj))
         {
             return obj;
         }
-        return FindType(name).GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).GetValue(null);
+        return FindType(name).GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)?.GetValue(null);
     }
 
-    private static MemberInfo Member(object owner, string name)
+    private static MemberInfo Member(Type type, string name)
     {
-        return owner.GetType().GetMember(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
+        return type.GetMember(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
             .First(m => m is FieldInfo || m is PropertyInfo);
-    }
-
-    private static object Get(object owner, string name)
-    {
-        return Get(owner, Member(owner, name));
     }
 
     private static object Get(object owner, MemberInfo member)
@@ -127,14 +131,14 @@ public static class Program
         return member is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)member).GetValue(owner);
     }
 
-    private static void Set(object owner, string name, string word)
+    private static void Set(object owner, Type type, string name, string word)
     {
-        MemberInfo member = Member(owner, name);
+        MemberInfo member = Member(type, name);
         object current = Get(owner, member);
         if (current is UIInput || current is UIToggle)
         {
             // Typing into an input or tapping a toggle sets its value.
-            Set(current, "value", word);
+            Set(current, current.GetType(), "value", word);
             return;
         }
         if (member is FieldInfo f)
@@ -207,7 +211,7 @@ public static class Program
 
     private static IEnumerable<Type> AllTypes()
     {
-        return new[] { typeof(SOLVATOR.Main), typeof(GameObject), typeof(UIWidget) }.SelectMany(t => t.Assembly.GetTypes());
+        return new[] { typeof(SOLVATOR.Main), typeof(GameObject), typeof(UIWidget), typeof(UCGameSdk) }.SelectMany(t => t.Assembly.GetTypes());
     }
 
     private static bool IsNamed(Type type, string name)
@@ -222,8 +226,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Every shown screen: its active objects with their labels, sprites, sliders, toggles and
-    /// buttons; then where each object made with new stands.
+    /// Every shown screen: its active objects with their labels, sprites, sliders, toggles,
+    /// buttons and inputs; then where each object made with new stands.
     /// </summary>
     private static void Dump()
     {
@@ -272,11 +276,13 @@ public static class Program
             UISlider slider = child.GetComponent<UISlider>();
             UIToggle toggle = child.GetComponent<UIToggle>();
             UIButton button = child.GetComponent<UIButton>();
+            UIInput input = child.GetComponent<UIInput>();
             if (label != null) text.AppendFormat(" label \"{0}\"", label.text);
             if (sprite != null) text.AppendFormat(" sprite \"{0}\"", sprite.spriteName);
             if (slider != null) text.AppendFormat(" slider {0:0.00}", slider.value);
             if (toggle != null) text.Append(toggle.value ? " toggle on" : " toggle off");
             if (button != null) text.Append(button.isEnabled ? " button" : " button disabled");
+            if (input != null) text.AppendFormat(" input \"{0}\"", input.value);
             Console.WriteLine(text);
             Dump(child, depth + 1);
         }

@@ -17,6 +17,7 @@ public class UIWidget : MonoBehaviour
 public class UILabel : UIWidget
 {
     public string text = string.Empty;
+    public int fontSize = 20;
 }
 
 public class UISprite : UIWidget

@@ -106,6 +106,12 @@ namespace UnityEngine
 
         public Transform transform => (Transform)m_components[0];
 
+        /// <summary>The first active object of that name.</summary>
+        public static GameObject Find(string name)
+        {
+            return EngineLoop.s_objects.Find(go => go.name == name && go.activeInHierarchy);
+        }
+
         public bool activeSelf => m_activeSelf;
 
         public bool activeInHierarchy => m_activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -316,6 +322,11 @@ namespace UnityEngine
         {
             MethodInfo method = EngineLoop.FindMethod(GetType(), methodName, false);
             return EngineLoop.StartCoroutine(this, (IEnumerator)method.Invoke(this, null), methodName);
+        }
+
+        public void StopAllCoroutines()
+        {
+            EngineLoop.s_coroutines.RemoveAll(c => c.m_owner == this);
         }
 
         /// <summary>Stops the coroutines started by that method name.</summary>

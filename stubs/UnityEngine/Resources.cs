@@ -22,13 +22,17 @@ namespace UnityEngine
         // The node of an object the view says nothing about.
         private static readonly JsonElement s_noSpec = JsonDocument.Parse("{}").RootElement;
 
-        /// <summary>Loads a prefab from Resources/&lt;path&gt;.json, or returns null when there is none.</summary>
+        /// <summary>
+        /// Loads a prefab from Resources/&lt;path&gt;.json, or a TextAsset from Resources/&lt;path&gt;.txt;
+        /// null when there is neither.
+        /// </summary>
         public static Object Load(string path)
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
             if (!File.Exists(file))
             {
-                return null;
+                string text = Path.ChangeExtension(file, ".txt");
+                return File.Exists(text) ? new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(text) } : null;
             }
             GameObject prefab = new GameObject(Path.GetFileName(path), false);
             prefab.m_viewSpec = JsonDocument.Parse(File.ReadAllText(file)).RootElement;

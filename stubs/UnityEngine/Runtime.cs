@@ -30,6 +30,65 @@ namespace UnityEngine
         {
             Debug.Log("Application.OpenURL " + url);
         }
+
+        /// <summary>Where the game keeps its files; the host or a test may point it elsewhere.</summary>
+        public static string persistentDataPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "PersistentData");
+
+        /// <summary>
+        /// Loads a scene. Scenes have no content of their own here, so loading one destroys every
+        /// object that DontDestroyOnLoad did not keep.
+        /// </summary>
+        public static void LoadLevel(string name)
+        {
+            foreach (GameObject go in EngineLoop.s_objects.ToArray())
+            {
+                if (go != null && go.transform.parent == null && !go.m_dontDestroyOnLoad)
+                {
+                    Object.Destroy(go);
+                }
+            }
+        }
+    }
+
+    /// <summary>A text file under Resources, as Resources.Load returns it.</summary>
+    public class TextAsset : Object
+    {
+        public string text { get; internal set; }
+    }
+
+    /// <summary>
+    /// There is no Java here: a stand-in registers a handler for a Java class name, and CallStatic
+    /// hands the call to it. Calls made before the handler registers wait for it.
+    /// </summary>
+    public class AndroidJavaClass
+    {
+        private static readonly System.Collections.Generic.Dictionary<string, Action<string, object[]>> s_handlers = new System.Collections.Generic.Dictionary<string, Action<string, object[]>>();
+        private static readonly System.Collections.Generic.List<(string, string, object[])> s_waiting = new System.Collections.Generic.List<(string, string, object[])>();
+        private readonly string m_className;
+
+        public AndroidJavaClass(string className) { m_className = className; }
+
+        public static void RegisterHandler(string className, Action<string, object[]> handler)
+        {
+            s_handlers[className] = handler;
+            foreach ((string, string, object[]) call in s_waiting.FindAll(c => c.Item1 == className))
+            {
+                s_waiting.Remove(call);
+                handler(call.Item2, call.Item3);
+            }
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+            if (s_handlers.TryGetValue(m_className, out Action<string, object[]> handler))
+            {
+                handler(methodName, args);
+            }
+            else
+            {
+                s_waiting.Add((m_className, methodName, args));
+            }
+        }
     }
 
     public static class Debug

@@ -8,6 +8,8 @@ public class UIPlayerPVPTests
     public void HudShowsHpAndRageAndTheRageBarFollowsTheBuff()
     {
         new GameObject("Main").AddComponent<SOLVATOR.Main>();
+        // The first frame loads the login scene, as the host's first frame does.
+        EngineLoop.RunFrame();
         Unit hero = new GameObject("hero").AddComponent<Unit>();
         hero.FinalAttrSet.level = 12;
         hero.FinalAttrSet.curHP = 300;

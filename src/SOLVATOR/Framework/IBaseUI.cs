@@ -35,6 +35,14 @@ namespace SOLVATOR
 			Instance.show(A, a, B);
 		}
 
+		/// <summary>
+		/// For a screen whose arguments are callbacks, such as UIBlackFade's.
+		/// </summary>
+		public static void simpleShow(System.Action A, System.Action a, object B)
+		{
+			Instance.show(A, a, B);
+		}
+
 		public static void simpleHide()
 		{
 			if (s_instance != null)
@@ -75,6 +83,16 @@ namespace SOLVATOR
 
 		public virtual void reset(object A, object a, object B)
 		{
+		}
+
+		public void reset(object A)
+		{
+			reset(A, null, null);
+		}
+
+		public void reset(object A, object a)
+		{
+			reset(A, a, null);
 		}
 
 		public virtual void hide()

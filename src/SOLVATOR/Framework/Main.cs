@@ -4,14 +4,22 @@ namespace SOLVATOR
 {
 	/// <summary>
 	/// The game's first object: its Awake creates the managers on it, so they live as long as
-	/// the game.
+	/// the game, then loads the login scene.
 	/// </summary>
 	public class Main : MonoSingleton<Main>
 	{
 		protected override void Awake()
 		{
 			base.Awake();
+			gameObject.AddComponent<Config>();
+			gameObject.AddComponent<ResTableMng>();
+			gameObject.AddComponent<NetMng>();
+			gameObject.AddComponent<LocalMng>();
+			gameObject.AddComponent<SceneMng>();
+			gameObject.AddComponent<CSLightMng>();
 			gameObject.AddComponent<EffectMng>();
+			gameObject.AddComponent<PlatformMng>();
+			MonoSingleton<SceneMng>.Instance.loadSceneAsync(SceneMng.LoginSceneID);
 		}
 
 		public void quit()

@@ -1,0 +1,125 @@
+// Stand-in for the game's server, on 127.0.0.1. It keeps, from a seed JSON file, the roles by
+// account, and answers each command the client sends with what it holds: Login with NoticeRet
+// (ret 0, and its clock), RoleList with the account's role (no vocations for a new account),
+// RoleCreate with a new role built from the request, other requests with an echo of the command
+// and body. It applies no game rules. It prints every request it receives (command and body).
+// The client and the stand-in share the message classes (GameNet.Protocol).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+using System.Threading;
+using GameNet.Protocol;
+
+public class GameServer
+{
+    /// <summary>What the seed file holds: the role of each account (null for an account with none).</summary>
+    public class Seed
+    {
+        public Dictionary<string, RoleInfo> roles = new Dictionary<string, RoleInfo>();
+    }
+
+    private static readonly JsonSerializerOptions s_json = new JsonSerializerOptions { IncludeFields = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
+    // The body type of each request the client sends; a request with no body is not listed.
+    private static readonly Dictionary<CmdEnum, Type> s_requestTypes = new Dictionary<CmdEnum, Type>
+    {
+        { CmdEnum.Login, typeof(LoginInfo) },
+        { CmdEnum.RoleCreate, typeof(RoleInfo) },
+        { CmdEnum.StoreCharge, typeof(StoreChargeInfo) },
+        { CmdEnum.StoreChargeOK, typeof(StoreChargeInfo) },
+    };
+
+    private readonly TcpListener m_listener;
+    private readonly Seed m_seed;
+    private uint m_nextDbid = 20001;
+
+    /// <summary>Every request received, as printed: the command, then the body as JSON.</summary>
+    public readonly List<string> requests = new List<string>();
+
+    public GameServer(int port, string seedFile)
+    {
+        m_seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(seedFile), s_json);
+        m_listener = new TcpListener(IPAddress.Loopback, port);
+    }
+
+    public int Port => ((IPEndPoint)m_listener.LocalEndpoint).Port;
+
+    public void Start()
+    {
+        m_listener.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    TcpClient client = m_listener.AcceptTcpClient();
+                    new Thread(() => serve(client)) { IsBackground = true }.Start();
+                }
+            }
+            catch (SocketException)
+            {
+                // The listener stopped.
+            }
+        }) { IsBackground = true }.Start();
+    }
+
+    public void Stop() => m_listener.Stop();
+
+    private void serve(TcpClient client)
+    {
+        // The account this connection logged in as.
+        string account = null;
+        using (client)
+        {
+            try
+            {
+                BinaryReader reader = new BinaryReader(client.GetStream());
+                while (true)
+                {
+                    byte[] body = TcpSession.ReadFrame(reader, out CmdEnum cmd);
+                    object request = s_requestTypes.TryGetValue(cmd, out Type type) ? ProtoBuf.Serializer.NonGeneric.Deserialize(type, new MemoryStream(body)) : null;
+                    lock (this)
+                    {
+                        string line = cmd + " " + (request == null ? "{}" : JsonSerializer.Serialize(request, type, s_json));
+                        requests.Add(line);
+                        Console.WriteLine(line);
+                        object reply = handle(cmd, request, ref account);
+                        TcpSession.WriteFrame(client.GetStream(), cmd, reply == null ? body : CMessage.Serialize(reply));
+                    }
+                }
+            }
+            catch (IOException)
+            {
+                // The client went.
+            }
+        }
+    }
+
+    /// <summary>The reply's body; null to echo the request's.</summary>
+    private object handle(CmdEnum cmd, object request, ref string account)
+    {
+        switch (cmd)
+        {
+            case CmdEnum.Login:
+                // The channel's session ("<account>.<random part>") stands for its account; with
+                // no session, the account is the one typed.
+                LoginInfo login = (LoginInfo)request;
+                account = login.sid.Length > 0 ? login.sid.Split('.')[0] : login.account;
+                return new NoticeRet { ret = 0, time = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+            case CmdEnum.RoleList:
+                return m_seed.roles.GetValueOrDefault(account) ?? new RoleInfo();
+            case CmdEnum.RoleCreate:
+                RoleInfo asked = (RoleInfo)request;
+                RoleInfo role = new RoleInfo { dbid = m_nextDbid++, name = asked.name, level = 1, vocations = asked.vocations };
+                m_seed.roles[account] = role;
+                return role;
+            default:
+                return null;
+        }
+    }
+}

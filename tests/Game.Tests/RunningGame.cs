@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Config;
+using SOLVATOR;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The game started as the host starts it, on a clean scene and settings folder, with the game
+/// server stand-in on a free port that the server list setting is pointed at.
+/// </summary>
+public sealed class RunningGame : IDisposable
+{
+    public readonly GameServer server = new GameServer(0, Path.Combine(AppContext.BaseDirectory, "seed.json"));
+
+    public RunningGame(bool editor = false, string sdkUser = "uc_player")
+    {
+        EngineLoop.RunFrame();
+        foreach (GameObject go in EngineLoop.Objects.ToArray())
+        {
+            UnityEngine.Object.Destroy(go);
+        }
+        Application.isEditor = editor;
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        SdkSettings.SdkLoggedIn = false;
+        UCGameSdk.calls.Clear();
+        UCGameSdk.userName = sdkUser;
+        server.Start();
+        new GameObject("Main").AddComponent<SOLVATOR.Main>();
+        foreach (GameNet.Protocol.ServerInfo info in LocalMng.Instance.m_serverInfoList.servers)
+        {
+            info.gameServerport = server.Port;
+        }
+    }
+
+    /// <summary>Runs frames, giving the network real time, until the condition holds.</summary>
+    public static void RunUntil(Func<bool> condition, float seconds = 20f)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!condition() && DateTime.Now < end)
+        {
+            EngineLoop.RunFrame();
+            Thread.Sleep(2);
+        }
+        Assert.True(condition());
+    }
+
+    /// <summary>The texts of the tips UIFloatMng shows now.</summary>
+    public static string[] Tips()
+    {
+        Transform tips = UIFloatMng.Instance.transform;
+        return Enumerable.Range(0, tips.childCount).Select(i => tips.GetChild(i).GetComponent<UILabel>().text).ToArray();
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+    }
+}
