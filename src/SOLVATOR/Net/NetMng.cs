@@ -56,6 +56,15 @@ namespace SOLVATOR
 		}
 
 		/// <summary>
+		/// Sends a request and waits for its reply behind the waiting box.
+		/// </summary>
+		public void waitSendProto(CmdEnum cmd, object msg = null)
+		{
+			SendProto(cmd, msg);
+			showWaitServerMsgbox("等待服务器响应...", true, null);
+		}
+
+		/// <summary>
 		/// Shows a box with no buttons that waits for the server's reply.
 		/// </summary>
 		public void showWaitServerMsgbox(string text, bool hideWhenLoading, MonoBehaviour parentUI)
