@@ -5,8 +5,11 @@
 //                                      or a static method of a type
 //   set UISelectRole.m_inputName Bob   sets a member; an input or toggle gets its value set
 //   new hero SOLVATOR.Unit             makes an object (a component gets an object of its own)
+//   sdk {"callbackType":"Pay","code":0}  an SDK callback arriving (one with "unity_key" goes to
+//                                      the generic OnCallbackSDK)
 //   wait 2                             runs frames for 2 seconds of game time
 //   dump                               prints every shown screen
+// With --editor, the game runs as in the editor (Application.isEditor).
 // Values: numbers, true/false, null, "quoted strings", Enum.Value, (x,y,z) for a Vector3, and
 // $name for an object made with new. One frame runs after each command.
 using System;
@@ -27,7 +30,9 @@ public static class Program
     public static int Main(string[] args)
     {
         Console.OutputEncoding = Encoding.UTF8;
-        TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+        Application.isEditor = args.Contains("--editor");
+        string file = args.FirstOrDefault(a => a != "--editor");
+        TextReader input = file != null ? new StreamReader(file) : Console.In;
         Application.quitting += () => s_quit = true;
         new GameObject("Main").AddComponent<SOLVATOR.Main>();
         EngineLoop.RunFrame();
@@ -93,6 +98,11 @@ public static class Program
                     ConstructorInfo ctor = type.GetConstructors().First(c => c.GetParameters().Length == args.Length);
                     s_objects[words[1]] = ctor.Invoke(Convert(args, ctor.GetParameters()));
                 }
+                break;
+            case "sdk":
+                // As the channel's Java side sends it, to the object its init named.
+                string json = string.Join(" ", words.Skip(1));
+                PlatformMng.Instance.gameObject.SendMessage(json.Contains("\"unity_key\"") ? "OnCallbackSDK" : "OnUCGameSdkCallback", json);
                 break;
             case "wait":
                 // Frames run in step with real time, so that the network has time to answer.

@@ -1,8 +1,8 @@
 // Stand-in for the game's server, on 127.0.0.1. It keeps, from a seed JSON file, the roles by
 // account, and answers each command the client sends with what it holds: Login with NoticeRet
 // (ret 0, and its clock), RoleList with the account's role (no vocations for a new account),
-// RoleCreate with a new role built from the request, other requests with an echo of the command
-// and body. It applies no game rules. It prints every request it receives (command and body).
+// RoleCreate with a new role built from the request, StoreCharge with a new order id and the
+// store entry's price in fen from the seed, other requests with an echo of the command and body. It applies no game rules. It prints every request it receives (command and body).
 // The client and the stand-in share the message classes (GameNet.Protocol).
 using System;
 using System.Collections.Generic;
@@ -16,10 +16,14 @@ using GameNet.Protocol;
 
 public class GameServer
 {
-    /// <summary>What the seed file holds: the role of each account (null for an account with none).</summary>
+    /// <summary>
+    /// What the seed file holds: the role of each account (null for an account with none), and
+    /// the price in fen of each store entry that is bought with money.
+    /// </summary>
     public class Seed
     {
         public Dictionary<string, RoleInfo> roles = new Dictionary<string, RoleInfo>();
+        public Dictionary<int, int> chargePrices = new Dictionary<int, int>();
     }
 
     private static readonly JsonSerializerOptions s_json = new JsonSerializerOptions { IncludeFields = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
@@ -36,6 +40,7 @@ public class GameServer
     private readonly TcpListener m_listener;
     private readonly Seed m_seed;
     private uint m_nextDbid = 20001;
+    private int m_nextOrder = 1;
 
     /// <summary>Every request received, as printed: the command, then the body as JSON.</summary>
     public readonly List<string> requests = new List<string>();
@@ -118,6 +123,9 @@ public class GameServer
                 RoleInfo role = new RoleInfo { dbid = m_nextDbid++, name = asked.name, level = 1, vocations = asked.vocations };
                 m_seed.roles[account] = role;
                 return role;
+            case CmdEnum.StoreCharge:
+                int storeID = ((StoreChargeInfo)request).storeID;
+                return new StoreChargeInfo { storeID = storeID, cpOrderID = "CP" + m_nextOrder++, singleRmbFen = m_seed.chargePrices.GetValueOrDefault(storeID) };
             default:
                 return null;
         }

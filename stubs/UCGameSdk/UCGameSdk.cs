@@ -29,7 +29,8 @@ public static class UCGameSdk
     private static string s_callbackObject = string.Empty;
     private static string s_callbackMethod = string.Empty;
     private static string s_sid = string.Empty;
-    private static readonly Queue<string> s_answers = new Queue<string>();
+    // Each answer with the game time of the frame that made it.
+    private static readonly Queue<(float, string)> s_answers = new Queue<(float, string)>();
     private static Bridge s_bridge;
 
     static UCGameSdk()
@@ -49,10 +50,10 @@ public static class UCGameSdk
     {
         private void Update()
         {
-            while (s_answers.Count > 0)
+            while (s_answers.Count > 0 && s_answers.Peek().Item1 < Time.time)
             {
                 GameObject target = GameObject.Find(s_callbackObject);
-                string json = s_answers.Dequeue();
+                string json = s_answers.Dequeue().Item2;
                 if (target != null)
                 {
                     target.SendMessage(s_callbackMethod, json);
@@ -73,7 +74,7 @@ public static class UCGameSdk
             s_bridge = new GameObject("UCGameSdk").AddComponent<Bridge>();
             Object.DontDestroyOnLoad(s_bridge);
         }
-        s_answers.Enqueue(JsonSerializer.Serialize(new Dictionary<string, object> { { "callbackType", callbackType }, { "code", code }, { "data", data } }));
+        s_answers.Enqueue((Time.time, JsonSerializer.Serialize(new Dictionary<string, object> { { "callbackType", callbackType }, { "code", code }, { "data", data } })));
     }
 
     public static void setLogLevel(int logLevel) => record("setLogLevel", logLevel);

@@ -125,6 +125,8 @@ public class LoginTests
         RunningGame.RunUntil(() => InScene(SceneMng.StoryMapSceneID));
         Assert.Equal("勇者", LocalMng.Instance.m_roleInfo.name);
         Assert.Equal(3u, LocalMng.Instance.m_roleInfo.vocations[0].vocation);
+        Assert.Equal(LocalMng.Instance.m_roleInfo.dbid, PlatformMng.Instance.m_curPlatform.m_selectRoleID);
+        Assert.Equal("勇者", PlatformMng.Instance.m_curPlatform.m_selectRoleName);
         Assert.Single(game.server.requests, r => r.StartsWith("RoleCreate") && r.Contains("\"name\":\"勇者\""));
     }
 

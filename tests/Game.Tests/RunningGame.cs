@@ -27,6 +27,8 @@ public sealed class RunningGame : IDisposable
         SdkSettings.SdkLoggedIn = false;
         UCGameSdk.calls.Clear();
         UCGameSdk.userName = sdkUser;
+        UCGameSdk.payPaid = false;
+        UCGameSdk.exitCode = SdkErrorCodes.ExitRejectedCode;
         server.Start();
         new GameObject("Main").AddComponent<SOLVATOR.Main>();
         foreach (GameNet.Protocol.ServerInfo info in LocalMng.Instance.m_serverInfoList.servers)
@@ -45,6 +47,14 @@ public sealed class RunningGame : IDisposable
             Thread.Sleep(2);
         }
         Assert.True(condition());
+    }
+
+    /// <summary>Logs in with the SDK and enters the server at that index of the list.</summary>
+    public static void EnterServer(int index)
+    {
+        RunUntil(() => IBaseUI<UISelectServer>.isSimpleShow());
+        IBaseUI<UISelectServer>.Instance.onSelectServer(index);
+        IBaseUI<UISelectServer>.Instance.onSelectOK();
     }
 
     /// <summary>The texts of the tips UIFloatMng shows now.</summary>
