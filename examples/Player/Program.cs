@@ -64,7 +64,8 @@ public static class Program
         {
             case "show":
                 Type screen = FindType(words[1]);
-                MethodInfo show = screen.GetMethod("simpleShow", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
+                MethodInfo show = screen.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)
+                    .First(m => m.Name == "simpleShow" && m.GetParameters()[0].ParameterType == typeof(object));
                 show.Invoke(null, Convert(args.Concat(new[] { "null", "null", "null" }).Take(3).ToArray(), show.GetParameters()));
                 break;
             case "call":

@@ -1,4 +1,3 @@
-using GameNet.Protocol;
 
 namespace GameStructs
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Build;
 using Config;
-using GameNet.Protocol;
 using SOLVATOR;
 using SOLVATOR.LuaFunc;
 using ISDKCB = System.Collections.Generic.Dictionary<string, object>;

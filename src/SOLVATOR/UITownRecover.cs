@@ -103,7 +103,7 @@ namespace SOLVATOR
         private void resetResults()
         {
             List<CommonFlagData> results = new List<CommonFlagData>();
-            results.Add(new CommonFlagData(CommonFlag.Coin, 0));
+            results.Add(new CommonFlagData(CommonFlag.eCoin, 0));
             results.Add(new CommonFlagData(201001, 0));
             results.Add(new CommonFlagData(201002, 0));
             int iUniversalFragmentID = (int)MonoSingleton<CSLightMng>.Instance.callScriptStaticFun("CSVipCfg", "getUniversalFragmentID");

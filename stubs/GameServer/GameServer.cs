@@ -1,38 +1,64 @@
-// Stand-in for the game's server, on 127.0.0.1. It keeps, from a seed JSON file, the roles by
-// account, and answers each command the client sends with what it holds: Login with NoticeRet
-// (ret 0, and its clock), RoleList with the account's role (no vocations for a new account),
-// RoleCreate with a new role built from the request, StoreCharge with a new order id and the
-// store entry's price in fen from the seed, other requests with an echo of the command and body. It applies no game rules. It prints every request it receives (command and body).
+// Stand-in for the game's server, on 127.0.0.1. It keeps, from a seed JSON file, what each account
+// holds (its role, bag, store entries and missions), and answers each command the client sends
+// with what it holds: Login with NoticeRet (ret 0, and its clock), RoleList with the account's
+// role (no vocations for a new account), RoleCreate with a new role built from the request,
+// BagList, StoreList and MissionList with the account's, Exchange with the items made,
+// StoreCharge with a new order id and the store entry's price in fen from the seed, other
+// requests with an echo of the command and body. It applies no game rules. It prints every request it receives (command and body).
 // The client and the stand-in share the message classes (GameNet.Protocol).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Encodings.Web;
 using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
 using System.Threading;
 using GameNet.Protocol;
 
 public class GameServer
 {
-    /// <summary>
-    /// What the seed file holds: the role of each account (null for an account with none), and
-    /// the price in fen of each store entry that is bought with money.
-    /// </summary>
+    /// <summary>What an account holds; a new account has no role.</summary>
+    public class Account
+    {
+        public RoleInfo role;
+        public List<Item> bag = new List<Item>();
+        public List<StoreItem> storeItems = new List<StoreItem>();
+        public List<Mission> missions = new List<Mission>();
+    }
+
+    /// <summary>What the seed file holds: the accounts, and the price in fen of each store entry bought with money.</summary>
     public class Seed
     {
-        public Dictionary<string, RoleInfo> roles = new Dictionary<string, RoleInfo>();
+        public Dictionary<string, Account> accounts = new Dictionary<string, Account>();
         public Dictionary<int, int> chargePrices = new Dictionary<int, int>();
     }
 
-    private static readonly JsonSerializerOptions s_json = new JsonSerializerOptions { IncludeFields = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+    // A message's fields only: its properties are what the client works out from them.
+    private static readonly JsonSerializerOptions s_json = new JsonSerializerOptions
+    {
+        IncludeFields = true,
+        Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
+        TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { info =>
+        {
+            foreach (JsonPropertyInfo property in info.Properties.Where(p => !(p.AttributeProvider is FieldInfo)).ToList())
+            {
+                info.Properties.Remove(property);
+            }
+        } } },
+    };
 
     // The body type of each request the client sends; a request with no body is not listed.
     private static readonly Dictionary<CmdEnum, Type> s_requestTypes = new Dictionary<CmdEnum, Type>
     {
         { CmdEnum.Login, typeof(LoginInfo) },
         { CmdEnum.RoleCreate, typeof(RoleInfo) },
+        { CmdEnum.Exchange, typeof(ExchangeInfo) },
+        { CmdEnum.StoreBuy, typeof(StoreItem) },
+        { CmdEnum.ItemSell, typeof(ItemList) },
         { CmdEnum.StoreCharge, typeof(StoreChargeInfo) },
         { CmdEnum.StoreChargeOK, typeof(StoreChargeInfo) },
     };
@@ -108,6 +134,7 @@ public class GameServer
     /// <summary>The reply's body; null to echo the request's.</summary>
     private object handle(CmdEnum cmd, object request, ref string account)
     {
+        Account held = account == null ? null : m_seed.accounts.GetValueOrDefault(account) ?? new Account();
         switch (cmd)
         {
             case CmdEnum.Login:
@@ -117,12 +144,21 @@ public class GameServer
                 account = login.sid.Length > 0 ? login.sid.Split('.')[0] : login.account;
                 return new NoticeRet { ret = 0, time = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
             case CmdEnum.RoleList:
-                return m_seed.roles.GetValueOrDefault(account) ?? new RoleInfo();
+                return held.role ?? new RoleInfo();
             case CmdEnum.RoleCreate:
                 RoleInfo asked = (RoleInfo)request;
-                RoleInfo role = new RoleInfo { dbid = m_nextDbid++, name = asked.name, level = 1, vocations = asked.vocations };
-                m_seed.roles[account] = role;
-                return role;
+                held.role = new RoleInfo { dbid = m_nextDbid++, name = asked.name, level = 1, vocations = asked.vocations };
+                m_seed.accounts[account] = held;
+                return held.role;
+            case CmdEnum.BagList:
+                return new ItemList { items = held.bag };
+            case CmdEnum.StoreList:
+                return new StoreItemList { items = held.storeItems };
+            case CmdEnum.MissionList:
+                return new MissionList { missions = held.missions };
+            case CmdEnum.Exchange:
+                ExchangeInfo exchange = (ExchangeInfo)request;
+                return new ItemList { items = { new Item { baseID = exchange.baseID, curCount = (uint)exchange.num } } };
             case CmdEnum.StoreCharge:
                 int storeID = ((StoreChargeInfo)request).storeID;
                 return new StoreChargeInfo { storeID = storeID, cpOrderID = "CP" + m_nextOrder++, singleRmbFen = m_seed.chargePrices.GetValueOrDefault(storeID) };

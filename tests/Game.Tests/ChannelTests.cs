@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Config;
-using GameNet.Protocol;
 using SOLVATOR;
 using SOLVATOR.LuaFunc;
 using UnityEngine;
@@ -43,16 +42,16 @@ public class ChannelTests
         Assert.Equal(new object[] { 10001L, "剑圣无名", 12L, 2L, "二区 鹰之巢" }, role.Values);
         PlatformMng.Instance.RoleLevelUp(10001, "剑圣无名", 13);
 
-        PlatformMng.Instance.Pay(1);
+        PlatformMng.Instance.Pay(21);
         RunningGame.RunUntil(() => UCGameSdk.calls.Last().StartsWith("pay"));
         Assert.Equal("pay 6 0 10001 剑圣无名 13 CP1", UCGameSdk.calls.Last());
         EngineLoop.Run(1f);
 
         UCGameSdk.payPaid = true;
-        PlatformMng.Instance.Pay(2);
+        PlatformMng.Instance.Pay(22);
         RunningGame.RunUntil(() => Requests(game.server).Contains("StoreChargeOK"));
         Assert.Equal("pay 30 0 10001 剑圣无名 13 CP2", UCGameSdk.calls.Last());
-        Assert.Equal(new[] { "Login", "RoleList", "StoreCharge", "StoreCharge", "StoreChargeOK" }, Requests(game.server));
+        Assert.Equal(new[] { "Login", "RoleList", "BagList", "StoreCharge", "StoreCharge", "StoreChargeOK" }, Requests(game.server));
         Assert.Contains("\"cpOrderID\":\"CP2\"", game.server.requests.Last());
         Assert.Contains("\"payResult\":\"CP2\"", game.server.requests.Last());
     }
@@ -63,8 +62,8 @@ public class ChannelTests
         using RunningGame game = new RunningGame();
         RunningGame.EnterServer(0);
         RunningGame.RunUntil(() => IBaseUI<UITownMain>.isSimpleShow());
-        PlatformMng.Instance.Pay(1);
-        NetMng.Instance.SendProto(CmdEnum.StoreCharge, new StoreChargeInfo { storeID = 2 });
+        PlatformMng.Instance.Pay(21);
+        NetMng.Instance.SendProto(CmdEnum.StoreCharge, new StoreChargeInfo { storeID = 22 });
         Thread.Sleep(500);
         EngineLoop.RunFrame();
         Assert.Equal(new[] { "[ff0000]上一个充值操作未完成" }, RunningGame.Tips());

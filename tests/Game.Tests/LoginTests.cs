@@ -1,6 +1,5 @@
 using System.Linq;
 using Config;
-using GameNet.Protocol;
 using SOLVATOR;
 using UnityEngine;
 using Xunit;
@@ -68,7 +67,7 @@ public class LoginTests
         Assert.True(IBaseUI<UITownMain>.isSimpleShow());
         Assert.False(IBaseUI<UIMsgbox>.isSimpleShow());
         Assert.Equal("剑圣无名", LocalMng.Instance.m_roleInfo.name);
-        Assert.Equal(new[] { "Login", "RoleList" }, game.server.requests.Select(r => r.Split(' ')[0]));
+        Assert.Equal(new[] { "Login", "RoleList" }, game.server.requests.Take(2).Select(r => r.Split(' ')[0]));
         Assert.Contains("\"serverID\":1", game.server.requests[0]);
         Assert.Contains("notifyZone 一区 龙之谷 10001 剑圣无名", UCGameSdk.calls);
     }

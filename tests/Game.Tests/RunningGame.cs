@@ -31,7 +31,7 @@ public sealed class RunningGame : IDisposable
         UCGameSdk.exitCode = SdkErrorCodes.ExitRejectedCode;
         server.Start();
         new GameObject("Main").AddComponent<SOLVATOR.Main>();
-        foreach (GameNet.Protocol.ServerInfo info in LocalMng.Instance.m_serverInfoList.servers)
+        foreach (ServerInfo info in LocalMng.Instance.m_serverInfoList.servers)
         {
             info.gameServerport = server.Port;
         }

@@ -32,7 +32,7 @@ namespace SOLVATOR
 					string code = string.Join("\n", Directory.GetFiles(folder, "*.cs").OrderBy(f => f).Select(File.ReadAllText));
 					ScriptOptions options = ScriptOptions.Default
 						.WithReferences(typeof(Main).Assembly, typeof(UnityEngine.Object).Assembly, typeof(UIWidget).Assembly)
-						.WithImports("System", "System.Collections.Generic", "UnityEngine", "SOLVATOR", "GameNet.Protocol");
+						.WithImports("System", "System.Collections.Generic", "UnityEngine", "SOLVATOR");
 					s_scripts = CSharpScript.RunAsync(code, options).Result;
 				}
 				return s_scripts;

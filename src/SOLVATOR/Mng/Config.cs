@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
-using GameNet.Protocol;
 using UnityEngine;
 
 namespace SOLVATOR

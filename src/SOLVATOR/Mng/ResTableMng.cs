@@ -94,6 +94,14 @@ namespace SOLVATOR
 			{
 				return D.V.A(value, ';');
 			}
+			if (type == typeof(CommonFlagData))
+			{
+				return CommonFlagData.parseItem(value);
+			}
+			if (type == typeof(List<CommonFlagData>))
+			{
+				return value.Split(';').Select(CommonFlagData.parseItem).ToList();
+			}
 			if (type.IsEnum)
 			{
 				return Enum.Parse(type, value);

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using ProtoBuf;
+using SOLVATOR;
+
+/// <summary>
+/// The player's role. A new account's role has no name and no vocations (null).
+/// </summary>
+[ProtoContract]
+public class RoleInfo
+{
+	[ProtoMember(1)]
+	public uint dbid;
+
+	[ProtoMember(2)]
+	public string name = string.Empty;
+
+	[ProtoMember(3)]
+	public uint level;
+
+	[ProtoMember(4)]
+	public List<VocationData> vocations;
+
+	[ProtoMember(5)]
+	public uint coin;
+
+	[ProtoMember(6)]
+	public uint vipMoney;
+
+	private readonly Dictionary<uint, VocationData> m_vocDatas = new Dictionary<uint, VocationData>();
+
+	/// <summary>
+	/// Indexes the vocations by their number, for getVocData; called after the role arrives.
+	/// </summary>
+	public void updateVocationData()
+	{
+		m_vocDatas.Clear();
+		if (vocations != null)
+		{
+			foreach (VocationData data in vocations)
+			{
+				m_vocDatas[data.vocation] = data;
+			}
+		}
+	}
+
+	public int getMoney(CommonFlag flag)
+	{
+		switch (flag)
+		{
+		case CommonFlag.eCoin:
+			return (int)coin;
+		case CommonFlag.eVipMoney:
+			return (int)vipMoney;
+		default:
+			return 0;
+		}
+	}
+
+	public VocationData getVocData(uint vocation)
+	{
+		VocationData data;
+		m_vocDatas.TryGetValue(vocation, out data);
+		return data;
+	}
+}
+
+/// <summary>
+/// One job of the role: 1 the swordsman, 2 the shadow dancer, 3 the ninja cat.
+/// </summary>
+[ProtoContract]
+public class VocationData
+{
+	[ProtoMember(1)]
+	public uint vocation;
+
+	/// <summary>
+	/// What is worn, by equip part (part 1 at index 0).
+	/// </summary>
+	[ProtoMember(2)]
+	public List<Item> equips = new List<Item>();
+
+	/// <summary>
+	/// 0 male, 1 female: only the shadow dancer is a woman.
+	/// </summary>
+	public int sex
+	{
+		get { return vocation == 2 ? 1 : 0; }
+	}
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+
+namespace SOLVATOR
+{
+	/// <summary>
+	/// Shows the items just got, in its slots, for ShowTime seconds.
+	/// </summary>
+	public class UIGotItemTip : IBaseUI<UIGotItemTip>
+	{
+		public const float ShowTime = 2f;
+
+		public ItemSlot[] m_itemSlots;
+
+		private float m_hideTime;
+
+		public override void reset(object A, object a, object B)
+		{
+			base.reset(A, a, B);
+			List<Item> items = (List<Item>)A;
+			for (int i = 0; i < m_itemSlots.Length; i++)
+			{
+				m_itemSlots[i].gameObject.SetActive(i < items.Count);
+				m_itemSlots[i].setData(i < items.Count ? items[i] : null);
+			}
+			m_hideTime = UnityEngine.Time.time + ShowTime;
+		}
+
+		protected override void Update()
+		{
+			if (UnityEngine.Time.time >= m_hideTime)
+			{
+				hide();
+			}
+		}
+	}
+}
