@@ -10,8 +10,9 @@
 //   wait 2                             runs frames for 2 seconds of game time
 //   dump                               prints every shown screen
 // With --editor, the game runs as in the editor (Application.isEditor).
-// Values: numbers, true/false, null, "quoted strings", Enum.Value, (x,y,z) for a Vector3, and
-// $name for an object made with new. One frame runs after each command.
+// Values: numbers, true/false, null, "quoted strings", Enum.Value, (x,y,z) for a Vector3, $name
+// for an object made with new, and $path for what a path names (UITownSystem.m_photos[3]). One
+// frame runs after each command.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -76,16 +77,19 @@ public static class Program
                 method.Invoke(method.IsStatic ? null : Target(words[1]), Convert(args, method.GetParameters()));
                 break;
             case "set":
-                // A member of an object made with new or of a screen, or a static member of a type.
-                string[] path = words[1].Split('.');
-                object member = Target(path[0]);
-                Type memberType = member?.GetType() ?? FindType(path[0]);
-                for (int i = 1; i < path.Length - 1; i++)
+                // A member of an object made with new or of a screen, or a static member of a type;
+                // an element of a list ([i]) is an input or toggle.
+                int last = words[1].LastIndexOf('.');
+                if (words[1].EndsWith("]"))
                 {
-                    member = Get(member, Member(memberType, path[i]));
-                    memberType = member.GetType();
+                    object element = Resolve(words[1], out Type elementType);
+                    Set(element, elementType, "value", args[0]);
                 }
-                Set(member, memberType, path[path.Length - 1], args[0]);
+                else
+                {
+                    object member = Resolve(words[1].Substring(0, last), out Type memberType);
+                    Set(member, memberType, words[1].Substring(last + 1), args[0]);
+                }
                 break;
             case "new":
                 Type type = FindType(words[2]);
@@ -129,6 +133,29 @@ public static class Program
             return obj;
         }
         return FindType(name).GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)?.GetValue(null);
+    }
+
+    /// <summary>
+    /// What a path such as hero.FinalAttrSet or UITownMerge.m_toggleTabs[2] names: an object made
+    /// with new, a screen, a manager or a type (for its static members), then its members, [i]
+    /// taking an element of a list. type is the object's type (the type itself for a type).
+    /// </summary>
+    private static object Resolve(string path, out Type type)
+    {
+        string[] parts = path.Split('.');
+        object cur = Target(parts[0]);
+        type = cur?.GetType() ?? FindType(parts[0]);
+        foreach (string part in parts.Skip(1))
+        {
+            int bracket = part.IndexOf('[');
+            cur = Get(cur, Member(type, bracket < 0 ? part : part.Substring(0, bracket)));
+            if (bracket >= 0)
+            {
+                cur = ((System.Collections.IList)cur)[int.Parse(part.Substring(bracket + 1).TrimEnd(']'))];
+            }
+            type = cur.GetType();
+        }
+        return cur;
     }
 
     private static MemberInfo Member(Type type, string name)
@@ -198,7 +225,7 @@ public static class Program
         }
         if (word.StartsWith("$"))
         {
-            return s_objects[word.Substring(1)];
+            return s_objects.TryGetValue(word.Substring(1), out object made) ? made : Resolve(word.Substring(1), out Type _);
         }
         if (int.TryParse(word, out int i))
         {

@@ -125,7 +125,7 @@ namespace SOLVATOR
         /// </summary>
         public void onReturnSelectRole()
         {
-            SOLVATOR.MonoSingleton<NetMng>.Instance.m_chatTcpSession.A();
+            SOLVATOR.MonoSingleton<NetMng>.Instance.m_chatTcpSession.Disconnect();
             SOLVATOR.MonoSingleton<ChatMng>.Instance.Clear();
             SOLVATOR.MonoSingleton<LocalMng>.Instance.clearWithoutLogin();
             SOLVATOR.MonoSingleton<LocalMng>.Instance.m_isReturnSelectRole = true;

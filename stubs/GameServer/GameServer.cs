@@ -1,11 +1,12 @@
 // Stand-in for the game's server, on 127.0.0.1. It keeps, from a seed JSON file, what each account
-// holds (its role, bag, store entries and missions), and answers each command the client sends
-// with what it holds: Login with NoticeRet (ret 0, and its clock), RoleList with the account's
-// role (no vocations for a new account), RoleCreate with a new role built from the request,
-// BagList, StoreList and MissionList with the account's, Exchange with the items made,
-// StoreCharge with a new order id and the store entry's price in fen from the seed, other
-// requests with an echo of the command and body. It applies no game rules. It prints every request it receives (command and body).
-// The client and the stand-in share the message classes (GameNet.Protocol).
+// holds (its role, bag, store entries, missions and sign-in days), and answers each command the
+// client sends with what it holds: Login with NoticeRet (ret 0, and its clock), RoleList with the
+// account's role (no vocations for a new account), RoleCreate with a new role built from the
+// request, BagList, StoreList and MissionList with the account's, Exchange with the items made,
+// SignInInfo with the month's sign-in (keeping the day a claim asks for), StoreCharge with a new
+// order id and the store entry's price in fen from the seed, other requests with an echo of the
+// command and body. It applies no game rules. It prints every request it receives (command and
+// body). The client and the stand-in share the message classes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,6 +29,7 @@ public class GameServer
         public List<Item> bag = new List<Item>();
         public List<StoreItem> storeItems = new List<StoreItem>();
         public List<Mission> missions = new List<Mission>();
+        public SignIn signIn = new SignIn();
     }
 
     /// <summary>What the seed file holds: the accounts, and the price in fen of each store entry bought with money.</summary>
@@ -59,6 +61,13 @@ public class GameServer
         { CmdEnum.Exchange, typeof(ExchangeInfo) },
         { CmdEnum.StoreBuy, typeof(StoreItem) },
         { CmdEnum.ItemSell, typeof(ItemList) },
+        { CmdEnum.UpgradeSkill, typeof(SkillList) },
+        { CmdEnum.SpriteBuy, typeof(SpriteInfo) },
+        { CmdEnum.SpriteFight, typeof(SpriteInfo) },
+        { CmdEnum.SpriteLevelUp, typeof(SpriteInfo) },
+        { CmdEnum.DressTitle, typeof(Title) },
+        { CmdEnum.ChangePhoto, typeof(RoleInfo) },
+        { CmdEnum.SignInInfo, typeof(SignIn) },
         { CmdEnum.StoreCharge, typeof(StoreChargeInfo) },
         { CmdEnum.StoreChargeOK, typeof(StoreChargeInfo) },
     };
@@ -156,6 +165,9 @@ public class GameServer
                 return new StoreItemList { items = held.storeItems };
             case CmdEnum.MissionList:
                 return new MissionList { missions = held.missions };
+            case CmdEnum.SignInInfo:
+                held.signIn.getFlag |= ((SignIn)request).getFlag;
+                return held.signIn;
             case CmdEnum.Exchange:
                 ExchangeInfo exchange = (ExchangeInfo)request;
                 return new ItemList { items = { new Item { baseID = exchange.baseID, curCount = (uint)exchange.num } } };

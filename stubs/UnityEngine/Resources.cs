@@ -2,6 +2,9 @@
 // a blank placeholder built from Resources/<path>.json beside the program:
 //   {"type": "Full.TypeName",              the component on the object (the root needs one)
 //    "name": "...", "hidden": true,         the object's name, and whether it starts inactive
+//    "components": ["UISprite"],            more components on the object
+//    "under": "Stars",                      a child of the owner's object, by name (made when
+//                                           missing), to put the object under
 //    "length": 6,                           for an array field: how many elements
 //    "fields": {"m_field": {node}},         how a field's object is made (a node or a list of nodes)
 //    "children": {"Txt_name": {node}},      extra children, by the name the code looks them up by
@@ -68,11 +71,22 @@ namespace UnityEngine
                 name = nodeName.GetString();
             }
             GameObject go = new GameObject(name);
+            if (node.TryGetProperty("under", out JsonElement under))
+            {
+                parent = parent.Find(under.GetString()) ?? Build(s_noSpec, typeof(GameObject), under.GetString(), parent, root, path).transform;
+            }
             if (parent != null)
             {
                 go.transform.SetParent(parent, false);
             }
             Component c = typeof(Component).IsAssignableFrom(type) && type != typeof(Transform) ? go.AddComponent(type) : go.transform;
+            if (node.TryGetProperty("components", out JsonElement components))
+            {
+                foreach (JsonElement component in components.EnumerateArray())
+                {
+                    go.AddComponent(FindType(component.GetString()));
+                }
+            }
             root = root ?? c;
             if (path.Add(type))
             {

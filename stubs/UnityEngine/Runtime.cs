@@ -149,6 +149,15 @@ namespace UnityEngine
 
     public class Collider : Component { }
 
+    public static class QualitySettings
+    {
+        private static int s_level;
+
+        public static int GetQualityLevel() => s_level;
+
+        public static void SetQualityLevel(int index) { s_level = index; }
+    }
+
     public class WaitForSeconds
     {
         internal readonly float m_Seconds;

@@ -26,6 +26,37 @@ public class RoleInfo
 	[ProtoMember(6)]
 	public uint vipMoney;
 
+	[ProtoMember(7)]
+	public uint? exp;
+
+	[ProtoMember(8)]
+	public int photoID;
+
+	[ProtoMember(9)]
+	public List<SpriteInfo> spriteInfos;
+
+	[ProtoMember(10)]
+	public List<Title> titles;
+
+	[ProtoMember(11)]
+	public Title curTitle;
+
+	/// <summary>
+	/// The name in the colour of a role's name.
+	/// </summary>
+	public string formatName
+	{
+		get { return "[ffcc00]" + name + "[-]"; }
+	}
+
+	/// <summary>
+	/// The portrait's sprite.
+	/// </summary>
+	public string photo
+	{
+		get { return photoID.ToString(); }
+	}
+
 	private readonly Dictionary<uint, VocationData> m_vocDatas = new Dictionary<uint, VocationData>();
 
 	/// <summary>
@@ -78,6 +109,21 @@ public class VocationData
 	/// </summary>
 	[ProtoMember(2)]
 	public List<Item> equips = new List<Item>();
+
+	[ProtoMember(3)]
+	public uint level;
+
+	/// <summary>
+	/// The SkillInfoTab rows of the vocation's skills at their levels: the first is its normal
+	/// attack, the rest are listed from SkillIndex.SP1 on.
+	/// </summary>
+	[ProtoMember(4)]
+	public List<int> skillIDs = new List<int>();
+
+	public string name
+	{
+		get { return vocation == 1 ? "狂剑士" : vocation == 2 ? "影舞者" : "忍者喵"; }
+	}
 
 	/// <summary>
 	/// 0 male, 1 female: only the shadow dancer is a woman.

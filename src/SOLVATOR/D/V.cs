@@ -8,6 +8,11 @@ namespace SOLVATOR.D
 	/// </summary>
 	public static class V
 	{
+		/// <summary>
+		/// True on the frame the server clock's minute changes.
+		/// </summary>
+		public static bool bli;
+
 		public static int f(string value)
 		{
 			return int.Parse(value);

@@ -13,11 +13,28 @@ namespace SOLVATOR
 		/// </summary>
 		public const float UISETime = 1f;
 
-		public void playUISE(string name)
+		/// <summary>
+		/// Whether music plays.
+		/// </summary>
+		public bool EnableBG { get; set; }
+
+		/// <summary>
+		/// Whether sounds play.
+		/// </summary>
+		public bool EnableSE { get; set; }
+
+		/// <summary>
+		/// Plays a UI sound for length seconds (UISETime for 0 or less), while sounds are on.
+		/// </summary>
+		public void playUISE(string name, float length = -1f)
 		{
+			if (!EnableSE)
+			{
+				return;
+			}
 			GameObject se = new GameObject(name);
 			se.transform.parent = transform;
-			Destroy(se, UISETime);
+			Destroy(se, length > 0f ? length : UISETime);
 		}
 	}
 }

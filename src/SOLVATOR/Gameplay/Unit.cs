@@ -22,6 +22,42 @@ namespace SOLVATOR
 		public int maxHP;
 		public int curRage;
 		public int maxRage;
+		public int phyDam;
+		public int phyDef;
+		public int hitRate;
+		public int avoidRate;
+		public int breakDef;
+
+		/// <summary>
+		/// Fighting power: a tenth of the HP, twice attack and defence, and the rates as they are.
+		/// </summary>
+		public int power
+		{
+			get { return maxHP / 10 + phyDam * 2 + phyDef * 2 + hitRate + avoidRate + breakDef; }
+		}
+
+		public void zero()
+		{
+			maxHP = phyDam = phyDef = hitRate = avoidRate = breakDef = 0;
+		}
+
+		public void addAttr(UnitAttrSet other)
+		{
+			addAttrPercent(other, 100);
+		}
+
+		/// <summary>
+		/// Adds that percent of the other's attributes, rounded down.
+		/// </summary>
+		public void addAttrPercent(UnitAttrSet other, int percent)
+		{
+			maxHP += other.maxHP * percent / 100;
+			phyDam += other.phyDam * percent / 100;
+			phyDef += other.phyDef * percent / 100;
+			hitRate += other.hitRate * percent / 100;
+			avoidRate += other.avoidRate * percent / 100;
+			breakDef += other.breakDef * percent / 100;
+		}
 	}
 
 	/// <summary>

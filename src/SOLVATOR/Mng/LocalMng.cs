@@ -29,6 +29,18 @@ namespace SOLVATOR
 		/// </summary>
 		public ServerList m_serverInfoList;
 
+		/// <summary>
+		/// How many other players the town shows, up to m_townAoiMaxRoleCountMax.
+		/// </summary>
+		public int m_townAoiMaxRoleCount = 10;
+
+		public int m_townAoiMaxRoleCountMax = 30;
+
+		/// <summary>
+		/// Set when the player goes back to choose a server and role without logging out.
+		/// </summary>
+		public bool m_isReturnSelectRole;
+
 		private OnSendLocalMsg m_listeners;
 
 		private ItemList m_bagItemList;
@@ -36,6 +48,8 @@ namespace SOLVATOR
 		private List<StoreItem> m_storeItems;
 
 		private List<Mission> m_missions;
+
+		private SignIn m_signIn;
 
 		/// <summary>
 		/// The requests for data sent and not answered yet, so that each is sent once.
@@ -107,6 +121,33 @@ namespace SOLVATOR
 				StoreItem bought = (StoreItem)msg.GetProtoObj(typeof(StoreItem));
 				addBagItem(MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID).itemID, bought.buyCount ?? 1);
 				update = CmdEnum.lBagItemUpdate;
+				break;
+			case CmdEnum.ChangePhoto:
+				m_roleInfo.photoID = ((RoleInfo)msg.GetProtoObj(typeof(RoleInfo))).photoID;
+				update = CmdEnum.lRoleInfoUpdate;
+				break;
+			case CmdEnum.DressTitle:
+				// The title asked for is worn, and no other.
+				Title dressed = (Title)msg.GetProtoObj(typeof(Title));
+				foreach (Title title in m_roleInfo.titles)
+				{
+					title.isDressed = title.baseID == dressed.baseID;
+				}
+				m_roleInfo.curTitle = m_roleInfo.titles.Find(title => title.isDressed);
+				update = CmdEnum.lRoleInfoUpdate;
+				break;
+			case CmdEnum.SpriteFight:
+				// The sprite asked for fights, and no other.
+				int fighter = ((SpriteInfo)msg.GetProtoObj(typeof(SpriteInfo))).baseID;
+				foreach (SpriteInfo sprite in m_roleInfo.spriteInfos)
+				{
+					sprite.isFight = sprite.baseID == fighter;
+				}
+				update = CmdEnum.lRoleInfoUpdate;
+				break;
+			case CmdEnum.SignInInfo:
+				m_signIn = (SignIn)msg.GetProtoObj(typeof(SignIn));
+				update = CmdEnum.lRoleInfoUpdate;
 				break;
 			case CmdEnum.ItemSell:
 				// The items sold leave the bag.
@@ -297,7 +338,142 @@ namespace SOLVATOR
 			m_bagItemList = null;
 			m_storeItems = null;
 			m_missions = null;
+			m_signIn = null;
 			m_asked.Clear();
+		}
+
+		/// <summary>
+		/// The vocation's first listed skill whose next level its level reaches (and, with
+		/// checkCost, that the role can pay for); None when there is none.
+		/// </summary>
+		public SkillIndex hasCanUpgradeSkill(VocationData vocData, bool checkCost)
+		{
+			for (int i = 1; i < vocData.skillIDs.Count; i++)
+			{
+				SkillInfoTab next;
+				if (MonoSingleton<ResTableMng>.Instance.tryGetInfo(vocData.skillIDs[i] + 1, out next) && next.learnLevel <= vocData.level
+					&& (!checkCost || checkCommonFlagDataCount(next.learnCost)))
+				{
+					return SkillIndex.SP1 + i - 1;
+				}
+			}
+			return SkillIndex.None;
+		}
+
+		/// <summary>
+		/// The role's sprite of that id, or the shop's offer of it at level 1.
+		/// </summary>
+		public SpriteInfo getSpriteInfo(int baseID)
+		{
+			SpriteInfo owned = m_roleInfo.spriteInfos == null ? null : m_roleInfo.spriteInfos.Find(info => info.baseID == baseID);
+			return owned ?? new SpriteInfo { baseID = baseID };
+		}
+
+		public uint getLevelExp(uint level)
+		{
+			return MonoSingleton<ResTableMng>.Instance.getInfo<LevelExpInfoTab>((int)level).roleExp;
+		}
+
+		public uint getSpriteLevelExp(int level)
+		{
+			return MonoSingleton<ResTableMng>.Instance.getInfo<LevelExpInfoTab>(level).spriteExp;
+		}
+
+		/// <summary>
+		/// Whether one of the role's sprites can go up a level: it is below the role's level (and,
+		/// with checkStuff, a level-up stone is held).
+		/// </summary>
+		public bool hasCanSpriteLevelUpgrade(bool checkStuff)
+		{
+			return m_roleInfo.spriteInfos != null && m_roleInfo.spriteInfos.Exists(info => info.level < m_roleInfo.level)
+				&& (!checkStuff || getBagItemCountByID(SpriteLevelUpStuffID) > 0);
+		}
+
+		/// <summary>
+		/// Whether the role's sprites can get better: one can go up a level, or a sprite not yet
+		/// owned can be paid for.
+		/// </summary>
+		public bool hasCanSpriteImprove(bool checkStuff)
+		{
+			return hasCanSpriteLevelUpgrade(checkStuff) || MonoSingleton<ResTableMng>.Instance.getTable<SpriteStageInfoTab>().Values
+				.Any(info => !getSpriteInfo(info.id).isBuyed && info.buyCost.All(checkCommonFlagDataCount));
+		}
+
+		/// <summary>
+		/// The stone that gives a sprite 100 experience.
+		/// </summary>
+		public const int SpriteLevelUpStuffID = 202001;
+
+		/// <summary>
+		/// Whether the role holds the title, and it has not run out.
+		/// </summary>
+		public bool isTitleGain(int baseID)
+		{
+			return m_roleInfo.titles != null && m_roleInfo.titles.Exists(title => title.baseID == baseID && !title.isTimeout);
+		}
+
+		/// <summary>
+		/// Adds the title's attributes to sum and says what they are.
+		/// </summary>
+		public string getTitleAttr(UnitAttrSet sum, TitleInfoTab info)
+		{
+			sum.maxHP += info.maxHP;
+			sum.phyDam += info.phyDam;
+			sum.phyDef += info.phyDef;
+			List<string> parts = new List<string>();
+			if (info.maxHP > 0)
+			{
+				parts.Add("生命+" + info.maxHP);
+			}
+			if (info.phyDam > 0)
+			{
+				parts.Add("攻击+" + info.phyDam);
+			}
+			if (info.phyDef > 0)
+			{
+				parts.Add("防御+" + info.phyDef);
+			}
+			return string.Join(" ", parts);
+		}
+
+		public int getTitlePower(TitleInfoTab info)
+		{
+			UnitAttrSet attr = new UnitAttrSet();
+			getTitleAttr(attr, info);
+			return attr.power;
+		}
+
+		/// <summary>
+		/// The month's sign-in; asks the server for it while none is held.
+		/// </summary>
+		private SignIn getSignIn()
+		{
+			if (m_signIn == null)
+			{
+				// A sign-in with no day's bit asks for the month's state.
+				ask(CmdEnum.SignInInfo);
+				return new SignIn();
+			}
+			return m_signIn;
+		}
+
+		/// <summary>
+		/// A day's reward: 2 claimed, 1 to claim (the player has logged in that many days), 0 not
+		/// yet.
+		/// </summary>
+		public int getSignInGetFlag(int day)
+		{
+			SignIn signIn = getSignIn();
+			if ((signIn.getFlag & (1u << day)) != 0)
+			{
+				return 2;
+			}
+			return day <= signIn.signDays ? 1 : 0;
+		}
+
+		public int getSignInDays()
+		{
+			return getSignIn().signDays;
 		}
 
 		/// <summary>

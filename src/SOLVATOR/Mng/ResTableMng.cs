@@ -17,6 +17,16 @@ namespace SOLVATOR
 	{
 		private readonly Dictionary<Type, IDictionary> m_tables = new Dictionary<Type, IDictionary>();
 
+		/// <summary>
+		/// The sign-in rewards are read by the sign-in screen itself, when the tables load.
+		/// </summary>
+		protected override void Awake()
+		{
+			base.Awake();
+			TextAsset signIn = Resources.Load("Data/SignInTab") as TextAsset;
+			UITownSignIn.loadRewardViews(signIn == null ? null : new StringReader(signIn.text));
+		}
+
 		public Dictionary<int, T> getTable<T>() where T : new()
 		{
 			IDictionary table;

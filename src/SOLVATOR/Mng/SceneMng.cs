@@ -21,18 +21,28 @@ namespace SOLVATOR
 		public int m_curSceneID;
 
 		/// <summary>
-		/// Loads the scene after delay seconds; it is entered on a later frame. A load asked for
-		/// later replaces one still waiting.
+		/// How long the screen takes to fade to black before a load, and back after it.
 		/// </summary>
-		public void loadSceneAsync(int sceneID, float delay = 0f)
+		public const float FadeTime = 0.3f;
+
+		/// <summary>
+		/// Loads the scene after delay seconds, behind a fade to black unless fade is false; it is
+		/// entered on a later frame. A load asked for later replaces one still waiting.
+		/// </summary>
+		public void loadSceneAsync(int sceneID, float delay = 0f, bool fade = true)
 		{
 			StopAllCoroutines();
-			StartCoroutine(loadScene(sceneID, delay));
+			StartCoroutine(loadScene(sceneID, delay, fade));
 		}
 
-		private IEnumerator loadScene(int sceneID, float delay)
+		private IEnumerator loadScene(int sceneID, float delay, bool fade)
 		{
 			yield return delay > 0f ? new WaitForSeconds(delay) : null;
+			if (fade)
+			{
+				IBaseUI<UIBlackFade>.simpleShow(null, null, FadeTime);
+				yield return new WaitForSeconds(FadeTime);
+			}
 			SceneInfoTab info = MonoSingleton<ResTableMng>.Instance.getInfo<SceneInfoTab>(sceneID);
 			UIMsgbox.hideForLoading();
 			IBaseUIShareData.releaseSceneUI();

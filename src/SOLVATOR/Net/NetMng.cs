@@ -15,6 +15,11 @@ namespace SOLVATOR
 		public TcpSession m_mainTcpSession = new TcpSession();
 
 		/// <summary>
+		/// The chat server's connection.
+		/// </summary>
+		public TcpSession m_chatTcpSession = new TcpSession();
+
+		/// <summary>
 		/// The account and session that log in to the game server.
 		/// </summary>
 		public LoginInfo m_curLoginInfo = new LoginInfo();
@@ -26,6 +31,8 @@ namespace SOLVATOR
 		private uint m_serverTime;
 
 		private float m_serverTimeAt;
+
+		private uint m_lastFrameTime;
 
 		/// <summary>
 		/// The server's clock now, in the local time zone (seconds since 1970).
@@ -104,6 +111,10 @@ namespace SOLVATOR
 
 		private void Update()
 		{
+			// The server clock's minute is told to the frame it changes on.
+			uint now = CurServerTime32;
+			D.V.bli = now / 60 != m_lastFrameTime / 60;
+			m_lastFrameTime = now;
 			CMessage msg;
 			while (m_mainTcpSession.TryReceive(out msg))
 			{

@@ -24,5 +24,28 @@ namespace SOLVATOR
 		{
 			IBaseUI<UITownStore>.simpleShow(StoreType.eNormal, 0, false);
 		}
+
+		public void onOpenSkillPanel()
+		{
+			IBaseUI<UITownSkill>.simpleShow(0, SkillIndex.SP1, 0);
+		}
+
+		public void onOpenSpritePanel()
+		{
+			IBaseUI<UITownSprite>.simpleShow(null, UITownSprite.Tab.eMySprite, true);
+		}
+
+		/// <summary>
+		/// Whether the role holds the cost; when not, a tip says what is missing.
+		/// </summary>
+		public bool checkCommonFlagDataCostEnough(CommonFlagData cost)
+		{
+			if (MonoSingleton<LocalMng>.Instance.checkCommonFlagDataCount(cost))
+			{
+				return true;
+			}
+			IBaseUI<UIFloatMng>.Instance.genTopTip(string.Format("[ff0000]{0}不足", cost.Name), 28);
+			return false;
+		}
 	}
 }

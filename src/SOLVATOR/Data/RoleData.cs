@@ -1,0 +1,16 @@
+namespace SOLVATOR
+{
+	/// <summary>
+	/// A vocation's listed skills, in the order of its skill buttons.
+	/// </summary>
+	public enum SkillIndex
+	{
+		None,
+		SP1,
+		SP2,
+		SP3,
+		SP4,
+		SP5,
+		SP6
+	}
+}

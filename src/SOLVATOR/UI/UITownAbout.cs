@@ -1,0 +1,9 @@
+namespace SOLVATOR
+{
+	/// <summary>
+	/// About the game, opened from the settings.
+	/// </summary>
+	public class UITownAbout : IBaseUI<UITownAbout>
+	{
+	}
+}

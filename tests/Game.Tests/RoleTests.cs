@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.Linq;
+using SOLVATOR;
+using UnityEngine;
+using Xunit;
+
+public class RoleTests
+{
+    private static void EnterTown()
+    {
+        RunningGame.EnterServer(0);
+        RunningGame.RunUntil(() => IBaseUI<UITownMain>.isSimpleShow() && LocalMng.Instance.getBagItemList() != null);
+    }
+
+    private static T[] Shown<T>(Transform parent) where T : Component
+    {
+        return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).GetComponent<T>())
+            .Where(c => c != null && c.gameObject.activeSelf).ToArray();
+    }
+
+    [Fact]
+    public void SkillsShowTheirStagesMarkWhatCanBeRaisedAndAskToRaiseThem()
+    {
+        using RunningGame game = new RunningGame();
+        EnterTown();
+        UITownMain.Instance.onOpenSkillPanel();
+        UITownSkill skill = UITownSkill.Instance;
+        Assert.Equal(new[] { true, true, false, false, false }, skill.m_upSkills.Select(up => up.gameObject.activeSelf));
+        Assert.True(skill.m_togJobFlags[1].gameObject.activeSelf);
+        Assert.Equal(new[] { true, true, true }, skill.m_btnSkillStages.Select(b => b.gameObject.activeSelf));
+        skill.onClickSkillStage(2);
+        Assert.Equal("当前: 狂暴时伤害提升\n下级: 狂暴时伤害大幅提升", skill.m_labelViewSkillDesc.text);
+
+        skill.onClickSkill(SkillIndex.SP3);
+        Assert.Equal("魔神降临", skill.m_labelViewSkillName.text);
+        Assert.Equal("[ff0000]学习等级: 15", skill.m_labelViewSkillNeed.text);
+        Assert.False(skill.m_btnUpgrade.isEnabled);
+        Assert.Equal(new[] { true, false, false }, skill.m_btnSkillStages.Select(b => b.gameObject.activeSelf));
+        skill.onClickSkill(SkillIndex.SP5);
+        Assert.Equal(new[] { "[ff0000]该技能暂未开启" }, RunningGame.Tips());
+
+        skill.onClickSkill(SkillIndex.SP2);
+        skill.onClickUpgrade();
+        skill.onClickUpgradeAll();
+        RunningGame.RunUntil(() => game.server.requests.Count(r => r.StartsWith("UpgradeSkill")) == 2);
+        Assert.Equal(new[] { "UpgradeSkill {\"baseIDs\":[1202]}", "UpgradeSkill {\"baseIDs\":[1101,1202,1300,1401]}" }, game.server.requests.Skip(3));
+    }
+
+    [Fact]
+    public void SpritesLevelUpWithTheStonesTheLevelNeedsAndTheShopListsOwnedOnesFirst()
+    {
+        using RunningGame game = new RunningGame();
+        EnterTown();
+        UITownMain.Instance.onOpenSpritePanel();
+        UITownSprite sprite = UITownSprite.Instance;
+        Assert.Equal("[ffff00]Lv.5[-] 250/500", sprite.m_groupInfoRightSingleAttrExpLabel.text);
+        sprite.onClickLevelOK();
+        sprite.onClickPageDown();
+        Assert.Equal("出战", sprite.m_groupInfoLeftFightLabel.text);
+        sprite.onClickSpriteBuyOrFight();
+        RunningGame.RunUntil(() => sprite.m_groupInfoLeftFightLabel.text == "已出战");
+        Assert.StartsWith("SpriteLevelUp {\"baseID\":1,", game.server.requests[3]);
+        Assert.EndsWith("\"useStuffCount\":2}", game.server.requests[3]);
+        Assert.StartsWith("SpriteFight {\"baseID\":2,", game.server.requests[4]);
+
+        LocalMng.Instance.getBagItemList().items.RemoveAll(item => item.baseID == LocalMng.SpriteLevelUpStuffID);
+        sprite.onClickLevelOK();
+        Assert.Equal(new[] { "[ff0000]精灵经验石不足" }, RunningGame.Tips());
+
+        sprite.m_toggles[1].value = true;
+        Assert.Equal(new[] { "冰霜精灵", "火焰精灵", "雷电精灵" }, Shown<ItemSprite>(sprite.m_groupSpriteListScrollView.panel.cachedTransform).Select(i => i.m_labelName.text));
+        Assert.Equal("已购买", sprite.m_groupInfoLeftFightLabel.text);
+    }
+
+    [Fact]
+    public void TitlesSortByKindAndPowerAndShowWhatTimeIsLeft()
+    {
+        using RunningGame game = new RunningGame();
+        EnterTown();
+        uint now = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        LocalMng.Instance.m_roleInfo.titles.Find(t => t.baseID == 4).timeout = now + 2 * 86400 + 3 * 3600 + 60;
+        IBaseUI<UITownTitle>.simpleShow(UITownTitle.Tab.all, null, true);
+        UITownTitle title = UITownTitle.Instance;
+        ItemTitle[] items = Shown<ItemTitle>(title.m_ScrollView.panel.cachedTransform);
+        Assert.Equal(new[] { 2, 1, 3, 5, 4 }, items.Select(i => i.titleTab.id));
+
+        title.onClickItem(items[4]);
+        Assert.Equal("2天3小时", title.m_txtTimeout.text);
+        Assert.Equal("[00ff00]生命+300 攻击+10", title.m_txtAttr.text);
+        Assert.Equal("活动期间完成首次充值\n限时30天", title.m_txtGainCond.text);
+        Assert.True(title.m_btnDress.isEnabled);
+        title.onClickDress();
+        RunningGame.RunUntil(() => LocalMng.Instance.m_roleInfo.curTitle.baseID == 4);
+        Assert.Equal("佩戴中", title.m_txtDressBtn.text);
+
+        LocalMng.Instance.m_roleInfo.titles.Find(t => t.baseID == 4).timeout = now + 5 * 3600 + 30 * 60 + 30;
+        title.m_toggleGained.value = true;
+        items = Shown<ItemTitle>(title.m_ScrollView.panel.cachedTransform);
+        Assert.Equal(new[] { 4, 1 }, items.Select(i => i.titleTab.id));
+        Assert.Equal("5小时30分", title.m_txtTimeout.text);
+        title.onClickItem(items[1]);
+        Assert.Equal("永久有效", title.m_txtTimeout.text);
+    }
+
+    [Fact]
+    public void SettingsTakeEffectAreWrittenOnHideAndSurviveARestart()
+    {
+        using (RunningGame game = new RunningGame())
+        {
+            EnterTown();
+            string config = Path.Combine(Application.persistentDataPath, "config.json");
+            string written = File.ReadAllText(config);
+            IBaseUI<UITownSystem>.simpleShow(0, 0, true);
+            UITownSystem system = UITownSystem.Instance;
+            system.m_toggleBG.value = false;
+            system.m_toggleQLow.value = true;
+            system.m_toggleImageEffectBloom.value = true;
+            system.m_showRoleCountBar.value = 0.5f;
+            system.onChangeShowRoleCount();
+            Assert.False(AudioMng.Instance.EnableBG);
+            Assert.Equal(1, QualitySettings.GetQualityLevel());
+            Assert.Equal("显示人数: 15", system.m_showRoleCountNum.text);
+            Assert.Equal(written, File.ReadAllText(config));
+            system.hide();
+            Assert.NotEqual(written, File.ReadAllText(config));
+
+            system.onChangePhoto(system.m_photos[3]);
+            RunningGame.RunUntil(() => LocalMng.Instance.m_roleInfo.photo == "5057");
+        }
+        foreach (GameObject go in EngineLoop.Objects.ToArray())
+        {
+            UnityEngine.Object.Destroy(go);
+        }
+        // The game starts again on the same device, with the same settings folder.
+        QualitySettings.SetQualityLevel(0);
+        new GameObject("Main").AddComponent<SOLVATOR.Main>();
+        Assert.False(AudioMng.Instance.EnableBG);
+        Assert.True(AudioMng.Instance.EnableSE);
+        Assert.Equal(1, QualitySettings.GetQualityLevel());
+        Assert.True(SceneCamera.Instance.ImageEffectBloomEnable);
+        Assert.Equal(15, LocalMng.Instance.m_townAoiMaxRoleCount);
+    }
+
+    [Fact]
+    public void GoingBackToTheServerListKeepsTheLoginAndGoingBackToLoginLogsOut()
+    {
+        using RunningGame game = new RunningGame();
+        EnterTown();
+        IBaseUI<UITownSystem>.simpleShow(0, 0, true);
+        UITownSystem.Instance.onReturnSelectRole();
+        RunningGame.RunUntil(() => IBaseUI<UISelectServer>.isSimpleShow());
+        Assert.False(IBaseUI<UILogin>.isSimpleShow());
+        Assert.Single(UCGameSdk.calls, "login");
+        Assert.NotEqual(string.Empty, NetMng.Instance.m_curLoginInfo.account);
+        Assert.Equal(string.Empty, LocalMng.Instance.m_roleInfo.name);
+
+        IBaseUI<UISelectServer>.Instance.onSelectOK();
+        RunningGame.RunUntil(() => IBaseUI<UITownMain>.isSimpleShow());
+        IBaseUI<UITownSystem>.simpleShow(0, 0, true);
+        UITownSystem.Instance.onReturnLogin();
+        Assert.Single(UCGameSdk.calls, "logout");
+    }
+
+    [Fact]
+    public void SignInClaimsTheDayByItsBitAndABadTableLineMovesLaterDaysUp()
+    {
+        using RunningGame game = new RunningGame();
+        EnterTown();
+        IBaseUI<UITownSignIn>.simpleShow(0, 0, true);
+        UITownSignIn signIn = UITownSignIn.Instance;
+        RunningGame.RunUntil(() => signIn.m_labelDays.text == "本月已累计登录 [00ff00]4[-] 天");
+        ItemSignIn[] days = Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
+        Assert.Equal(new[] { 2, 2, 1, 1, 0 }, days.Take(5).Select(d => d.data.signFlag));
+        days[2].SendMessage("OnClick");
+        RunningGame.RunUntil(() => Shown<ItemSignIn>(signIn.m_rewardGrid.transform)[2].data.signFlag == 2);
+        Assert.Equal("SignInInfo {\"getFlag\":8,\"signDays\":0}", game.server.requests.Last());
+        days = Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
+        days[4].SendMessage("OnClick");
+        Assert.Equal("[ff9900]万能碎片[-]", UIShow.Instance.m_itemShowPanel1.m_labelName.text);
+
+        UITownSignIn.loadRewardViews(new StringReader("# day,reward,doubleNeedVIP\n1,eCoin*10,0\n2,oops,0\n3,201001*1,2\n"));
+        IBaseUI<UITownSignIn>.simpleShow(0, 0, true);
+        days = Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
+        Assert.Equal(2, days.Length);
+        Assert.Equal("VIP2双倍", days[1].m_labelDouble.text);
+    }
+}
