@@ -264,11 +264,12 @@ public static class Program
     }
 
     /// <summary>
-    /// Every shown screen: its active objects with their labels, sprites, sliders, toggles,
+    /// The scene, then every shown screen: its active objects with their labels, sprites, sliders, toggles,
     /// buttons and inputs; then where each object made with new stands.
     /// </summary>
     private static void Dump()
     {
+        Console.WriteLine("scene {0}", Application.loadedLevelName);
         foreach (GameObject go in EngineLoop.Objects.ToArray())
         {
             MonoBehaviour screen = go.transform.parent == null && go.activeSelf ? go.GetComponent<MonoBehaviour>() : null;

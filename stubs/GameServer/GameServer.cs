@@ -1,11 +1,13 @@
 // Stand-in for the game's server, on 127.0.0.1. It keeps, from a seed JSON file, what each account
-// holds (its role, bag, store entries, missions and sign-in days), and answers each command the
-// client sends with what it holds: Login with NoticeRet (ret 0, and its clock), RoleList with the
-// account's role (no vocations for a new account), RoleCreate with a new role built from the
-// request, BagList, StoreList and MissionList with the account's, Exchange with the items made,
-// SignInInfo with the month's sign-in (keeping the day a claim asks for), StoreCharge with a new
-// order id and the store entry's price in fen from the seed, other requests with an echo of the
-// command and body. It applies no game rules. It prints every request it receives (command and
+// holds (its role, bag, store entries, missions, sign-in days, friends and recommendations, PVP
+// opponents and records, and the rankings), and answers each command the client sends with what
+// it holds: Login with NoticeRet (ret 0, and its clock), RoleList with the account's role (no
+// vocations for a new account), RoleCreate with a new role built from the request, the lists with
+// the account's, OtherRoleInfo with another account's role, TopList with a page of ten, Exchange
+// with the items made, SignInInfo with the month's sign-in (keeping the day a claim asks for),
+// FriendRequest and FriendDel keeping the friend asked for, StoreCharge with a new order id and
+// the store entry's price in fen from the seed, other requests with an echo of the command and
+// body. It applies no game rules. It prints every request it receives (command and
 // body). The client and the stand-in share the message classes.
 using System;
 using System.Collections.Generic;
@@ -30,6 +32,12 @@ public class GameServer
         public List<StoreItem> storeItems = new List<StoreItem>();
         public List<Mission> missions = new List<Mission>();
         public SignIn signIn = new SignIn();
+        public List<SocialInfo> friends = new List<SocialInfo>();
+        public List<SocialInfo> recommends = new List<SocialInfo>();
+        public TopPage pvpTargets = new TopPage();
+        public TopPage pvpTargets2 = new TopPage();
+        public List<PVPRecord> pvpRecords = new List<PVPRecord>();
+        public List<PVPRecord> pvpRecords2 = new List<PVPRecord>();
     }
 
     /// <summary>What the seed file holds: the accounts, and the price in fen of each store entry bought with money.</summary>
@@ -37,16 +45,22 @@ public class GameServer
     {
         public Dictionary<string, Account> accounts = new Dictionary<string, Account>();
         public Dictionary<int, int> chargePrices = new Dictionary<int, int>();
+        public Dictionary<int, List<TopInfo>> tops = new Dictionary<int, List<TopInfo>>();
     }
 
-    // A message's fields only: its properties are what the client works out from them.
-    private static readonly JsonSerializerOptions s_json = new JsonSerializerOptions
+    /// <summary>Rows in a page of a ranking.</summary>
+    public const int TopPageSize = 10;
+
+    private static readonly JsonSerializerOptions s_json = new JsonSerializerOptions { IncludeFields = true };
+
+    // A message's own fields only: the rest is what the client works out from them.
+    private static readonly JsonSerializerOptions s_print = new JsonSerializerOptions
     {
         IncludeFields = true,
         Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
         TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { info =>
         {
-            foreach (JsonPropertyInfo property in info.Properties.Where(p => !(p.AttributeProvider is FieldInfo)).ToList())
+            foreach (JsonPropertyInfo property in info.Properties.Where(p => !(p.AttributeProvider is FieldInfo field && field.IsDefined(typeof(ProtoBuf.ProtoMemberAttribute)))).ToList())
             {
                 info.Properties.Remove(property);
             }
@@ -68,6 +82,15 @@ public class GameServer
         { CmdEnum.DressTitle, typeof(Title) },
         { CmdEnum.ChangePhoto, typeof(RoleInfo) },
         { CmdEnum.SignInInfo, typeof(SignIn) },
+        { CmdEnum.FriendRequest, typeof(SocialInfo) },
+        { CmdEnum.FriendDel, typeof(SocialInfo) },
+        { CmdEnum.OtherRoleInfo, typeof(RoleInfo) },
+        { CmdEnum.GuildMemberKick, typeof(RoleInfo) },
+        { CmdEnum.GuildAssistantUpdate, typeof(RoleInfo) },
+        { CmdEnum.PVPStart, typeof(TopInfo) },
+        { CmdEnum.PVPStart2, typeof(TopInfo) },
+        { CmdEnum.TopList, typeof(ProtoInt) },
+        { CmdEnum.StoreRandomRefresh, typeof(ProtoInt) },
         { CmdEnum.StoreCharge, typeof(StoreChargeInfo) },
         { CmdEnum.StoreChargeOK, typeof(StoreChargeInfo) },
     };
@@ -125,7 +148,7 @@ public class GameServer
                     object request = s_requestTypes.TryGetValue(cmd, out Type type) ? ProtoBuf.Serializer.NonGeneric.Deserialize(type, new MemoryStream(body)) : null;
                     lock (this)
                     {
-                        string line = cmd + " " + (request == null ? "{}" : JsonSerializer.Serialize(request, type, s_json));
+                        string line = cmd + " " + (request == null ? "{}" : JsonSerializer.Serialize(request, type, s_print));
                         requests.Add(line);
                         Console.WriteLine(line);
                         object reply = handle(cmd, request, ref account);
@@ -138,6 +161,11 @@ public class GameServer
                 // The client went.
             }
         }
+    }
+
+    private RoleInfo findRole(Predicate<RoleInfo> match)
+    {
+        return m_seed.accounts.Values.Select(a => a.role).FirstOrDefault(role => role != null && match(role));
     }
 
     /// <summary>The reply's body; null to echo the request's.</summary>
@@ -165,6 +193,38 @@ public class GameServer
                 return new StoreItemList { items = held.storeItems };
             case CmdEnum.MissionList:
                 return new MissionList { missions = held.missions };
+            case CmdEnum.SocialList:
+                return new SocialInfoList { socialInfos = held.friends };
+            case CmdEnum.RecommendList:
+                return new SocialInfoList { socialInfos = held.recommends };
+            case CmdEnum.FriendRequest:
+                // Asked for by id, or by name when searched for.
+                SocialInfo asker = (SocialInfo)request;
+                RoleInfo friend = findRole(role => role.dbid == asker.dbid || role.name == asker.name);
+                if (friend != null && !held.friends.Exists(f => f.dbid == friend.dbid))
+                {
+                    held.friends.Add(new SocialInfo { dbid = friend.dbid, name = friend.name, level = friend.level });
+                }
+                return null;
+            case CmdEnum.FriendDel:
+                held.friends.RemoveAll(f => f.dbid == ((SocialInfo)request).dbid);
+                return null;
+            case CmdEnum.OtherRoleInfo:
+                RoleInfo askedFor = (RoleInfo)request;
+                return findRole(role => role.dbid == askedFor.dbid) ?? askedFor;
+            case CmdEnum.PVPTargets:
+                return held.pvpTargets;
+            case CmdEnum.PVPTargets2:
+                return held.pvpTargets2;
+            case CmdEnum.PVPRecordList:
+                return new PVPRecordList { pvpRecords = held.pvpRecords };
+            case CmdEnum.PVPRecordList2:
+                return new PVPRecordList { pvpRecords = held.pvpRecords2 };
+            case CmdEnum.TopList:
+                ProtoInt which = (ProtoInt)request;
+                List<TopInfo> rows = m_seed.tops.GetValueOrDefault(which.param) ?? new List<TopInfo>();
+                List<TopInfo> page = rows.Skip((which.param2 - 1) * TopPageSize).Take(TopPageSize).ToList();
+                return new TopPage { topInfos = page, isFull = page.Count == TopPageSize, topType = which.param, page = which.param2 };
             case CmdEnum.SignInInfo:
                 held.signIn.getFlag |= ((SignIn)request).getFlag;
                 return held.signIn;

@@ -34,6 +34,8 @@ namespace UnityEngine
         /// <summary>Where the game keeps its files; the host or a test may point it elsewhere.</summary>
         public static string persistentDataPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "PersistentData");
 
+        public static string loadedLevelName { get; private set; } = string.Empty;
+
         /// <summary>
         /// Loads a scene. Scenes have no content of their own here, so loading one destroys every
         /// object that DontDestroyOnLoad did not keep.
@@ -47,6 +49,7 @@ namespace UnityEngine
                     Object.Destroy(go);
                 }
             }
+            loadedLevelName = name;
         }
     }
 

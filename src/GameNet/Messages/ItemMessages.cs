@@ -72,6 +72,12 @@ public class StoreItem
 
 	[ProtoMember(3)]
 	public uint? buyCount;
+
+	/// <summary>
+	/// How many times it was bought today.
+	/// </summary>
+	[ProtoMember(4)]
+	public uint hadBuyCount;
 }
 
 [ProtoContract]

@@ -24,7 +24,7 @@ public class RoleInfo
 	public uint coin;
 
 	[ProtoMember(6)]
-	public uint vipMoney;
+	public uint? vipMoney;
 
 	[ProtoMember(7)]
 	public uint? exp;
@@ -40,6 +40,56 @@ public class RoleInfo
 
 	[ProtoMember(11)]
 	public Title curTitle;
+
+	[ProtoMember(12)]
+	public uint pvpScore;
+
+	[ProtoMember(13)]
+	public uint cupRaceMoney;
+
+	/// <summary>
+	/// How far the guide has led the player; features open at their steps.
+	/// </summary>
+	[ProtoMember(14)]
+	public int guideStep;
+
+	/// <summary>
+	/// Challenges left today in the arena (1) and the melee (2); none sent is unknown.
+	/// </summary>
+	[ProtoMember(15)]
+	public uint? pvpRemainCount;
+
+	[ProtoMember(16)]
+	public uint? pvpRemainCount2;
+
+	/// <summary>
+	/// When the next challenge may start (UTC seconds).
+	/// </summary>
+	[ProtoMember(17)]
+	public uint pvpNextTime;
+
+	[ProtoMember(18)]
+	public uint pvpNextTime2;
+
+	[ProtoMember(19)]
+	public uint pvpMaxRank;
+
+	[ProtoMember(20)]
+	public uint pvpMaxRank2;
+
+	/// <summary>
+	/// Gifts of fatigue to friends left today.
+	/// </summary>
+	[ProtoMember(21)]
+	public int presentFatigueCount;
+
+	[ProtoMember(22)]
+	public GuildMemberInfo guildMemberInfo;
+
+	/// <summary>
+	/// For another player's role: whether the server's copy has arrived.
+	/// </summary>
+	public bool isComplete;
 
 	/// <summary>
 	/// The name in the colour of a role's name.
@@ -81,7 +131,11 @@ public class RoleInfo
 		case CommonFlag.eCoin:
 			return (int)coin;
 		case CommonFlag.eVipMoney:
-			return (int)vipMoney;
+			return (int)(vipMoney ?? 0);
+		case CommonFlag.ePVPScore:
+			return (int)pvpScore;
+		case CommonFlag.eCupRaceMoney:
+			return (int)cupRaceMoney;
 		default:
 			return 0;
 		}

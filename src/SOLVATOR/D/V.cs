@@ -9,6 +9,11 @@ namespace SOLVATOR.D
 	public static class V
 	{
 		/// <summary>
+		/// True on the frame the server clock's second changes.
+		/// </summary>
+		public static bool bld;
+
+		/// <summary>
 		/// True on the frame the server clock's minute changes.
 		/// </summary>
 		public static bool bli;
@@ -68,6 +73,22 @@ namespace SOLVATOR.D
 	public enum f
 	{
 		c
+	}
+
+	/// <summary>
+	/// Chat.
+	/// </summary>
+	public static class q
+	{
+		/// <summary>
+		/// The chat channels.
+		/// </summary>
+		public enum wf
+		{
+			eWorld,
+			eGuild,
+			ePrivate
+		}
 	}
 
 	/// <summary>

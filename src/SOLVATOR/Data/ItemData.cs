@@ -40,7 +40,9 @@ namespace SOLVATOR
 		eItem,
 		eCoin,
 		eVipMoney,
-		eRmb
+		eRmb,
+		ePVPScore,
+		eCupRaceMoney
 	}
 
 	public static class Quality
@@ -105,6 +107,10 @@ namespace SOLVATOR
 					return "金币";
 				case CommonFlag.eRmb:
 					return "¥";
+				case CommonFlag.ePVPScore:
+					return "竞技积分";
+				case CommonFlag.eCupRaceMoney:
+					return "联赛币";
 				default:
 					return "钻石";
 				}

@@ -13,4 +13,14 @@ namespace SOLVATOR
 		SP5,
 		SP6
 	}
+
+	/// <summary>
+	/// The rankings.
+	/// </summary>
+	public enum TopType
+	{
+		eNone,
+		ePVP,
+		ePVP2
+	}
 }

@@ -41,6 +41,13 @@ namespace SOLVATOR
 		/// </summary>
 		public bool m_isReturnSelectRole;
 
+		public const int SocialMaxCount = 50;
+
+		/// <summary>
+		/// The role a duel is fought against.
+		/// </summary>
+		public RoleInfo m_socialSoloRoleInfo;
+
 		private OnSendLocalMsg m_listeners;
 
 		private ItemList m_bagItemList;
@@ -50,6 +57,25 @@ namespace SOLVATOR
 		private List<Mission> m_missions;
 
 		private SignIn m_signIn;
+
+		private SocialInfoList m_socialInfoList;
+
+		private SocialInfoList m_recommendSocialInfoList;
+
+		private readonly Dictionary<uint, RoleInfo> m_otherRoleInfos = new Dictionary<uint, RoleInfo>();
+
+		private TopPage m_pvpTargets;
+
+		private TopPage m_pvpTargets2;
+
+		private PVPRecordList m_pvpRecordList;
+
+		private PVPRecordList m_pvpRecordList2;
+
+		/// <summary>
+		/// Ranking pages, by ranking and page.
+		/// </summary>
+		private readonly Dictionary<(int, int), TopPage> m_topPages = new Dictionary<(int, int), TopPage>();
 
 		/// <summary>
 		/// The requests for data sent and not answered yet, so that each is sent once.
@@ -74,13 +100,16 @@ namespace SOLVATOR
 		}
 
 		/// <summary>
-		/// Hands a local message to the listeners.
+		/// Hands local messages to the listeners.
 		/// </summary>
-		private void sendLocalMsg(CmdEnum cmd)
+		private void sendLocalMsg(params CmdEnum[] cmds)
 		{
-			if (m_listeners != null)
+			foreach (CmdEnum cmd in cmds)
 			{
-				m_listeners(new CMessage(cmd, null));
+				if (m_listeners != null)
+				{
+					m_listeners(new CMessage(cmd, null));
+				}
 			}
 		}
 
@@ -88,6 +117,7 @@ namespace SOLVATOR
 		{
 			// What the reply changed, told to the listeners after the reply itself.
 			CmdEnum update = CmdEnum.None;
+			CmdEnum update2 = CmdEnum.None;
 			m_asked.Remove(msg.m_protoBody.cmd);
 			switch (msg.m_protoBody.cmd)
 			{
@@ -120,7 +150,67 @@ namespace SOLVATOR
 			case CmdEnum.StoreBuy:
 				StoreItem bought = (StoreItem)msg.GetProtoObj(typeof(StoreItem));
 				addBagItem(MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID).itemID, bought.buyCount ?? 1);
+				StoreItem offered = m_storeItems == null ? null : m_storeItems.Find(item => item.baseID == bought.baseID);
+				if (offered != null)
+				{
+					offered.hadBuyCount += bought.buyCount ?? 1;
+				}
 				update = CmdEnum.lBagItemUpdate;
+				update2 = CmdEnum.lStoreUpdate;
+				break;
+			case CmdEnum.StoreRandomRefresh:
+				// The store's offers are asked for again.
+				m_storeItems = null;
+				getStoreItemList();
+				break;
+			case CmdEnum.SocialList:
+				m_socialInfoList = (SocialInfoList)msg.GetProtoObj(typeof(SocialInfoList));
+				update = CmdEnum.lSocialUpdate;
+				break;
+			case CmdEnum.RecommendList:
+				m_recommendSocialInfoList = (SocialInfoList)msg.GetProtoObj(typeof(SocialInfoList));
+				update = CmdEnum.lSocialUpdate;
+				break;
+			case CmdEnum.FriendRequest:
+			case CmdEnum.FriendDel:
+				// The friends are asked for again.
+				m_socialInfoList = null;
+				getSocialInfoList();
+				break;
+			case CmdEnum.OtherRoleInfo:
+				RoleInfo other = (RoleInfo)msg.GetProtoObj(typeof(RoleInfo));
+				other.updateVocationData();
+				other.isComplete = true;
+				m_otherRoleInfos[other.dbid] = other;
+				break;
+			case CmdEnum.PVPTargets:
+				m_pvpTargets = (TopPage)msg.GetProtoObj(typeof(TopPage));
+				update = CmdEnum.lTopUpdate;
+				break;
+			case CmdEnum.PVPTargets2:
+				m_pvpTargets2 = (TopPage)msg.GetProtoObj(typeof(TopPage));
+				update = CmdEnum.lTopUpdate;
+				break;
+			case CmdEnum.TopList:
+				TopPage page = (TopPage)msg.GetProtoObj(typeof(TopPage));
+				m_topPages[(page.topType, page.page)] = page;
+				update = CmdEnum.lTopUpdate;
+				break;
+			case CmdEnum.PVPRecordList:
+				m_pvpRecordList = (PVPRecordList)msg.GetProtoObj(typeof(PVPRecordList));
+				update = CmdEnum.lTopUpdate;
+				break;
+			case CmdEnum.PVPRecordList2:
+				m_pvpRecordList2 = (PVPRecordList)msg.GetProtoObj(typeof(PVPRecordList));
+				update = CmdEnum.lTopUpdate;
+				break;
+			case CmdEnum.PVPClearCD:
+				m_roleInfo.pvpNextTime = 0;
+				update = CmdEnum.lRoleInfoUpdate;
+				break;
+			case CmdEnum.PVPClearCD2:
+				m_roleInfo.pvpNextTime2 = 0;
+				update = CmdEnum.lRoleInfoUpdate;
 				break;
 			case CmdEnum.ChangePhoto:
 				m_roleInfo.photoID = ((RoleInfo)msg.GetProtoObj(typeof(RoleInfo))).photoID;
@@ -162,10 +252,7 @@ namespace SOLVATOR
 			{
 				m_listeners(msg);
 			}
-			if (update != CmdEnum.None)
-			{
-				sendLocalMsg(update);
-			}
+			sendLocalMsg(new[] { update, update2 }.Where(cmd => cmd != CmdEnum.None).ToArray());
 		}
 
 		private void addBagItem(int baseID, uint count)
@@ -188,11 +275,11 @@ namespace SOLVATOR
 		/// <summary>
 		/// Asks the server for data, unless the question is already on its way.
 		/// </summary>
-		private void ask(CmdEnum cmd)
+		private void ask(CmdEnum cmd, object msg = null)
 		{
 			if (m_asked.Add(cmd))
 			{
-				MonoSingleton<NetMng>.Instance.SendProto(cmd);
+				MonoSingleton<NetMng>.Instance.SendProto(cmd, msg);
 			}
 		}
 
@@ -339,6 +426,14 @@ namespace SOLVATOR
 			m_storeItems = null;
 			m_missions = null;
 			m_signIn = null;
+			m_socialInfoList = null;
+			m_recommendSocialInfoList = null;
+			m_otherRoleInfos.Clear();
+			m_pvpTargets = null;
+			m_pvpTargets2 = null;
+			m_pvpRecordList = null;
+			m_pvpRecordList2 = null;
+			m_topPages.Clear();
 			m_asked.Clear();
 		}
 
@@ -474,6 +569,123 @@ namespace SOLVATOR
 		public int getSignInDays()
 		{
 			return getSignIn().signDays;
+		}
+
+		/// <summary>
+		/// The friends; asks the server for them while none are held.
+		/// </summary>
+		public SocialInfoList getSocialInfoList()
+		{
+			if (m_socialInfoList == null)
+			{
+				ask(CmdEnum.SocialList);
+			}
+			return m_socialInfoList;
+		}
+
+		/// <summary>
+		/// Players recommended as friends; asks the server while none are held, or anew.
+		/// </summary>
+		public SocialInfoList getRecommendSocialInfoList(bool refresh)
+		{
+			if (m_recommendSocialInfoList == null || refresh)
+			{
+				ask(CmdEnum.RecommendList);
+			}
+			return m_recommendSocialInfoList;
+		}
+
+		/// <summary>
+		/// Another player's role; until the server's copy arrives (isComplete), a role of only
+		/// that id and name. With askIfMissing the server is asked for it.
+		/// </summary>
+		public RoleInfo getOtherRoleInfo(uint dbid, string name, bool askIfMissing)
+		{
+			RoleInfo info;
+			if (!m_otherRoleInfos.TryGetValue(dbid, out info))
+			{
+				info = new RoleInfo { dbid = dbid, name = name };
+				if (askIfMissing)
+				{
+					ask(CmdEnum.OtherRoleInfo, info);
+				}
+			}
+			return info;
+		}
+
+		/// <summary>
+		/// The arena's opponents offered, with the player's own rank; asks the server while none
+		/// are held, or anew.
+		/// </summary>
+		public TopPage getPVPTargetTopInfos(bool refresh = false)
+		{
+			if (m_pvpTargets == null || refresh)
+			{
+				ask(CmdEnum.PVPTargets);
+			}
+			return m_pvpTargets;
+		}
+
+		/// <summary>
+		/// The melee's opponents offered, as getPVPTargetTopInfos.
+		/// </summary>
+		public TopPage getPVPTargetTopInfos2(bool refresh = false)
+		{
+			if (m_pvpTargets2 == null || refresh)
+			{
+				ask(CmdEnum.PVPTargets2);
+			}
+			return m_pvpTargets2;
+		}
+
+		/// <summary>
+		/// The player's own row in a ranking, from its opponents' list; null until known.
+		/// </summary>
+		public TopInfo getSelfTopInfo(TopType topType)
+		{
+			TopPage targets = topType == TopType.ePVP ? getPVPTargetTopInfos() : getPVPTargetTopInfos2();
+			return targets == null ? null : targets.selfTopInfo;
+		}
+
+		/// <summary>
+		/// A page of a ranking; an empty one while it is asked for.
+		/// </summary>
+		public TopPage getTopPage(TopType topType, int page)
+		{
+			TopPage held;
+			if (!m_topPages.TryGetValue(((int)topType, page), out held))
+			{
+				ask(CmdEnum.TopList, new ProtoInt { param = (int)topType, param2 = page });
+				return new TopPage();
+			}
+			return held;
+		}
+
+		public PVPRecordList getPVPRecordList()
+		{
+			if (m_pvpRecordList == null)
+			{
+				ask(CmdEnum.PVPRecordList);
+			}
+			return m_pvpRecordList;
+		}
+
+		public PVPRecordList getPVPRecordList2()
+		{
+			if (m_pvpRecordList2 == null)
+			{
+				ask(CmdEnum.PVPRecordList2);
+			}
+			return m_pvpRecordList2;
+		}
+
+		/// <summary>
+		/// The price tier of the buyCount-th challenge bought today: the last tier starting at or
+		/// before it.
+		/// </summary>
+		public BuyCountCostInfoTab getBuyCountCostBase(int buyCount)
+		{
+			return MonoSingleton<ResTableMng>.Instance.getTable<BuyCountCostInfoTab>().Values.Where(tier => tier.id <= buyCount).OrderBy(tier => tier.id).Last();
 		}
 
 		/// <summary>

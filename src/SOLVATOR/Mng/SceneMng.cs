@@ -13,6 +13,8 @@ namespace SOLVATOR
 
 		public const int TownSceneID = 2;
 
+		public const int SocialSoloSceneID = 3;
+
 		public const int StoryMapSceneID = 1001;
 
 		/// <summary>

@@ -111,8 +111,9 @@ namespace SOLVATOR
 
 		private void Update()
 		{
-			// The server clock's minute is told to the frame it changes on.
+			// The server clock's second and minute are told to the frame they change on.
 			uint now = CurServerTime32;
+			D.V.bld = now != m_lastFrameTime;
 			D.V.bli = now / 60 != m_lastFrameTime / 60;
 			m_lastFrameTime = now;
 			CMessage msg;

@@ -25,6 +25,11 @@ namespace SOLVATOR
 			IBaseUI<UITownStore>.simpleShow(StoreType.eNormal, 0, false);
 		}
 
+		public void onOpenPVPPanel()
+		{
+			IBaseUI<UITownPVP>.simpleShow(0, 0, 0);
+		}
+
 		public void onOpenSkillPanel()
 		{
 			IBaseUI<UITownSkill>.simpleShow(0, SkillIndex.SP1, 0);

@@ -1,0 +1,9 @@
+namespace SOLVATOR
+{
+	/// <summary>
+	/// The chat, opened on a channel with a text to start from.
+	/// </summary>
+	public class UIChat : IBaseUI<UIChat>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace SOLVATOR
+{
+	/// <summary>
+	/// The league (PVP mode 3).
+	/// </summary>
+	public class UITownWorldCup : IBaseUI<UITownWorldCup>
+	{
+	}
+}
