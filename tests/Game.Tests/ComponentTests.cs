@@ -5,6 +5,11 @@ using Xunit;
 
 public class ComponentTests
 {
+    public ComponentTests()
+    {
+        RunningGame.ClearScene();
+    }
+
     [Fact]
     public void BuffCountsDownToItsEndAndAnEndlessBuffNeverFinishes()
     {

@@ -17,11 +17,7 @@ public sealed class RunningGame : IDisposable
 
     public RunningGame(bool editor = false, string sdkUser = "uc_player")
     {
-        EngineLoop.RunFrame();
-        foreach (GameObject go in EngineLoop.Objects.ToArray())
-        {
-            UnityEngine.Object.Destroy(go);
-        }
+        ClearScene();
         Application.isEditor = editor;
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         SdkSettings.SdkLoggedIn = false;
@@ -34,6 +30,16 @@ public sealed class RunningGame : IDisposable
         foreach (ServerInfo info in LocalMng.Instance.m_serverInfoList.servers)
         {
             info.gameServerport = server.Port;
+        }
+    }
+
+    /// <summary>Ends what an earlier test left running, and destroys every object.</summary>
+    public static void ClearScene()
+    {
+        EngineLoop.RunFrame();
+        foreach (GameObject go in EngineLoop.Objects.ToArray())
+        {
+            UnityEngine.Object.Destroy(go);
         }
     }
 

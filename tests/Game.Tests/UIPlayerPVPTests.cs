@@ -7,6 +7,7 @@ public class UIPlayerPVPTests
     [Fact]
     public void HudShowsHpAndRageAndTheRageBarFollowsTheBuff()
     {
+        RunningGame.ClearScene();
         new GameObject("Main").AddComponent<SOLVATOR.Main>();
         // The first frame loads the login scene, as the host's first frame does.
         EngineLoop.RunFrame();
