@@ -78,7 +78,7 @@ public class RoleTests
     {
         using RunningGame game = new RunningGame();
         EnterTown();
-        uint now = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        uint now = RunningGame.ServerNow;
         LocalMng.Instance.m_roleInfo.titles.Find(t => t.baseID == 4).timeout = now + 2 * 86400 + 3 * 3600 + 60;
         IBaseUI<UITownTitle>.simpleShow(UITownTitle.Tab.all, null, true);
         UITownTitle title = UITownTitle.Instance;

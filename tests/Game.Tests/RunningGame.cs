@@ -63,6 +63,9 @@ public sealed class RunningGame : IDisposable
         IBaseUI<UISelectServer>.Instance.onSelectOK();
     }
 
+    /// <summary>The server's clock now (UTC seconds), as the game keeps it from the login.</summary>
+    public static uint ServerNow => NetMng.Instance.CurServerTime32 - NetMng.Instance.utcToLocalTime(0);
+
     /// <summary>The texts of the tips UIFloatMng shows now.</summary>
     public static string[] Tips()
     {

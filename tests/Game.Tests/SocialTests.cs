@@ -98,7 +98,7 @@ public class SocialTests
         pvp.onClickMode3();
         Assert.True(IBaseUI<UITownWorldCup>.isSimpleShow());
 
-        LocalMng.Instance.m_roleInfo.pvpNextTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 125;
+        LocalMng.Instance.m_roleInfo.pvpNextTime = RunningGame.ServerNow + 125;
         pvp.onClickMode1();
         RunningGame.RunUntil(() => pvp.m_itemPVPs[2].gameObject.activeSelf);
         Assert.Equal("我的排名: [00ff00]40", pvp.m_labelMyRank.text);
