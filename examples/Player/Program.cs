@@ -70,11 +70,15 @@ public static class Program
                 show.Invoke(null, Convert(args.Concat(new[] { "null", "null", "null" }).Take(3).ToArray(), show.GetParameters()));
                 break;
             case "call":
-                // A method of an object made with new or of a screen, or a static method of a type.
-                Type owner = s_objects.TryGetValue(words[1].TrimStart('$'), out object made) ? made.GetType() : FindType(words[1]);
+                // A method of an object made with new, of a screen or manager, of what a path names,
+                // or a static method of a type.
+                string name = words[1].TrimStart('$');
+                Type owner = AllTypes().FirstOrDefault(t => !t.IsGenericTypeDefinition && IsNamed(t, name));
+                object target = s_objects.TryGetValue(name, out object made) || owner != null ? made : Resolve(name, out owner);
+                owner = target?.GetType() ?? owner;
                 MethodInfo method = owner.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
                     .First(m => m.Name == words[2] && m.GetParameters().Length == args.Length);
-                method.Invoke(method.IsStatic ? null : Target(words[1]), Convert(args, method.GetParameters()));
+                method.Invoke(method.IsStatic ? null : target ?? Target(name), Convert(args, method.GetParameters()));
                 break;
             case "set":
                 // A member of an object made with new or of a screen, or a static member of a type;

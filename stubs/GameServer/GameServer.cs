@@ -1,6 +1,6 @@
 // Stand-in for the game's server, on 127.0.0.1. It keeps, from a seed JSON file, what each account
 // holds (its role, bag, store entries, missions, sign-in days, friends and recommendations, PVP
-// opponents and records, and the rankings), and answers each command the client sends with what
+// opponents and records, unlocked maps, and the rankings), and answers each command the client sends with what
 // it holds: Login with NoticeRet (ret 0, and its clock), RoleList with the account's role (no
 // vocations for a new account), RoleCreate with a new role built from the request, the lists with
 // the account's, OtherRoleInfo with another account's role, TopList with a page of ten, Exchange
@@ -38,6 +38,7 @@ public class GameServer
         public TopPage pvpTargets2 = new TopPage();
         public List<PVPRecord> pvpRecords = new List<PVPRecord>();
         public List<PVPRecord> pvpRecords2 = new List<PVPRecord>();
+        public List<int> maps = new List<int>();
     }
 
     /// <summary>What the seed file holds: the accounts, and the price in fen of each store entry bought with money.</summary>
@@ -91,6 +92,7 @@ public class GameServer
         { CmdEnum.PVPStart2, typeof(TopInfo) },
         { CmdEnum.TopList, typeof(ProtoInt) },
         { CmdEnum.StoreRandomRefresh, typeof(ProtoInt) },
+        { CmdEnum.MapDoneReward, typeof(MapDoneReward) },
         { CmdEnum.StoreCharge, typeof(StoreChargeInfo) },
         { CmdEnum.StoreChargeOK, typeof(StoreChargeInfo) },
     };
@@ -203,7 +205,7 @@ public class GameServer
                 RoleInfo friend = findRole(role => role.dbid == asker.dbid || role.name == asker.name);
                 if (friend != null && !held.friends.Exists(f => f.dbid == friend.dbid))
                 {
-                    held.friends.Add(new SocialInfo { dbid = friend.dbid, name = friend.name, level = friend.level });
+                    held.friends.Add(new SocialInfo { dbid = friend.dbid, name = friend.name, level = (uint)friend.level });
                 }
                 return null;
             case CmdEnum.FriendDel:
@@ -212,6 +214,8 @@ public class GameServer
             case CmdEnum.OtherRoleInfo:
                 RoleInfo askedFor = (RoleInfo)request;
                 return findRole(role => role.dbid == askedFor.dbid) ?? askedFor;
+            case CmdEnum.MapList:
+                return new MapList { mapIDs = held.maps };
             case CmdEnum.PVPTargets:
                 return held.pvpTargets;
             case CmdEnum.PVPTargets2:

@@ -106,6 +106,8 @@ namespace UnityEngine
 
         public Transform transform => (Transform)m_components[0];
 
+        public GameObject gameObject => this;
+
         /// <summary>The first active object of that name.</summary>
         public static GameObject Find(string name)
         {

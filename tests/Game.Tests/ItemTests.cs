@@ -59,7 +59,7 @@ public class ItemTests
         int held = LocalMng.Instance.getBagItemCountByID(301001);
         LocalMng.Instance.quickStoreBuy(4);
         RunningGame.RunUntil(() => LocalMng.Instance.getBagItemCountByID(301001) == held + 1);
-        Assert.Contains("StoreBuy {\"baseID\":4,\"rebate\":0,\"buyCount\":1,\"hadBuyCount\":0}", game.server.requests);
+        Assert.Contains("StoreBuy {\"baseID\":4,\"rebate\":0,\"buyCount\":1,\"hadBuyCount\":0,\"remainCount\":0}", game.server.requests);
     }
 
     [Fact]

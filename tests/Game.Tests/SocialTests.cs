@@ -79,7 +79,7 @@ public class SocialTests
         UIPlayerMenu.showMenu_1(20101, "疾风枪客");
         UIPlayerMenu.Instance.onClickMenu(3);
         RunningGame.RunUntil(() => SceneMng.Instance.m_curSceneID == SceneMng.SocialSoloSceneID);
-        Assert.Equal(15u, LocalMng.Instance.m_socialSoloRoleInfo.level);
+        Assert.Equal(15, LocalMng.Instance.m_socialSoloRoleInfo.level);
         string[] sent = game.server.requests.Where(r => r.Contains("\"dbid\":")).Select(r => r.Split(" {")[0] + " " + r.Split("\"dbid\":")[1].Split(',')[0]).ToArray();
         Assert.Equal(new[] { "GuildAssistantUpdate 20101", "GuildAssistantUpdate 20101", "FriendDel 20102", "OtherRoleInfo 20103", "OtherRoleInfo 20101" }, sent);
         Assert.Contains("\"guildMemberInfo\":null", game.server.requests.First(r => r.StartsWith("GuildAssistantUpdate")));
@@ -122,7 +122,7 @@ public class SocialTests
         pvp.onBuyCount();
         Assert.StartsWith("是否要花费20钻石", UIMsgbox.Instance.m_labelContent.text);
         RunningGame.RunUntil(() => game.server.requests.Any(r => r.StartsWith("StoreBuy")));
-        Assert.Equal(new[] { "PVPClearCD {}", "PVPStart {\"dbid\":20101,\"name\":\"\",\"level\":0,\"rank\":0,\"power\":0}", "StoreBuy {\"baseID\":31,\"rebate\":0,\"buyCount\":1,\"hadBuyCount\":0}" },
+        Assert.Equal(new[] { "PVPClearCD {}", "PVPStart {\"dbid\":20101,\"name\":\"\",\"level\":0,\"rank\":0,\"power\":0}", "StoreBuy {\"baseID\":31,\"rebate\":0,\"buyCount\":1,\"hadBuyCount\":0,\"remainCount\":0}" },
             game.server.requests.Where(r => r.StartsWith("PVP") && !r.StartsWith("PVPTargets") || r.StartsWith("StoreBuy")));
     }
 

@@ -23,6 +23,8 @@ public enum CmdEnum
 	TopList = 118,
 	PVPRecordList = 119,
 	PVPRecordList2 = 120,
+	MapList = 121,
+	MapDoneReward = 122,
 
 	StoreCharge = 200,
 	StoreChargeOK = 201,

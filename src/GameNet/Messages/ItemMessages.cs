@@ -78,6 +78,12 @@ public class StoreItem
 	/// </summary>
 	[ProtoMember(4)]
 	public uint hadBuyCount;
+
+	/// <summary>
+	/// How many more may be bought today, for an entry with a daily limit.
+	/// </summary>
+	[ProtoMember(5)]
+	public int remainCount;
 }
 
 [ProtoContract]
@@ -130,4 +136,30 @@ public class ExchangeInfo
 
 	[ProtoMember(2)]
 	public int num;
+}
+
+/// <summary>
+/// What a map cleared gives: experience, money and items. Claiming it sends it back.
+/// </summary>
+[ProtoContract]
+public class MapDoneReward
+{
+	[ProtoMember(1)]
+	public uint exp;
+
+	[ProtoMember(2)]
+	public uint money;
+
+	[ProtoMember(3)]
+	public List<Item> rewardItems = new List<Item>();
+}
+
+/// <summary>
+/// The maps the player has unlocked.
+/// </summary>
+[ProtoContract]
+public class MapList
+{
+	[ProtoMember(1)]
+	public List<int> mapIDs = new List<int>();
 }

@@ -15,7 +15,7 @@ public class RoleInfo
 	public string name = string.Empty;
 
 	[ProtoMember(3)]
-	public uint level;
+	public int level;
 
 	[ProtoMember(4)]
 	public List<VocationData> vocations;

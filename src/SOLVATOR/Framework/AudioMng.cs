@@ -13,15 +13,41 @@ namespace SOLVATOR
 		/// </summary>
 		public const float UISETime = 1f;
 
+		private bool m_enableBG;
+
 		/// <summary>
-		/// Whether music plays.
+		/// Whether music plays; turning it off stops what plays.
 		/// </summary>
-		public bool EnableBG { get; set; }
+		public bool EnableBG
+		{
+			get { return m_enableBG; }
+			set
+			{
+				m_enableBG = value;
+				if (!value)
+				{
+					CurBG = null;
+				}
+			}
+		}
 
 		/// <summary>
 		/// Whether sounds play.
 		/// </summary>
 		public bool EnableSE { get; set; }
+
+		/// <summary>
+		/// The music playing; null for none.
+		/// </summary>
+		public string CurBG { get; private set; }
+
+		/// <summary>
+		/// Plays music (null stops it), while music is on.
+		/// </summary>
+		public void playBG(string name)
+		{
+			CurBG = EnableBG ? name : null;
+		}
 
 		/// <summary>
 		/// Plays a UI sound for length seconds (UISETime for 0 or less), while sounds are on.

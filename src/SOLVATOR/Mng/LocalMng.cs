@@ -48,6 +48,22 @@ namespace SOLVATOR
 		/// </summary>
 		public RoleInfo m_socialSoloRoleInfo;
 
+		/// <summary>
+		/// The last map won: its stars, its time in seconds, its score (the tens digit for the
+		/// second star goal, the units digit for the third), and what each star goal asked.
+		/// </summary>
+		public int m_lastWinStarCount;
+
+		public int m_lastWinCostTime;
+
+		public int m_lastSFightScore;
+
+		public string m_lastScore1Desc = string.Empty;
+
+		public string m_lastScore2Desc = string.Empty;
+
+		public string m_lastScore3Desc = string.Empty;
+
 		private OnSendLocalMsg m_listeners;
 
 		private ItemList m_bagItemList;
@@ -63,6 +79,8 @@ namespace SOLVATOR
 		private SocialInfoList m_recommendSocialInfoList;
 
 		private readonly Dictionary<uint, RoleInfo> m_otherRoleInfos = new Dictionary<uint, RoleInfo>();
+
+		private List<int> m_unlockMaps;
 
 		private TopPage m_pvpTargets;
 
@@ -102,7 +120,7 @@ namespace SOLVATOR
 		/// <summary>
 		/// Hands local messages to the listeners.
 		/// </summary>
-		private void sendLocalMsg(params CmdEnum[] cmds)
+		public void sendLocalMsg(params CmdEnum[] cmds)
 		{
 			foreach (CmdEnum cmd in cmds)
 			{
@@ -162,6 +180,10 @@ namespace SOLVATOR
 				// The store's offers are asked for again.
 				m_storeItems = null;
 				getStoreItemList();
+				break;
+			case CmdEnum.MapList:
+				m_unlockMaps = ((MapList)msg.GetProtoObj(typeof(MapList))).mapIDs;
+				update = CmdEnum.lMapUpdate;
 				break;
 			case CmdEnum.SocialList:
 				m_socialInfoList = (SocialInfoList)msg.GetProtoObj(typeof(SocialInfoList));
@@ -434,6 +456,7 @@ namespace SOLVATOR
 			m_pvpRecordList = null;
 			m_pvpRecordList2 = null;
 			m_topPages.Clear();
+			m_unlockMaps = null;
 			m_asked.Clear();
 		}
 
@@ -464,9 +487,9 @@ namespace SOLVATOR
 			return owned ?? new SpriteInfo { baseID = baseID };
 		}
 
-		public uint getLevelExp(uint level)
+		public uint getLevelExp(int level)
 		{
-			return MonoSingleton<ResTableMng>.Instance.getInfo<LevelExpInfoTab>((int)level).roleExp;
+			return MonoSingleton<ResTableMng>.Instance.getInfo<LevelExpInfoTab>(level).roleExp;
 		}
 
 		public uint getSpriteLevelExp(int level)
@@ -569,6 +592,48 @@ namespace SOLVATOR
 		public int getSignInDays()
 		{
 			return getSignIn().signDays;
+		}
+
+		/// <summary>
+		/// The level and the feature that opens next after level: null when nothing more opens.
+		/// </summary>
+		public string[] getNextGuildInfo(int level)
+		{
+			GuideInfoTab next = MonoSingleton<ResTableMng>.Instance.getTable<GuideInfoTab>().Values.Where(info => info.id > level).OrderBy(info => info.id).FirstOrDefault();
+			return next == null ? null : new string[] { next.id.ToString(), next.feature };
+		}
+
+		/// <summary>
+		/// Whether the player has unlocked the map; asks the server for the maps while none are
+		/// held.
+		/// </summary>
+		public bool isMapUnlock(int mapID)
+		{
+			if (m_unlockMaps == null)
+			{
+				ask(CmdEnum.MapList);
+				return false;
+			}
+			return m_unlockMaps.Contains(mapID);
+		}
+
+		/// <summary>
+		/// The furthest map of that difficulty the player has unlocked; null when none is known.
+		/// </summary>
+		public SceneInfoTab getLastUnLockMap(int difficulty)
+		{
+			isMapUnlock(0);
+			return m_unlockMaps == null ? null : m_unlockMaps.Select(id => MonoSingleton<ResTableMng>.Instance.getInfo<SceneInfoTab>(id))
+				.Where(map => map != null && map.difficulty == difficulty).OrderBy(map => map.id).LastOrDefault();
+		}
+
+		/// <summary>
+		/// Claims the reward of the map won from the server, and goes back to the town.
+		/// </summary>
+		public void processMapDoneReward(MapDoneReward reward)
+		{
+			MonoSingleton<NetMng>.Instance.SendProto(CmdEnum.MapDoneReward, reward);
+			MonoSingleton<SceneMng>.Instance.loadSceneAsync(SceneMng.TownSceneID);
 		}
 
 		/// <summary>
@@ -694,7 +759,7 @@ namespace SOLVATOR
 		/// </summary>
 		public void startEnterTown()
 		{
-			MonoSingleton<PlatformMng>.Instance.SelectRole(m_roleInfo.dbid, m_roleInfo.name, m_roleInfo.level);
+			MonoSingleton<PlatformMng>.Instance.SelectRole(m_roleInfo.dbid, m_roleInfo.name, (uint)m_roleInfo.level);
 			getBagItemList();
 			MonoSingleton<SceneMng>.Instance.loadSceneAsync(SceneMng.TownSceneID);
 		}

@@ -2,7 +2,9 @@ namespace SOLVATOR
 {
 	/// <summary>
 	/// An item: what it is, who may wear it and where (equipPart from 1, 0 for none), the suit it
-	/// belongs to, and what recovering it gives ([coins, id1, count1, ...]).
+	/// belongs to, what recovering it gives ([coins, id1, count1, ...]), and where it is got:
+	/// quickObtain lists the ways as "type:param;..." (UIQuickObtain's link types), scriptSource
+	/// the maps that drop it ("id;id", 0 for any map).
 	/// </summary>
 	public class ItemInfoTab
 	{
@@ -21,6 +23,33 @@ namespace SOLVATOR
 		public int suit;
 
 		public int[] resolves;
+
+		public string quickObtain;
+
+		public string scriptSource;
+
+		/// <summary>
+		/// The highest unlocked map that drops the item, 0 when none is; unless onlyCheck, the
+		/// world map opens on it. The item's quality and the role's level choose nothing here: the
+		/// maps' drops are the same for all.
+		/// </summary>
+		public int checkSourceMapID(ItemQuality itemQuality, int roleLevel, bool onlyCheck)
+		{
+			int best = 0;
+			foreach (int mapID in D.V.A(scriptSource ?? string.Empty, ';'))
+			{
+				if (mapID > best && MonoSingleton<LocalMng>.Instance.isMapUnlock(mapID))
+				{
+					best = mapID;
+				}
+			}
+			if (best > 0 && !onlyCheck)
+			{
+				SceneInfoTab map = MonoSingleton<ResTableMng>.Instance.getInfo<SceneInfoTab>(best);
+				IBaseUI<UITownMap>.simpleShow(map.difficulty, map.section, map.index);
+			}
+			return best;
+		}
 
 		/// <summary>
 		/// The name in its quality's colour.

@@ -1,3 +1,5 @@
+using System;
+
 namespace SOLVATOR
 {
 	/// <summary>
@@ -6,10 +8,89 @@ namespace SOLVATOR
 	/// </summary>
 	public class UITownMain : IBaseUI<UITownMain>
 	{
+		/// <summary>
+		/// What to do once the role has walked to the panel's NPC.
+		/// </summary>
+		private Action m_npcPathFindAction;
+
 		protected override void Awake()
 		{
 			base.Awake();
 			IBaseUIShareData.regeditSceneReleaseUI(this);
+		}
+
+		/// <summary>
+		/// Runs the action when the role reaches the NPC it walks to; with no town to walk in
+		/// here, that is the next frame.
+		/// </summary>
+		public void setCustomNpcPathFindAction(Action action)
+		{
+			m_npcPathFindAction = action;
+		}
+
+		protected override void Update()
+		{
+			Action action = m_npcPathFindAction;
+			m_npcPathFindAction = null;
+			if (action != null)
+			{
+				action();
+			}
+		}
+
+		public void onOpenEquipStrPanel()
+		{
+			IBaseUI<UITownEquipStr>.simpleShow();
+		}
+
+		public void onOpenPlayerGemPanel()
+		{
+			IBaseUI<UITownPlayerGem>.simpleShow();
+		}
+
+		public void onOpenDevilPanel()
+		{
+			IBaseUI<UITownDevil>.simpleShow();
+		}
+
+		public void onOpenEggPanel()
+		{
+			IBaseUI<UITownEgg>.simpleShow();
+		}
+
+		public void onOpenRandomShopPanel()
+		{
+			IBaseUI<UITownRandomShop>.simpleShow();
+		}
+
+		public void onOpenGuildPanel(int tab, int page, bool reset)
+		{
+			IBaseUI<UITownGuild>.simpleShow(tab, page, reset);
+		}
+
+		public void onOpenLhmyPanel()
+		{
+			IBaseUI<UITownLhmy>.simpleShow();
+		}
+
+		public void onOpenDcmbPanel()
+		{
+			IBaseUI<UITownDcmb>.simpleShow();
+		}
+
+		public void onOpenEmzcPanel()
+		{
+			IBaseUI<UITownEmzc>.simpleShow();
+		}
+
+		public void onOpenFlzdPanel()
+		{
+			IBaseUI<UITownFlzd>.simpleShow();
+		}
+
+		public void onOpenLandWarPanel()
+		{
+			IBaseUI<UITownLandWar>.simpleShow();
 		}
 
 		/// <summary>

@@ -1,0 +1,148 @@
+using System.Collections.Generic;
+using System.Linq;
+using SOLVATOR;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    private static void EnterTown()
+    {
+        RunningGame.EnterServer(0);
+        RunningGame.RunUntil(() => IBaseUI<UITownMain>.isSimpleShow() && LocalMng.Instance.getBagItemList() != null);
+    }
+
+    [Fact]
+    public void LevelUpTellsTheNextFeatureAndHidesThreeSecondsAfterTheLastLevelUp()
+    {
+        using RunningGame game = new RunningGame();
+        EnterTown();
+        IBaseUI<UILevelUp>.simpleShow(12);
+        Assert.Equal("[f0f040]勇者厉害哦，又升级了！\n继续战斗吧，在[00ff00]13[-]级有[00ff00]竞技场[-]功能开放哦![-]", UILevelUp.Instance.m_txtTips.text);
+        IBaseUI<UILevelUp>.simpleShow(14);
+        Assert.Equal("[f0f040]勇者厉害哦，又升级了！\n继续战斗吧，在[00ff00]15[-]级[00ff00]精灵[-]功能将由我指引~[-]", UILevelUp.Instance.m_txtTips.text);
+        EngineLoop.Run(2f);
+        IBaseUI<UILevelUp>.simpleShow(14);
+        EngineLoop.Run(2f);
+        Assert.True(IBaseUI<UILevelUp>.isSimpleShow());
+        EngineLoop.Run(1.1f);
+        Assert.False(IBaseUI<UILevelUp>.isSimpleShow());
+        IBaseUI<UILevelUp>.simpleShow(30);
+        Assert.False(IBaseUI<UILevelUp>.isSimpleShow());
+    }
+
+    [Fact]
+    public void LoseShowsTheDiamondsLostAndAGuideButtonOpensItsPanelInTown()
+    {
+        using RunningGame game = new RunningGame();
+        EnterTown();
+        AudioMng.Instance.playBG("bg_town");
+        IBaseUI<UILose>.simpleShow(0);
+        Assert.False(UILose.Instance.m_loseVipMoney.gameObject.activeSelf);
+        IBaseUI<UILose>.simpleShow(50);
+        Assert.Equal("-50", UILose.Instance.m_loseVipMoney.text);
+        Assert.Null(AudioMng.Instance.CurBG);
+        Assert.NotNull(AudioMng.Instance.transform.Find("lose"));
+
+        UILose.Instance.onGuideStrEquip();
+        UILose.Instance.onGuideStrSkill();
+        RunningGame.RunUntil(() => IBaseUI<UITownSkill>.isSimpleShow());
+        Assert.False(IBaseUI<UITownEquipStr>.isSimpleShow());
+    }
+
+    [Fact]
+    public void VictoryRevealsStarsRewardsCountsUpToTheTargetAndMarksTheScoresGoals()
+    {
+        using RunningGame game = new RunningGame();
+        EnterTown();
+        LocalMng.Instance.m_lastWinStarCount = 3;
+        LocalMng.Instance.m_lastWinCostTime = 125;
+        LocalMng.Instance.m_lastSFightScore = 110;
+        MapDoneReward reward = new MapDoneReward { exp = 1234, money = 560 };
+        reward.rewardItems.AddRange(new[] { 201001, 301001, 202001 }.Select(id => new Item { baseID = id, curCount = 2 }));
+        IBaseUI<UISFightWin>.simpleShow(reward);
+        UISFightWin win = UISFightWin.Instance;
+        Assert.False(win.m_btnOK.gameObject.activeSelf);
+        List<int> exps = new List<int>();
+        List<int> moneys = new List<int>();
+        for (int frame = 0; frame < 300 && !win.m_star2SucFlag.gameObject.activeSelf; frame++)
+        {
+            EngineLoop.RunFrame();
+            if (win.m_exp.gameObject.activeSelf)
+            {
+                exps.Add(int.Parse(win.m_exp.text));
+                moneys.Add(int.Parse(win.m_money.text));
+            }
+        }
+        EngineLoop.Run(1f);
+        Assert.Equal(new[] { true, true, true }, win.m_imgStars.Select(star => star.gameObject.activeSelf));
+        Assert.Equal("02:05", win.m_costTime.text);
+        Assert.Equal(new[] { -100f, 0f, 100f }, win.m_itemSlots.Take(3).Select(slot => slot.cacheTrans.localPosition.x));
+        Assert.Null(win.m_itemSlots[3].item);
+        Assert.Equal(1234, exps.Last());
+        Assert.Equal(560, moneys.Last());
+        Assert.True(exps.Count > 5 && exps.All(exp => exp <= 1234) && moneys.All(money => money <= 560));
+        Assert.Equal(new[] { true, true, false }, new[] { win.m_star1SucFlag, win.m_star2SucFlag, win.m_star3SucFlag }.Select(flag => flag.gameObject.activeSelf));
+
+        win.OnClickOK();
+        RunningGame.RunUntil(() => game.server.requests.Last().StartsWith("MapDoneReward {\"exp\":1234,\"money\":560,"));
+    }
+
+    [Fact]
+    public void CornerControlsFollowTheControlledUnitAndHomeAsksTheMapsQuestion()
+    {
+        using RunningGame game = new RunningGame();
+        EnterTown();
+        SceneMng.Instance.loadSceneAsync(1101);
+        RunningGame.RunUntil(() => IBaseUI<UIRightTop>.isSimpleShow());
+        Unit hero = new GameObject("hero").AddComponent<Unit>();
+        hero.AIEnable = true;
+        SceneCamera.Instance.CtrlUnit = hero;
+        UIRightTop corner = UIRightTop.Instance;
+        Assert.True(corner.m_autoAttack.value);
+        corner.m_autoAttack.value = false;
+        Assert.False(hero.AIEnable);
+
+        corner.OnClickHome();
+        Assert.Equal("确定要退出副本吗？", UIMsgbox.Instance.m_labelContent.text);
+        UIMsgbox.Instance.onClickCancel();
+        Assert.Equal(1101, SceneMng.Instance.m_curSceneID);
+        corner.OnClickHome();
+        UIMsgbox.Instance.onClickOK();
+        RunningGame.RunUntil(() => SceneMng.Instance.m_curSceneID == SceneMng.TownSceneID);
+    }
+
+    [Fact]
+    public void QuickObtainLinksTheWaysAnItemIsGotAndBuysAtTheRebatePrice()
+    {
+        using RunningGame game = new RunningGame();
+        EnterTown();
+        RunningGame.RunUntil(() => LocalMng.Instance.isMapUnlock(1101) && LocalMng.Instance.getStoreItemList() != null);
+        IBaseUI<UIQuickObtain>.simpleShow(201001);
+        UIQuickObtain quick = UIQuickObtain.Instance;
+        Assert.Equal(new[] { -120f, 0f, 120f }, quick.m_imgLinks.Take(3).Select(link => link.cachedTransform.localPosition.x));
+        Assert.Equal(new[] { true, true, true, false }, quick.m_imgLinks.Take(4).Select(link => link.gameObject.activeSelf));
+        Assert.Equal("[00ff00]普通 1-2", quick.m_txtFB.text);
+        quick.onClickMap();
+        Assert.True(IBaseUI<UITownMap>.isSimpleShow());
+        LocalMng.Instance.getStoreItem(1).remainCount = 0;
+        quick.onClickStore();
+        Assert.Equal(new[] { "[ff0000]今日购买数量已达上限!" }, RunningGame.Tips());
+
+        IBaseUI<UIQuickObtain>.simpleShow(202001);
+        Assert.Equal("[00ff00] 所有精英副本掉落", quick.m_txtFB.text);
+        IBaseUI<UIQuickObtain>.simpleShow(201011);
+        quick.onClickMerge();
+        RunningGame.RunUntil(() => IBaseUI<UITownMerge>.isSimpleShow() && UITownMerge.Instance.m_smResultNameLabel.text == "精炼石");
+
+        IBaseUI<UIQuickObtain>.simpleShow(301001);
+        quick.onClickStore();
+        Assert.Equal("单价: 金币1200", UIInputNum.Instance.m_labelPrice.text);
+        UIInputNum.Instance.m_inputNum.value = "20";
+        UIInputNum.Instance.onOK();
+        Assert.Contains("[ff0000]金币不足", RunningGame.Tips());
+        UIInputNum.Instance.m_inputNum.value = "5";
+        UIInputNum.Instance.onOK();
+        RunningGame.RunUntil(() => game.server.requests.Last().StartsWith("StoreBuy {\"baseID\":4,\"rebate\":0,\"buyCount\":5,"));
+    }
+}
