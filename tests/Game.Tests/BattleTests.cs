@@ -6,17 +6,11 @@ using Xunit;
 
 public class BattleTests
 {
-    private static void EnterTown()
-    {
-        RunningGame.EnterServer(0);
-        RunningGame.RunUntil(() => IBaseUI<UITownMain>.isSimpleShow() && LocalMng.Instance.getBagItemList() != null);
-    }
-
     [Fact]
     public void LevelUpTellsTheNextFeatureAndHidesThreeSecondsAfterTheLastLevelUp()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         IBaseUI<UILevelUp>.simpleShow(12);
         Assert.Equal("[f0f040]勇者厉害哦，又升级了！\n继续战斗吧，在[00ff00]13[-]级有[00ff00]竞技场[-]功能开放哦![-]", UILevelUp.Instance.m_txtTips.text);
         IBaseUI<UILevelUp>.simpleShow(14);
@@ -35,7 +29,7 @@ public class BattleTests
     public void LoseShowsTheDiamondsLostAndAGuideButtonOpensItsPanelInTown()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         AudioMng.Instance.playBG("bg_town");
         IBaseUI<UILose>.simpleShow(0);
         Assert.False(UILose.Instance.m_loseVipMoney.gameObject.activeSelf);
@@ -54,7 +48,7 @@ public class BattleTests
     public void VictoryRevealsStarsRewardsCountsUpToTheTargetAndMarksTheScoresGoals()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         LocalMng.Instance.m_lastWinStarCount = 3;
         LocalMng.Instance.m_lastWinCostTime = 125;
         LocalMng.Instance.m_lastSFightScore = 110;
@@ -92,7 +86,7 @@ public class BattleTests
     public void CornerControlsFollowTheControlledUnitAndHomeAsksTheMapsQuestion()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         SceneMng.Instance.loadSceneAsync(1101);
         RunningGame.RunUntil(() => IBaseUI<UIRightTop>.isSimpleShow());
         Unit hero = new GameObject("hero").AddComponent<Unit>();
@@ -116,7 +110,7 @@ public class BattleTests
     public void QuickObtainLinksTheWaysAnItemIsGotAndBuysAtTheRebatePrice()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         RunningGame.RunUntil(() => LocalMng.Instance.isMapUnlock(1101) && LocalMng.Instance.getStoreItemList() != null);
         IBaseUI<UIQuickObtain>.simpleShow(201001);
         UIQuickObtain quick = UIQuickObtain.Instance;

@@ -5,24 +5,16 @@ using Xunit;
 
 public class ItemTests
 {
-    /// <summary>Enters the town with the seeded role and waits for its bag.</summary>
-    private static void EnterTown()
-    {
-        RunningGame.EnterServer(0);
-        RunningGame.RunUntil(() => IBaseUI<UITownMain>.isSimpleShow() && LocalMng.Instance.getBagItemList() != null);
-    }
-
     private static string[] Names(Transform parent)
     {
-        return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).GetComponent<ItemStore>())
-            .Where(item => item != null && item.gameObject.activeSelf).Select(item => item.m_labelName.text).ToArray();
+        return RunningGame.Shown<ItemStore>(parent).Select(item => item.m_labelName.text).ToArray();
     }
 
     [Fact]
     public void StoreSortsByRebateHidesMonthlyCardEntriesAndRotatesTheRebateNotice()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         UITownMain.Instance.onOpenStorePanel();
         RunningGame.RunUntil(() => LocalMng.Instance.getStoreItemList() != null && LocalMng.Instance.getMission(16) != null);
         UITownStore store = UITownStore.Instance;
@@ -55,7 +47,7 @@ public class ItemTests
     public void BuyingAStoreEntryPutsItsItemInTheBag()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         int held = LocalMng.Instance.getBagItemCountByID(301001);
         LocalMng.Instance.quickStoreBuy(4);
         RunningGame.RunUntil(() => LocalMng.Instance.getBagItemCountByID(301001) == held + 1);
@@ -66,7 +58,7 @@ public class ItemTests
     public void RecoverPutsInWhatTheWornPiecesBeatAndSellsIt()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         IBaseUI<UITownRecover>.simpleShow(0, true, true);
         UITownRecover recover = UITownRecover.Instance;
         recover.onClickSmartPutin();
@@ -92,7 +84,7 @@ public class ItemTests
     public void MergeOpensOnAPieceThatCanBePaidWithUniversalFragmentsAndShowsWhatWasMade()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         UITownMain.Instance.onOpenMergePanel();
         UITownMerge merge = UITownMerge.Instance;
         Assert.Equal("青铜铠甲", merge.m_resultName.text);
@@ -127,7 +119,7 @@ public class ItemTests
     public void ItemDetailsPutABagPieceBesideTheOneWorn()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         Item helmet = LocalMng.Instance.getBagItemList().items.Find(i => i.baseID == 101002);
         IBaseUI<UIShow>.simpleShow(helmet);
         UIShow show = UIShow.Instance;

@@ -7,23 +7,11 @@ using Xunit;
 
 public class RoleTests
 {
-    private static void EnterTown()
-    {
-        RunningGame.EnterServer(0);
-        RunningGame.RunUntil(() => IBaseUI<UITownMain>.isSimpleShow() && LocalMng.Instance.getBagItemList() != null);
-    }
-
-    private static T[] Shown<T>(Transform parent) where T : Component
-    {
-        return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).GetComponent<T>())
-            .Where(c => c != null && c.gameObject.activeSelf).ToArray();
-    }
-
     [Fact]
     public void SkillsShowTheirStagesMarkWhatCanBeRaisedAndAskToRaiseThem()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         UITownMain.Instance.onOpenSkillPanel();
         UITownSkill skill = UITownSkill.Instance;
         Assert.Equal(new[] { true, true, false, false, false }, skill.m_upSkills.Select(up => up.gameObject.activeSelf));
@@ -51,7 +39,7 @@ public class RoleTests
     public void SpritesLevelUpWithTheStonesTheLevelNeedsAndTheShopListsOwnedOnesFirst()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         UITownMain.Instance.onOpenSpritePanel();
         UITownSprite sprite = UITownSprite.Instance;
         Assert.Equal("[ffff00]Lv.5[-] 250/500", sprite.m_groupInfoRightSingleAttrExpLabel.text);
@@ -69,7 +57,7 @@ public class RoleTests
         Assert.Equal(new[] { "[ff0000]精灵经验石不足" }, RunningGame.Tips());
 
         sprite.m_toggles[1].value = true;
-        Assert.Equal(new[] { "冰霜精灵", "火焰精灵", "雷电精灵" }, Shown<ItemSprite>(sprite.m_groupSpriteListScrollView.panel.cachedTransform).Select(i => i.m_labelName.text));
+        Assert.Equal(new[] { "冰霜精灵", "火焰精灵", "雷电精灵" }, RunningGame.Shown<ItemSprite>(sprite.m_groupSpriteListScrollView.panel.cachedTransform).Select(i => i.m_labelName.text));
         Assert.Equal("已购买", sprite.m_groupInfoLeftFightLabel.text);
     }
 
@@ -77,12 +65,12 @@ public class RoleTests
     public void TitlesSortByKindAndPowerAndShowWhatTimeIsLeft()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         uint now = RunningGame.ServerNow;
         LocalMng.Instance.m_roleInfo.titles.Find(t => t.baseID == 4).timeout = now + 2 * 86400 + 3 * 3600 + 60;
         IBaseUI<UITownTitle>.simpleShow(UITownTitle.Tab.all, null, true);
         UITownTitle title = UITownTitle.Instance;
-        ItemTitle[] items = Shown<ItemTitle>(title.m_ScrollView.panel.cachedTransform);
+        ItemTitle[] items = RunningGame.Shown<ItemTitle>(title.m_ScrollView.panel.cachedTransform);
         Assert.Equal(new[] { 2, 1, 3, 5, 4 }, items.Select(i => i.titleTab.id));
 
         title.onClickItem(items[4]);
@@ -96,7 +84,7 @@ public class RoleTests
 
         LocalMng.Instance.m_roleInfo.titles.Find(t => t.baseID == 4).timeout = now + 5 * 3600 + 30 * 60 + 30;
         title.m_toggleGained.value = true;
-        items = Shown<ItemTitle>(title.m_ScrollView.panel.cachedTransform);
+        items = RunningGame.Shown<ItemTitle>(title.m_ScrollView.panel.cachedTransform);
         Assert.Equal(new[] { 4, 1 }, items.Select(i => i.titleTab.id));
         Assert.Equal("5小时30分", title.m_txtTimeout.text);
         title.onClickItem(items[1]);
@@ -108,7 +96,7 @@ public class RoleTests
     {
         using (RunningGame game = new RunningGame())
         {
-            EnterTown();
+            RunningGame.EnterTown();
             string config = Path.Combine(Application.persistentDataPath, "config.json");
             string written = File.ReadAllText(config);
             IBaseUI<UITownSystem>.simpleShow(0, 0, true);
@@ -146,7 +134,7 @@ public class RoleTests
     public void GoingBackToTheServerListKeepsTheLoginAndGoingBackToLoginLogsOut()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         IBaseUI<UITownSystem>.simpleShow(0, 0, true);
         UITownSystem.Instance.onReturnSelectRole();
         RunningGame.RunUntil(() => IBaseUI<UISelectServer>.isSimpleShow());
@@ -166,22 +154,22 @@ public class RoleTests
     public void SignInClaimsTheDayByItsBitAndABadTableLineMovesLaterDaysUp()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         IBaseUI<UITownSignIn>.simpleShow(0, 0, true);
         UITownSignIn signIn = UITownSignIn.Instance;
         RunningGame.RunUntil(() => signIn.m_labelDays.text == "本月已累计登录 [00ff00]4[-] 天");
-        ItemSignIn[] days = Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
+        ItemSignIn[] days = RunningGame.Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
         Assert.Equal(new[] { 2, 2, 1, 1, 0 }, days.Take(5).Select(d => d.data.signFlag));
         days[2].SendMessage("OnClick");
-        RunningGame.RunUntil(() => Shown<ItemSignIn>(signIn.m_rewardGrid.transform)[2].data.signFlag == 2);
+        RunningGame.RunUntil(() => RunningGame.Shown<ItemSignIn>(signIn.m_rewardGrid.transform)[2].data.signFlag == 2);
         Assert.Equal("SignInInfo {\"getFlag\":8,\"signDays\":0}", game.server.requests.Last());
-        days = Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
+        days = RunningGame.Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
         days[4].SendMessage("OnClick");
         Assert.Equal("[ff9900]万能碎片[-]", UIShow.Instance.m_itemShowPanel1.m_labelName.text);
 
         UITownSignIn.loadRewardViews(new StringReader("# day,reward,doubleNeedVIP\n1,eCoin*10,0\n2,oops,0\n3,201001*1,2\n"));
         IBaseUI<UITownSignIn>.simpleShow(0, 0, true);
-        days = Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
+        days = RunningGame.Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
         Assert.Equal(2, days.Length);
         Assert.Equal("VIP2双倍", days[1].m_labelDouble.text);
     }

@@ -66,6 +66,20 @@ public sealed class RunningGame : IDisposable
     /// <summary>The server's clock now (UTC seconds), as the game keeps it from the login.</summary>
     public static uint ServerNow => NetMng.Instance.CurServerTime32 - NetMng.Instance.utcToLocalTime(0);
 
+    /// <summary>Enters the town with the seeded role and waits for its bag.</summary>
+    public static void EnterTown()
+    {
+        EnterServer(0);
+        RunUntil(() => IBaseUI<UITownMain>.isSimpleShow() && LocalMng.Instance.getBagItemList() != null);
+    }
+
+    /// <summary>The active children of parent that have a T, in order.</summary>
+    public static T[] Shown<T>(Transform parent) where T : Component
+    {
+        return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).GetComponent<T>())
+            .Where(c => c != null && c.gameObject.activeSelf).ToArray();
+    }
+
     /// <summary>The texts of the tips UIFloatMng shows now.</summary>
     public static string[] Tips()
     {

@@ -6,28 +6,16 @@ using Xunit;
 
 public class SocialTests
 {
-    private static void EnterTown()
-    {
-        RunningGame.EnterServer(0);
-        RunningGame.RunUntil(() => IBaseUI<UITownMain>.isSimpleShow() && LocalMng.Instance.getBagItemList() != null);
-    }
-
-    private static T[] Shown<T>(Transform parent) where T : Component
-    {
-        return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).GetComponent<T>())
-            .Where(c => c != null && c.gameObject.activeSelf).ToArray();
-    }
-
     private static string[] Friends(UITownSocial social)
     {
-        return Shown<ItemSocial>(social.m_socialGrid.transform).Select(item => item.m_labelName.text).ToArray();
+        return RunningGame.Shown<ItemSocial>(social.m_socialGrid.transform).Select(item => item.m_labelName.text).ToArray();
     }
 
     [Fact]
     public void FriendsSortOnlineFirstThenByLevelAndASearchAddsOne()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         IBaseUI<UITownSocial>.simpleShow(0, 0, true);
         UITownSocial social = UITownSocial.Instance;
         RunningGame.RunUntil(() => Friends(social).Length == 2);
@@ -54,7 +42,7 @@ public class SocialTests
     public void PlayerMenusOfferTheirActionsAndRunThem()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         UIPlayerMenu.showMenu_1(10001, "剑圣无名");
         Assert.False(IBaseUI<UIPlayerMenu>.isSimpleShow());
         Action<uint, string>[] menus = { UIPlayerMenu.showMenu_1, UIPlayerMenu.showMenu_2, UIPlayerMenu.showMenu_3, UIPlayerMenu.showMenu_4, UIPlayerMenu.showMenu_5 };
@@ -90,7 +78,7 @@ public class SocialTests
     public void ArenaGatesModesCoolsDownAndPricesExtraChallengesByTier()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         UITownMain.Instance.onOpenPVPPanel();
         UITownPVP pvp = UITownPVP.Instance;
         pvp.onClickMode2();
@@ -130,7 +118,7 @@ public class SocialTests
     public void ArenaPanelsShowRewardsRankingPagesRecordsAndTheStore()
     {
         using RunningGame game = new RunningGame();
-        EnterTown();
+        RunningGame.EnterTown();
         IBaseUI<UITownPVP>.simpleShow(1, 0, 0);
         UITownPVP pvp = UITownPVP.Instance;
         RunningGame.RunUntil(() => LocalMng.Instance.getSelfTopInfo(TopType.ePVP) != null);
@@ -146,23 +134,23 @@ public class SocialTests
         pvp.reset(1, 0, 0);
         pvp.onOpenTop();
         Transform tops = pvp.m_pvpTopScrollView.panel.cachedTransform;
-        RunningGame.RunUntil(() => Shown<ItemTop>(tops).Length == 10);
-        Assert.Single(Shown<ItemMore>(tops));
+        RunningGame.RunUntil(() => RunningGame.Shown<ItemTop>(tops).Length == 10);
+        Assert.Single(RunningGame.Shown<ItemMore>(tops));
         pvp.onTopDown();
-        RunningGame.RunUntil(() => Shown<ItemTop>(tops).Length == 2);
-        Assert.Equal("11", Shown<ItemTop>(tops)[0].m_labelRank.text);
-        Assert.Single(Shown<ItemMore>(tops));
+        RunningGame.RunUntil(() => RunningGame.Shown<ItemTop>(tops).Length == 2);
+        Assert.Equal("11", RunningGame.Shown<ItemTop>(tops)[0].m_labelRank.text);
+        Assert.Single(RunningGame.Shown<ItemMore>(tops));
         pvp.onTopUp();
         pvp.onTopUp();
-        Assert.Equal(10, Shown<ItemTop>(tops).Length);
-        Assert.DoesNotContain(Shown<ItemMore>(tops), more => more.cacheTrans.localPosition.y == 145f);
+        Assert.Equal(10, RunningGame.Shown<ItemTop>(tops).Length);
+        Assert.DoesNotContain(RunningGame.Shown<ItemMore>(tops), more => more.cacheTrans.localPosition.y == 145f);
         Assert.Equal(2, game.server.requests.Count(r => r.StartsWith("TopList")));
 
         pvp.onOpenRecord();
-        RunningGame.RunUntil(() => Shown<ItemPVPRecord>(pvp.m_pvpRecordScrollView.panel.cachedTransform).Length == 2);
+        RunningGame.RunUntil(() => RunningGame.Shown<ItemPVPRecord>(pvp.m_pvpRecordScrollView.panel.cachedTransform).Length == 2);
         pvp.onOpenExchange();
-        RunningGame.RunUntil(() => Shown<ItemStore>(pvp.m_pvpStoreScrollView.panel.cachedTransform).Length == 2);
-        Assert.Equal("竞技积分300", Shown<ItemStore>(pvp.m_pvpStoreScrollView.panel.cachedTransform)[0].m_labelPrice.text);
+        RunningGame.RunUntil(() => RunningGame.Shown<ItemStore>(pvp.m_pvpStoreScrollView.panel.cachedTransform).Length == 2);
+        Assert.Equal("竞技积分300", RunningGame.Shown<ItemStore>(pvp.m_pvpStoreScrollView.panel.cachedTransform)[0].m_labelPrice.text);
         pvp.onClickRefreshByMoney();
         Assert.StartsWith("确定要刷新商店吗？\n需要消耗[00ff00]50钻石", UIMsgbox.Instance.m_labelContent.text);
         UIMsgbox.Instance.onClickOK();
