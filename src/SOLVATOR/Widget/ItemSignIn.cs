@@ -16,33 +16,20 @@ namespace SOLVATOR
 
 		public int doubleNeedVIP;
 
-		private readonly GameObject m_callbackObj;
-
 		private readonly string m_clickFun;
 
-		private readonly string m_showFun;
-
-		private readonly string m_hideFun;
-
 		/// <summary>
-		/// depth, the grid's drawing order, has no meaning without a renderer; a cell made with
-		/// active false starts hidden. showFun and hideFun, when the callback object has them,
-		/// hear of the cell's widget as it is shown and as it goes.
+		/// depth, the grid's drawing order, has no meaning without a renderer.
 		/// </summary>
 		public GridDynItemSignIn(CommonFlagData reward, int day, int signFlag, int doubleNeedVIP, int depth, bool active, GameObject callbackObj, string clickFun, string showFun, string hideFun)
+			: base(active, callbackObj, showFun, hideFun)
 		{
 			this.reward = reward;
 			this.day = day;
 			this.signFlag = signFlag;
 			this.doubleNeedVIP = doubleNeedVIP;
-			m_callbackObj = callbackObj;
 			m_clickFun = clickFun;
-			m_showFun = showFun;
-			m_hideFun = hideFun;
-			m_active = active;
 		}
-
-		private readonly bool m_active;
 
 		/// <summary>
 		/// The reward as an item, for its details.
@@ -52,15 +39,11 @@ namespace SOLVATOR
 			get { return new Item { baseID = reward.ID, curCount = (uint)reward.Count }; }
 		}
 
-		public override GameObject create(Transform parent, string name)
+		protected override Component makeWidget()
 		{
 			ItemSignIn item = IBaseUIShareData.cloneUIPrefab("ItemSignIn").GetComponent<ItemSignIn>();
-			item.name = name;
-			item.transform.parent = parent;
-			item.gameObject.SetActive(m_active);
-			item.setData(this, m_callbackObj, m_clickFun, m_hideFun);
-			m_callbackObj.SendMessage(m_showFun, item, SendMessageOptions.DontRequireReceiver);
-			return item.gameObject;
+			item.setData(this, m_callbackObj, m_clickFun);
+			return item;
 		}
 	}
 
@@ -86,14 +69,11 @@ namespace SOLVATOR
 
 		private string m_clickFun;
 
-		private string m_hideFun;
-
-		public void setData(GridDynItemSignIn cell, GameObject callbackObj, string clickFun, string hideFun)
+		public void setData(GridDynItemSignIn cell, GameObject callbackObj, string clickFun)
 		{
 			data = cell;
 			m_callbackObj = callbackObj;
 			m_clickFun = clickFun;
-			m_hideFun = hideFun;
 			m_slot.setDataEx(cell.reward, null, null);
 			m_labelDay.text = string.Format("第{0}天", cell.day);
 			m_labelDouble.gameObject.SetActive(cell.doubleNeedVIP > 0);
@@ -105,14 +85,6 @@ namespace SOLVATOR
 		private void OnClick()
 		{
 			m_callbackObj.SendMessage(m_clickFun, this);
-		}
-
-		private void OnDestroy()
-		{
-			if (m_callbackObj != null)
-			{
-				m_callbackObj.SendMessage(m_hideFun, this, SendMessageOptions.DontRequireReceiver);
-			}
 		}
 	}
 }

@@ -9,37 +9,20 @@ namespace SOLVATOR
 	{
 		public SocialInfo socialInfo;
 
-		private readonly bool m_active;
-
-		private readonly GameObject m_callbackObj;
-
-		private readonly string m_showFun;
-
-		private readonly string m_hideFun;
-
 		/// <summary>
-		/// depth, the grid's drawing order, has no meaning without a renderer; a cell made with
-		/// active false starts hidden. showFun and hideFun, when the callback object has them,
-		/// hear of the cell's widget as it is shown and as it goes.
+		/// depth, the grid's drawing order, has no meaning without a renderer.
 		/// </summary>
 		public GridDynItemSocial(SocialInfo info, int depth, bool active, GameObject callbackObj, string showFun, string hideFun)
+			: base(active, callbackObj, showFun, hideFun)
 		{
 			socialInfo = info;
-			m_active = active;
-			m_callbackObj = callbackObj;
-			m_showFun = showFun;
-			m_hideFun = hideFun;
 		}
 
-		public override GameObject create(Transform parent, string name)
+		protected override Component makeWidget()
 		{
 			ItemSocial item = IBaseUIShareData.cloneUIPrefab("ItemSocial").GetComponent<ItemSocial>();
-			item.name = name;
-			item.transform.parent = parent;
-			item.gameObject.SetActive(m_active);
-			item.setData(socialInfo, m_callbackObj, m_hideFun);
-			m_callbackObj.SendMessage(m_showFun, item, SendMessageOptions.DontRequireReceiver);
-			return item.gameObject;
+			item.setData(socialInfo);
+			return item;
 		}
 	}
 
@@ -57,15 +40,9 @@ namespace SOLVATOR
 
 		public SocialInfo socialInfo;
 
-		private GameObject m_callbackObj;
-
-		private string m_hideFun;
-
-		public void setData(SocialInfo info, GameObject callbackObj, string hideFun)
+		public void setData(SocialInfo info)
 		{
 			socialInfo = info;
-			m_callbackObj = callbackObj;
-			m_hideFun = hideFun;
 			m_labelName.text = info.name;
 			m_labelLevel.text = string.Format("Lv.{0}", info.level);
 			m_imgOnline.spriteName = info.online ? "online" : "offline";
@@ -81,14 +58,6 @@ namespace SOLVATOR
 			else
 			{
 				UIPlayerMenu.showMenu_1(socialInfo.dbid, socialInfo.name);
-			}
-		}
-
-		private void OnDestroy()
-		{
-			if (m_callbackObj != null)
-			{
-				m_callbackObj.SendMessage(m_hideFun, this, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

@@ -6,10 +6,48 @@ namespace SOLVATOR
 {
 	/// <summary>
 	/// The data of one cell of a UIGridDyn, which makes the cell's widget when the cell is shown.
+	/// A cell made with active false starts hidden. showFun and hideFun, when the callback object
+	/// has them, hear of the cell's widget as it is shown and as it goes.
 	/// </summary>
 	public abstract class GridDynItem
 	{
-		public abstract GameObject create(Transform parent, string name);
+		private readonly bool m_active;
+
+		protected readonly GameObject m_callbackObj;
+
+		private readonly string m_showFun;
+
+		private readonly string m_hideFun;
+
+		private Component m_widget;
+
+		protected GridDynItem(bool active, GameObject callbackObj, string showFun, string hideFun)
+		{
+			m_active = active;
+			m_callbackObj = callbackObj;
+			m_showFun = showFun;
+			m_hideFun = hideFun;
+		}
+
+		/// <summary>
+		/// The cell's widget, made from its view and filled with the data.
+		/// </summary>
+		protected abstract Component makeWidget();
+
+		public GameObject create(Transform parent, string name)
+		{
+			m_widget = makeWidget();
+			m_widget.name = name;
+			m_widget.transform.parent = parent;
+			m_widget.gameObject.SetActive(m_active);
+			m_callbackObj.SendMessage(m_showFun, m_widget, SendMessageOptions.DontRequireReceiver);
+			return m_widget.gameObject;
+		}
+
+		public void hide()
+		{
+			m_callbackObj.SendMessage(m_hideFun, m_widget, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 
 	/// <summary>
@@ -48,6 +86,7 @@ namespace SOLVATOR
 		{
 			foreach (A item in m_items)
 			{
+				item.obj.hide();
 				Destroy(item.itemGameObject);
 			}
 			m_items.Clear();
