@@ -151,5 +151,16 @@ namespace SOLVATOR
 		{
 			return (GameObject)Object.Instantiate(Resources.Load("UI/" + name));
 		}
+
+		/// <summary>
+		/// A widget cloned from the view of its type's name, under parent, shown or hidden.
+		/// </summary>
+		public static T cloneWidget<T>(Transform parent, bool active) where T : Component
+		{
+			T widget = cloneUIPrefab(typeof(T).Name).GetComponent<T>();
+			widget.transform.parent = parent;
+			widget.gameObject.SetActive(active);
+			return widget;
+		}
 	}
 }

@@ -23,9 +23,7 @@ namespace SOLVATOR
 		/// </summary>
 		public static ItemMore dynamicCreate(int depth, bool active, Transform parent, GameObject callbackObj, string callbackFun)
 		{
-			ItemMore item = IBaseUIShareData.cloneUIPrefab("ItemMore").GetComponent<ItemMore>();
-			item.cacheTrans.parent = parent;
-			item.gameObject.SetActive(active);
+			ItemMore item = IBaseUIShareData.cloneWidget<ItemMore>(parent, active);
 			item.m_callbackObj = callbackObj;
 			item.m_callbackFun = callbackFun;
 			return item;

@@ -20,9 +20,7 @@ namespace SOLVATOR
 		/// </summary>
 		public static ItemPVPRecord dynamicCreate(PVPRecord record, int depth, bool active, Transform parent)
 		{
-			ItemPVPRecord item = IBaseUIShareData.cloneUIPrefab("ItemPVPRecord").GetComponent<ItemPVPRecord>();
-			item.cacheTrans.parent = parent;
-			item.gameObject.SetActive(active);
+			ItemPVPRecord item = IBaseUIShareData.cloneWidget<ItemPVPRecord>(parent, active);
 			item.setData(record);
 			return item;
 		}

@@ -33,9 +33,7 @@ namespace SOLVATOR
 		/// </summary>
 		public static ItemSprite dynamicCreate(SpriteStageInfoTab info, SpriteInfo spriteInfo, int depth, bool active, Transform parent, GameObject callbackObj, string callbackFun)
 		{
-			ItemSprite item = IBaseUIShareData.cloneUIPrefab("ItemSprite").GetComponent<ItemSprite>();
-			item.cacheTrans.parent = parent;
-			item.gameObject.SetActive(active);
+			ItemSprite item = IBaseUIShareData.cloneWidget<ItemSprite>(parent, active);
 			item.m_callbackObj = callbackObj;
 			item.m_callbackFun = callbackFun;
 			item.setData(info, spriteInfo);

@@ -31,9 +31,7 @@ namespace SOLVATOR
 		/// </summary>
 		public static ItemStore dynamicCreate(StoreItem storeItem, StoreInfoTab storeInfo, int depth, bool active, Transform parent)
 		{
-			ItemStore itemStore = IBaseUIShareData.cloneUIPrefab("ItemStore").GetComponent<ItemStore>();
-			itemStore.cacheTrans.parent = parent;
-			itemStore.gameObject.SetActive(active);
+			ItemStore itemStore = IBaseUIShareData.cloneWidget<ItemStore>(parent, active);
 			itemStore.setData(storeItem, storeInfo, null);
 			return itemStore;
 		}

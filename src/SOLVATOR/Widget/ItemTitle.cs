@@ -31,9 +31,7 @@ namespace SOLVATOR
 		/// </summary>
 		public static ItemTitle dynamicCreate(TitleInfoTab info, bool gained, bool dressed, int depth, bool active, Transform parent)
 		{
-			ItemTitle item = IBaseUIShareData.cloneUIPrefab("ItemTitle").GetComponent<ItemTitle>();
-			item.cacheTrans.parent = parent;
-			item.gameObject.SetActive(active);
+			ItemTitle item = IBaseUIShareData.cloneWidget<ItemTitle>(parent, active);
 			item.setData(info, gained, dressed);
 			return item;
 		}

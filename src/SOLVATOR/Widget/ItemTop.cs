@@ -29,9 +29,7 @@ namespace SOLVATOR
 		/// </summary>
 		public static ItemTop dynamicCreate(TopInfo info, TopType topType, int depth, bool active, Transform parent)
 		{
-			ItemTop item = IBaseUIShareData.cloneUIPrefab("ItemTop").GetComponent<ItemTop>();
-			item.cacheTrans.parent = parent;
-			item.gameObject.SetActive(active);
+			ItemTop item = IBaseUIShareData.cloneWidget<ItemTop>(parent, active);
 			item.setData(info, topType);
 			return item;
 		}
