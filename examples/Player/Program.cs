@@ -3,7 +3,8 @@
 //   show UITownStore 0 0 true          opens a screen as the game does (IBaseUI<T>.simpleShow)
 //   call UITownStore onChooseVipItem   runs a method of a screen or of an object made with new,
 //                                      or a static method of a type
-//   set UISelectRole.m_inputName Bob   sets a member; an input or toggle gets its value set
+//   set UISelectRole.m_inputName Bob   sets a member; an input is typed into, a toggle or slider
+//                                      gets its value set
 //   new hero SOLVATOR.Unit             makes an object (a component gets an object of its own)
 //   sdk {"callbackType":"Pay","code":0}  an SDK callback arriving (one with "unity_key" goes to
 //                                      the generic OnCallbackSDK)
@@ -86,8 +87,7 @@ public static class Program
                 int last = words[1].LastIndexOf('.');
                 if (words[1].EndsWith("]"))
                 {
-                    object element = Resolve(words[1], out Type elementType);
-                    Set(element, elementType, "value", args[0]);
+                    Use(Resolve(words[1], out Type _), args[0]);
                 }
                 else
                 {
@@ -177,10 +177,9 @@ public static class Program
     {
         MemberInfo member = Member(type, name);
         object current = Get(owner, member);
-        if (current is UIInput || current is UIToggle)
+        if (current is UIInput || current is UIToggle || current is UISlider)
         {
-            // Typing into an input or tapping a toggle sets its value.
-            Set(current, current.GetType(), "value", word);
+            Use(current, word);
             return;
         }
         if (member is FieldInfo f)
@@ -191,6 +190,20 @@ public static class Program
         {
             PropertyInfo p = (PropertyInfo)member;
             p.SetValue(owner, Convert(Value(word), p.PropertyType));
+        }
+    }
+
+    /// <summary>Typing into an input (its text cleared first), tapping a toggle or dragging a slider to the value.</summary>
+    private static void Use(object widget, string word)
+    {
+        if (widget is UIInput input)
+        {
+            input.value = string.Empty;
+            input.Insert(Value(word).ToString());
+        }
+        else
+        {
+            Set(widget, widget.GetType(), "value", word);
         }
     }
 

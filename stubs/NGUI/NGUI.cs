@@ -1,5 +1,6 @@
 // Small working replacement of the NGUI widgets the game calls, in NGUI's global namespace. There
-// is no renderer: widgets keep their values, and a toggle runs its EventDelegates when its value changes.
+// is no renderer: widgets keep their values, and toggles, sliders and inputs run their EventDelegates when
+// their values change.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -27,14 +28,33 @@ public class UISprite : UIWidget
 
 public class UISlider : MonoBehaviour
 {
+    public List<EventDelegate> onChange = new List<EventDelegate>();
     private float m_value = 1f;
+
+    /// <summary>The slider whose onChange is running.</summary>
+    public static UISlider current;
 
     public Transform cachedTransform => transform;
 
+    /// <summary>A change, as a drag makes it, runs onChange unless a slider's onChange is running.</summary>
     public float value
     {
         get { return m_value; }
-        set { m_value = Mathf.Clamp01(value); }
+        set
+        {
+            float clamped = Mathf.Clamp01(value);
+            if (m_value == clamped)
+            {
+                return;
+            }
+            m_value = clamped;
+            if (current == null)
+            {
+                current = this;
+                EventDelegate.Execute(onChange);
+                current = null;
+            }
+        }
     }
 }
 
@@ -66,26 +86,73 @@ public class UIButton : MonoBehaviour
 
 public class UIToggle : MonoBehaviour
 {
+    private static readonly List<UIToggle> s_list = new List<UIToggle>();
+
     public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    /// <summary>Toggles of one nonzero group are exclusive: turning one on turns the others off.</summary>
+    public int group;
     private bool m_value;
+    private bool m_started;
 
     /// <summary>The toggle whose onChange is running.</summary>
     public static UIToggle current;
 
+    /// <summary>
+    /// Until the toggle's first frame the value is only recorded; Start then applies it, running
+    /// onChange once. Later a change runs onChange unless a toggle's onChange is running.
+    /// </summary>
     public bool value
     {
         get { return m_value; }
         set
         {
-            if (m_value == value)
+            if (!m_started)
             {
-                return;
+                m_value = value;
             }
-            m_value = value;
-            UIToggle previous = current;
+            else if (m_value != value)
+            {
+                Set(value);
+            }
+        }
+    }
+
+    void Awake()
+    {
+        s_list.Add(this);
+    }
+
+    void OnDestroy()
+    {
+        s_list.Remove(this);
+    }
+
+    void Start()
+    {
+        m_started = true;
+        m_value = !m_value;
+        Set(!m_value);
+    }
+
+    private void Set(bool state)
+    {
+        if (group != 0 && state)
+        {
+            foreach (UIToggle other in s_list.ToArray())
+            {
+                if (other != this && other.group == group && other.gameObject.activeInHierarchy)
+                {
+                    other.value = false;
+                }
+            }
+        }
+        m_value = state;
+        if (current == null)
+        {
             current = this;
             EventDelegate.Execute(onChange);
-            current = previous;
+            current = null;
         }
     }
 }
@@ -94,8 +161,38 @@ public class UIInput : MonoBehaviour
 {
     public delegate char OnValidate(string text, int charIndex, char addedChar);
 
-    public string value = string.Empty;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
     public OnValidate onValidate;
+    private string m_value = string.Empty;
+
+    /// <summary>The text; a change runs onChange.</summary>
+    public string value
+    {
+        get { return m_value; }
+        set
+        {
+            if (m_value != value)
+            {
+                m_value = value;
+                EventDelegate.Execute(onChange);
+            }
+        }
+    }
+
+    /// <summary>Typing: each character passes onValidate, which drops it by returning 0, and is added to the text.</summary>
+    public void Insert(string text)
+    {
+        System.Text.StringBuilder typed = new System.Text.StringBuilder(m_value);
+        foreach (char c in text)
+        {
+            char added = onValidate == null ? c : onValidate(typed.ToString(), typed.Length, c);
+            if (added != '\0')
+            {
+                typed.Append(added);
+            }
+        }
+        value = typed.ToString();
+    }
 }
 
 public class UIPanel : UIWidget
@@ -106,12 +203,20 @@ public class UIPanel : UIWidget
 [RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
+    /// <summary>How far the content is dragged, 0 (top, left) to 1 (bottom, right), as SetDragAmount gave it.</summary>
+    public float dragAmountX;
+    public float dragAmountY;
+
     public UIPanel panel => GetComponent<UIPanel>();
 
-    // With no renderer there are no content bounds to measure or scroll.
+    // With no renderer there are no content bounds to measure.
     public void InvalidateBounds() { }
 
-    public void SetDragAmount(float x, float y, bool updateScrollbars) { }
+    public void SetDragAmount(float x, float y, bool updateScrollbars)
+    {
+        dragAmountX = Mathf.Clamp01(x);
+        dragAmountY = Mathf.Clamp01(y);
+    }
 }
 
 /// <summary>A method of a behaviour, named as a view names it, with parameters set by the code.</summary>

@@ -3,12 +3,13 @@
 //   {"type": "Full.TypeName",              the component on the object (the root needs one)
 //    "name": "...", "hidden": true,         the object's name, and whether it starts inactive
 //    "components": ["UISprite"],            more components on the object
-//    "under": "Stars",                      a child of the owner's object, by name (made when
-//                                           missing), to put the object under
+//    "under": "m_group/Stars",              a child of the owner's object, by name or path (made
+//                                           when missing), to put the object under
 //    "length": 6,                           for an array field: how many elements
 //    "fields": {"m_field": {node}},         how a field's object is made (a node or a list of nodes)
 //    "children": {"Txt_name": {node}},      extra children, by the name the code looks them up by
-//    "events": {"onClick": "onClickMenu"}}  an EventDelegate on the root component, added to that list
+//    "events": {"onClick": "onClickMenu"},  an EventDelegate on the root component, added to that list
+//    "group": 1}                            a UIToggle's group
 // Every public field of an engine type (a component, GameObject or Transform) gets a child object
 // named after the field, and its own fields are filled the same way.
 using System;
@@ -70,11 +71,15 @@ namespace UnityEngine
             {
                 name = nodeName.GetString();
             }
-            GameObject go = new GameObject(name);
             if (node.TryGetProperty("under", out JsonElement under))
             {
-                parent = parent.Find(under.GetString()) ?? Build(s_noSpec, typeof(GameObject), under.GetString(), parent, root, path).transform;
+                foreach (string part in under.GetString().Split('/'))
+                {
+                    parent = parent.Find(part) ?? Build(s_noSpec, typeof(GameObject), part, parent, root, path).transform;
+                }
             }
+            // A container that an earlier object was put under is the object of its own field.
+            GameObject go = parent?.Find(name)?.gameObject ?? new GameObject(name);
             if (parent != null)
             {
                 go.transform.SetParent(parent, false);
@@ -108,6 +113,10 @@ namespace UnityEngine
                     Type delegateType = list.GetType().GetGenericArguments()[0];
                     list.Add(Activator.CreateInstance(delegateType, root, e.Value.GetString()));
                 }
+            }
+            if (node.TryGetProperty("group", out JsonElement group))
+            {
+                c.GetType().GetField("group").SetValue(c, group.GetInt32());
             }
             if (node.TryGetProperty("hidden", out JsonElement hidden) && hidden.GetBoolean())
             {

@@ -42,6 +42,11 @@ public class BattleTests
         UILose.Instance.onGuideStrSkill();
         RunningGame.RunUntil(() => IBaseUI<UITownSkill>.isSimpleShow());
         Assert.False(IBaseUI<UITownEquipStr>.isSimpleShow());
+        // A town panel goes with the town.
+        IBaseUI<UITownEquipStr>.simpleShow();
+        SceneMng.Instance.loadSceneAsync(1102);
+        RunningGame.RunUntil(() => SceneMng.Instance.m_curSceneID == 1102);
+        Assert.False(IBaseUI<UITownEquipStr>.isSimpleShow());
     }
 
     [Fact]
@@ -57,6 +62,7 @@ public class BattleTests
         IBaseUI<UISFightWin>.simpleShow(reward);
         UISFightWin win = UISFightWin.Instance;
         Assert.False(win.m_btnOK.gameObject.activeSelf);
+        Assert.False(win.m_itemSlots[0].gameObject.activeInHierarchy || win.m_labelNoItem.gameObject.activeInHierarchy || win.m_star1Need.gameObject.activeInHierarchy);
         List<int> exps = new List<int>();
         List<int> moneys = new List<int>();
         for (int frame = 0; frame < 300 && !win.m_star2SucFlag.gameObject.activeSelf; frame++)
@@ -73,6 +79,8 @@ public class BattleTests
         Assert.Equal("02:05", win.m_costTime.text);
         Assert.Equal(new[] { -100f, 0f, 100f }, win.m_itemSlots.Take(3).Select(slot => slot.cacheTrans.localPosition.x));
         Assert.Null(win.m_itemSlots[3].item);
+        Assert.True(win.m_itemSlots[0].gameObject.activeInHierarchy && win.m_star3Need.gameObject.activeInHierarchy);
+        Assert.False(win.m_labelNoItem.gameObject.activeInHierarchy);
         Assert.Equal(1234, exps.Last());
         Assert.Equal(560, moneys.Last());
         Assert.True(exps.Count > 5 && exps.All(exp => exp <= 1234) && moneys.All(money => money <= 560));
@@ -92,6 +100,7 @@ public class BattleTests
         Unit hero = new GameObject("hero").AddComponent<Unit>();
         hero.AIEnable = true;
         SceneCamera.Instance.CtrlUnit = hero;
+        EngineLoop.RunFrame();
         UIRightTop corner = UIRightTop.Instance;
         Assert.True(corner.m_autoAttack.value);
         corner.m_autoAttack.value = false;

@@ -85,8 +85,20 @@ public class ItemTests
     {
         using RunningGame game = new RunningGame();
         RunningGame.EnterTown();
-        UITownMain.Instance.onOpenMergePanel();
+        // Opened first on the stuff tab, as quick obtain opens it, it stays there once its toggles start.
+        IBaseUI<UITownMerge>.simpleShow(0, (int)UITownMerge.Tab.eStuff, true);
+        EngineLoop.RunFrame();
         UITownMerge merge = UITownMerge.Instance;
+        Assert.True(merge.m_groupStuffMerge.activeSelf);
+        Assert.False(merge.m_groupMerge.activeSelf || merge.m_groupGemMerge.activeSelf);
+        merge.OnClickStuffMergeAllOK();
+        RunningGame.RunUntil(() => game.server.requests.Last().StartsWith("Exchange {\"baseID\":201011"));
+        Assert.EndsWith("\"num\":1}", game.server.requests.Last());
+        RunningGame.RunUntil(() => IBaseUI<UIGotItemTip>.isSimpleShow());
+        Assert.Equal(201011, UIGotItemTip.Instance.m_itemSlots[0].item.baseID);
+        IBaseUI<UIGotItemTip>.simpleHide();
+
+        UITownMain.Instance.onOpenMergePanel();
         Assert.Equal("青铜铠甲", merge.m_resultName.text);
         Assert.Equal("[00ff00]1000", merge.m_costMoney.text);
         Assert.Equal("消耗: [ff0000]7/10", merge.m_stuffCost1.text);
@@ -103,16 +115,13 @@ public class ItemTests
         Assert.Equal(101013, UIGotItemTip.Instance.m_itemSlots[0].item.baseID);
         Assert.Contains(LocalMng.Instance.getBagItemList().items, i => i.baseID == 101013);
 
-        IBaseUI<UITownMerge>.simpleShow(0, UITownMerge.Tab.eGem, true);
+        merge.m_toggleTabs[2].value = true;
+        Assert.False(merge.m_toggleTabs[0].value || merge.m_groupMerge.activeSelf);
         Assert.Equal("1级符文", merge.m_gmQualityLabel.text);
         merge.onClickMergeRightLevel();
         Assert.Equal("成功率： [00ff00]60%", merge.m_gmSuccessRateLabel.text);
         merge.onClickGemMergeTargetItems(merge.m_gmTargetItemSlots[1]);
         Assert.Equal("成功率： [ff0000]40%", merge.m_gmSuccessRateLabel.text);
-        IBaseUI<UITownMerge>.simpleShow(0, UITownMerge.Tab.eStuff, true);
-        merge.OnClickStuffMergeAllOK();
-        RunningGame.RunUntil(() => game.server.requests.Last().StartsWith("Exchange {\"baseID\":201011"));
-        Assert.EndsWith("\"num\":1}", game.server.requests.Last());
     }
 
     [Fact]

@@ -104,13 +104,20 @@ public class LoginTests
         RunningGame.RunUntil(() => IBaseUI<UISelectServer>.isSimpleShow());
         IBaseUI<UISelectServer>.Instance.onSelectOK();
         RunningGame.RunUntil(() => IBaseUI<UISelectRole>.isSimpleShow());
+        EngineLoop.RunFrame();
         UISelectRole role = IBaseUI<UISelectRole>.Instance;
         string randomName = role.m_inputName.value;
         Assert.True(randomName.Length >= 2 && GameUtil.isValidName(randomName));
         role.m_toggleJob2.value = true;
         Assert.Equal("影舞者.卡思嘉", role.m_roleType.text);
+        Assert.False(role.m_toggleJob1.value);
+        // Typed text keeps only the characters a name may hold, and each job keeps its own name.
+        role.m_inputName.value = string.Empty;
+        role.m_inputName.Insert("风 行者!");
         role.m_toggleJob1.value = true;
         Assert.Equal(randomName, role.m_inputName.value);
+        role.m_toggleJob2.value = true;
+        Assert.Equal("风行者", role.m_inputName.value);
 
         role.m_inputName.value = "剑";
         role.onSelectOK();

@@ -41,6 +41,7 @@ public class RoleTests
         using RunningGame game = new RunningGame();
         RunningGame.EnterTown();
         UITownMain.Instance.onOpenSpritePanel();
+        EngineLoop.RunFrame();
         UITownSprite sprite = UITownSprite.Instance;
         Assert.Equal("[ffff00]Lv.5[-] 250/500", sprite.m_groupInfoRightSingleAttrExpLabel.text);
         sprite.onClickLevelOK();
@@ -57,8 +58,15 @@ public class RoleTests
         Assert.Equal(new[] { "[ff0000]精灵经验石不足" }, RunningGame.Tips());
 
         sprite.m_toggles[1].value = true;
+        Assert.False(sprite.m_toggles[0].value || sprite.m_groupInfoRightSingleAttrExpLabel.gameObject.activeInHierarchy);
         Assert.Equal(new[] { "冰霜精灵", "火焰精灵", "雷电精灵" }, RunningGame.Shown<ItemSprite>(sprite.m_groupSpriteListScrollView.panel.cachedTransform).Select(i => i.m_labelName.text));
         Assert.Equal("已购买", sprite.m_groupInfoLeftFightLabel.text);
+
+        // A role with no sprites is shown the shop.
+        sprite.hide();
+        LocalMng.Instance.m_roleInfo.spriteInfos = null;
+        IBaseUI<UITownSprite>.simpleShow(null, UITownSprite.Tab.eMySprite, true);
+        Assert.True(sprite.m_groupSpriteList.activeSelf);
     }
 
     [Fact]
@@ -69,6 +77,7 @@ public class RoleTests
         uint now = RunningGame.ServerNow;
         LocalMng.Instance.m_roleInfo.titles.Find(t => t.baseID == 4).timeout = now + 2 * 86400 + 3 * 3600 + 60;
         IBaseUI<UITownTitle>.simpleShow(UITownTitle.Tab.all, null, true);
+        EngineLoop.RunFrame();
         UITownTitle title = UITownTitle.Instance;
         ItemTitle[] items = RunningGame.Shown<ItemTitle>(title.m_ScrollView.panel.cachedTransform);
         Assert.Equal(new[] { 2, 1, 3, 5, 4 }, items.Select(i => i.titleTab.id));
@@ -84,6 +93,7 @@ public class RoleTests
 
         LocalMng.Instance.m_roleInfo.titles.Find(t => t.baseID == 4).timeout = now + 5 * 3600 + 30 * 60 + 30;
         title.m_toggleGained.value = true;
+        Assert.False(title.m_toggleAll.value);
         items = RunningGame.Shown<ItemTitle>(title.m_ScrollView.panel.cachedTransform);
         Assert.Equal(new[] { 4, 1 }, items.Select(i => i.titleTab.id));
         Assert.Equal("5小时30分", title.m_txtTimeout.text);
@@ -101,11 +111,13 @@ public class RoleTests
             string written = File.ReadAllText(config);
             IBaseUI<UITownSystem>.simpleShow(0, 0, true);
             UITownSystem system = UITownSystem.Instance;
+            EngineLoop.RunFrame();
             system.m_toggleBG.value = false;
+            system.m_toggleQMid.value = true;
             system.m_toggleQLow.value = true;
+            Assert.False(system.m_toggleQMid.value);
             system.m_toggleImageEffectBloom.value = true;
             system.m_showRoleCountBar.value = 0.5f;
-            system.onChangeShowRoleCount();
             Assert.False(AudioMng.Instance.EnableBG);
             Assert.Equal(1, QualitySettings.GetQualityLevel());
             Assert.Equal("显示人数: 15", system.m_showRoleCountNum.text);
@@ -160,6 +172,11 @@ public class RoleTests
         RunningGame.RunUntil(() => signIn.m_labelDays.text == "本月已累计登录 [00ff00]4[-] 天");
         ItemSignIn[] days = RunningGame.Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
         Assert.Equal(new[] { 2, 2, 1, 1, 0 }, days.Take(5).Select(d => d.data.signFlag));
+        Assert.False(signIn.m_imgUp.gameObject.activeSelf);
+        signIn.m_rewardGridScrollView.SetDragAmount(0f, 1f, false);
+        EngineLoop.RunFrame();
+        Assert.True(signIn.m_imgUp.gameObject.activeSelf);
+        Assert.False(signIn.m_imgDown.gameObject.activeSelf);
         days[2].SendMessage("OnClick");
         RunningGame.RunUntil(() => RunningGame.Shown<ItemSignIn>(signIn.m_rewardGrid.transform)[2].data.signFlag == 2);
         Assert.Equal("SignInInfo {\"getFlag\":8,\"signDays\":0}", game.server.requests.Last());

@@ -35,6 +35,7 @@ public class SocialTests
         social.onFriendRecommend();
         RunningGame.RunUntil(() => Friends(social).Length == 1);
         Assert.True(social.m_groupRecommends.activeSelf);
+        Assert.False(social.m_labelSocialCount.gameObject.activeInHierarchy);
         Assert.Equal("好友数量: [00ff00]3/50", social.m_labelSocialCount.text);
     }
 
@@ -81,6 +82,7 @@ public class SocialTests
         RunningGame.EnterTown();
         UITownMain.Instance.onOpenPVPPanel();
         UITownPVP pvp = UITownPVP.Instance;
+        Assert.False(pvp.m_itemPVPs[0].gameObject.activeInHierarchy || pvp.m_labelMyRank.gameObject.activeInHierarchy);
         pvp.onClickMode2();
         Assert.Equal(new[] { "[ff0000]25级并完成前置引导后开放" }, RunningGame.Tips());
         pvp.onClickMode3();
@@ -148,6 +150,10 @@ public class SocialTests
 
         pvp.onOpenRecord();
         RunningGame.RunUntil(() => RunningGame.Shown<ItemPVPRecord>(pvp.m_pvpRecordScrollView.panel.cachedTransform).Length == 2);
+        ItemPVPRecord record = RunningGame.Shown<ItemPVPRecord>(pvp.m_pvpRecordScrollView.panel.cachedTransform)[0];
+        pvp.onCloseRecord();
+        pvp.onCloseTop();
+        Assert.False(record.gameObject.activeInHierarchy || tops.gameObject.activeInHierarchy);
         pvp.onOpenExchange();
         RunningGame.RunUntil(() => RunningGame.Shown<ItemStore>(pvp.m_pvpStoreScrollView.panel.cachedTransform).Length == 2);
         Assert.Equal("竞技积分300", RunningGame.Shown<ItemStore>(pvp.m_pvpStoreScrollView.panel.cachedTransform)[0].m_labelPrice.text);

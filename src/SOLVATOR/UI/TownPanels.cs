@@ -1,86 +1,98 @@
 namespace SOLVATOR
 {
 	/// <summary>
+	/// A panel that the town's screens open: released with the scene, as the town screens are.
+	/// </summary>
+	public class TownPanel<T> : IBaseUI<T> where T : TownPanel<T>
+	{
+		protected override void Awake()
+		{
+			base.Awake();
+			IBaseUIShareData.regeditSceneReleaseUI(this);
+		}
+	}
+
+	/// <summary>
 	/// Equipment strengthening, opened from the town.
 	/// </summary>
-	public class UITownEquipStr : IBaseUI<UITownEquipStr>
+	public class UITownEquipStr : TownPanel<UITownEquipStr>
 	{
 	}
 
 	/// <summary>
 	/// The role's gems.
 	/// </summary>
-	public class UITownPlayerGem : IBaseUI<UITownPlayerGem>
+	public class UITownPlayerGem : TownPanel<UITownPlayerGem>
 	{
 	}
 
 	/// <summary>
 	/// The devil (the role's transformation).
 	/// </summary>
-	public class UITownDevil : IBaseUI<UITownDevil>
+	public class UITownDevil : TownPanel<UITownDevil>
 	{
 	}
 
 	/// <summary>
 	/// Sprite eggs.
 	/// </summary>
-	public class UITownEgg : IBaseUI<UITownEgg>
+	public class UITownEgg : TownPanel<UITownEgg>
 	{
 	}
 
 	/// <summary>
 	/// The mystery shop.
 	/// </summary>
-	public class UITownRandomShop : IBaseUI<UITownRandomShop>
+	public class UITownRandomShop : TownPanel<UITownRandomShop>
 	{
 	}
 
 	/// <summary>
 	/// The guild, opened on a tab and page.
 	/// </summary>
-	public class UITownGuild : IBaseUI<UITownGuild>
+	public class UITownGuild : TownPanel<UITownGuild>
 	{
 	}
 
 	/// <summary>
 	/// The Lhmy store and its event.
 	/// </summary>
-	public class UITownLhmy : IBaseUI<UITownLhmy>
+	public class UITownLhmy : TownPanel<UITownLhmy>
 	{
 	}
 
 	/// <summary>
 	/// The Dcmb event.
 	/// </summary>
-	public class UITownDcmb : IBaseUI<UITownDcmb>
+	public class UITownDcmb : TownPanel<UITownDcmb>
 	{
 	}
 
 	/// <summary>
 	/// The Emzc event.
 	/// </summary>
-	public class UITownEmzc : IBaseUI<UITownEmzc>
+	public class UITownEmzc : TownPanel<UITownEmzc>
 	{
 	}
 
 	/// <summary>
 	/// The Flzd event.
 	/// </summary>
-	public class UITownFlzd : IBaseUI<UITownFlzd>
+	public class UITownFlzd : TownPanel<UITownFlzd>
 	{
 	}
 
 	/// <summary>
 	/// The land war.
 	/// </summary>
-	public class UITownLandWar : IBaseUI<UITownLandWar>
+	public class UITownLandWar : TownPanel<UITownLandWar>
 	{
 	}
 
 	/// <summary>
 	/// The world map, opened on a difficulty, section and map index.
 	/// </summary>
-	public class UITownMap : IBaseUI<UITownMap>
+	public class UITownMap : TownPanel<UITownMap>
 	{
 	}
 }

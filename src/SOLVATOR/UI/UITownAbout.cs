@@ -3,7 +3,7 @@ namespace SOLVATOR
 	/// <summary>
 	/// About the game, opened from the settings.
 	/// </summary>
-	public class UITownAbout : IBaseUI<UITownAbout>
+	public class UITownAbout : TownPanel<UITownAbout>
 	{
 	}
 }

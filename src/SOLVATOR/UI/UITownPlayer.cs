@@ -3,7 +3,7 @@ namespace SOLVATOR
 	/// <summary>
 	/// A role's details, opened on a tab.
 	/// </summary>
-	public class UITownPlayer : IBaseUI<UITownPlayer>
+	public class UITownPlayer : TownPanel<UITownPlayer>
 	{
 		public enum Tab
 		{

@@ -3,7 +3,7 @@ namespace SOLVATOR
 	/// <summary>
 	/// The league (PVP mode 3).
 	/// </summary>
-	public class UITownWorldCup : IBaseUI<UITownWorldCup>
+	public class UITownWorldCup : TownPanel<UITownWorldCup>
 	{
 	}
 }

@@ -106,15 +106,14 @@ namespace SOLVATOR
 
 		/// <summary>
 		/// The height of the content of the screen's grid, the height of the scroll view's panel,
-		/// and how far down the content is scrolled (0 top, 1 bottom): always the top, as nothing
-		/// drags a scroll view here.
+		/// and how far down the content is scrolled (0 top, 1 bottom), as the scroll view was dragged.
 		/// </summary>
 		public static void CalculateScrollViewInfoY(UIScrollView scrollView, out float height, out float contentPosY, out float scale)
 		{
 			UIGridDyn grid = scrollView.transform.parent.GetComponentInChildren<UIGridDyn>();
 			height = grid == null ? 0f : grid.Count * grid.cellHeight;
 			contentPosY = scrollView.panel.height;
-			scale = 0f;
+			scale = scrollView.dragAmountY;
 		}
 	}
 }
