@@ -114,7 +114,7 @@ namespace SOLVATOR
             m_curVocDataIndex = UnityEngine.Mathf.Clamp((int)A, 0, this.VocDataCount - 1);
 
             int skillCount = this.CurVocData.skillIDs.Count - 1;
-            m_curViewSkillIndex = (SkillIndex)UnityEngine.Mathf.Clamp((int)a, (int)SkillIndex.SP1, (int)SkillIndex.SP1 + skillCount);
+            m_curViewSkillIndex = (SkillIndex)UnityEngine.Mathf.Clamp((int)a, (int)SkillIndex.SP1, (int)SkillIndex.SP1 + skillCount - 1);
             m_curViewSkillStage = UnityEngine.Mathf.Clamp((int)B, 0, this.CurViewSkillMaxStage - 1);
 
             m_title.text = string.Format("{0}技能", this.CurVocData.name);

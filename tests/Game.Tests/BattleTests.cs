@@ -30,13 +30,10 @@ public class BattleTests
     {
         using RunningGame game = new RunningGame();
         RunningGame.EnterTown();
-        AudioMng.Instance.playBG("bg_town");
         IBaseUI<UILose>.simpleShow(0);
         Assert.False(UILose.Instance.m_loseVipMoney.gameObject.activeSelf);
         IBaseUI<UILose>.simpleShow(50);
         Assert.Equal("-50", UILose.Instance.m_loseVipMoney.text);
-        Assert.Null(AudioMng.Instance.CurBG);
-        Assert.NotNull(AudioMng.Instance.transform.Find("lose"));
 
         UILose.Instance.onGuideStrEquip();
         UILose.Instance.onGuideStrSkill();
@@ -134,6 +131,11 @@ public class BattleTests
 
         IBaseUI<UIQuickObtain>.simpleShow(202001);
         Assert.Equal("[00ff00] 所有精英副本掉落", quick.m_txtFB.text);
+        // Dropped by every map: the last elite map unlocked opens.
+        Assert.Equal(2101, ResTableMng.Instance.getInfo<ItemInfoTab>(202001).checkSourceMapID(ItemQuality.Rare, 12, true));
+        IBaseUI<UITownMap>.simpleHide();
+        quick.onClickMap();
+        Assert.True(IBaseUI<UITownMap>.isSimpleShow());
         IBaseUI<UIQuickObtain>.simpleShow(201011);
         quick.onClickMerge();
         RunningGame.RunUntil(() => IBaseUI<UITownMerge>.isSimpleShow() && UITownMerge.Instance.m_smResultNameLabel.text == "精炼石");

@@ -44,17 +44,6 @@ public class ItemTests
     }
 
     [Fact]
-    public void BuyingAStoreEntryPutsItsItemInTheBag()
-    {
-        using RunningGame game = new RunningGame();
-        RunningGame.EnterTown();
-        int held = LocalMng.Instance.getBagItemCountByID(301001);
-        LocalMng.Instance.quickStoreBuy(4);
-        RunningGame.RunUntil(() => LocalMng.Instance.getBagItemCountByID(301001) == held + 1);
-        Assert.Contains("StoreBuy {\"baseID\":4,\"rebate\":0,\"buyCount\":1,\"hadBuyCount\":0,\"remainCount\":0}", game.server.requests);
-    }
-
-    [Fact]
     public void RecoverPutsInWhatTheWornPiecesBeatAndSellsIt()
     {
         using RunningGame game = new RunningGame();

@@ -27,12 +27,29 @@ public class RoleTests
         Assert.Equal(new[] { true, false, false }, skill.m_btnSkillStages.Select(b => b.gameObject.activeSelf));
         skill.onClickSkill(SkillIndex.SP5);
         Assert.Equal(new[] { "[ff0000]该技能暂未开启" }, RunningGame.Tips());
+        // A skill past the other vocation's last is its last.
+        skill.onClickSkill(SkillIndex.SP4);
+        EngineLoop.RunFrame();
+        skill.m_togJobs[1].value = true;
+        Assert.Equal("影舞者技能", skill.m_title.text);
+        Assert.Equal("Lv.1 分身术", skill.m_labelViewSkillName.text);
+        Assert.False(skill.m_togJobs[0].value);
+        skill.m_togJobs[0].value = true;
 
         skill.onClickSkill(SkillIndex.SP2);
         skill.onClickUpgrade();
         skill.onClickUpgradeAll();
         RunningGame.RunUntil(() => game.server.requests.Count(r => r.StartsWith("UpgradeSkill")) == 2);
         Assert.Equal(new[] { "UpgradeSkill {\"baseIDs\":[1202]}", "UpgradeSkill {\"baseIDs\":[1101,1202,1300,1401]}" }, game.server.requests.Skip(3));
+        RunningGame.RunUntil(() => LocalMng.Instance.m_roleInfo.vocations[0].skillIDs[1] == 1102);
+        Assert.Equal("Lv.3 裂地斩", skill.m_labelViewSkillName.text);
+        Assert.Equal(string.Empty, skill.m_labelViewSkillNeed.text);
+        // At level 20 the first skill's third level opens, with its three stages.
+        LocalMng.Instance.m_roleInfo.vocations[0].level = 20;
+        skill.onClickSkill(SkillIndex.SP1);
+        skill.onClickUpgrade();
+        RunningGame.RunUntil(() => skill.m_labelViewSkillName.text == "Lv.3 旋风斩");
+        Assert.Equal(new[] { true, true, true }, skill.m_btnSkillStages.Select(b => b.gameObject.activeSelf));
     }
 
     [Fact]
@@ -45,13 +62,22 @@ public class RoleTests
         UITownSprite sprite = UITownSprite.Instance;
         Assert.Equal("[ffff00]Lv.5[-] 250/500", sprite.m_groupInfoRightSingleAttrExpLabel.text);
         sprite.onClickLevelOK();
-        sprite.onClickPageDown();
-        Assert.Equal("出战", sprite.m_groupInfoLeftFightLabel.text);
-        sprite.onClickSpriteBuyOrFight();
-        RunningGame.RunUntil(() => sprite.m_groupInfoLeftFightLabel.text == "已出战");
+        RunningGame.RunUntil(() => sprite.m_groupInfoRightSingleAttrExpLabel.text == "[ffff00]Lv.5[-] 450/500");
         Assert.StartsWith("SpriteLevelUp {\"baseID\":1,", game.server.requests[3]);
         Assert.EndsWith("\"useStuffCount\":2}", game.server.requests[3]);
-        Assert.StartsWith("SpriteFight {\"baseID\":2,", game.server.requests[4]);
+        Assert.Equal(3, LocalMng.Instance.getBagItemCountByID(LocalMng.SpriteLevelUpStuffID));
+        // One more stone fills the level and starts the next.
+        sprite.onClickLevelOK();
+        RunningGame.RunUntil(() => sprite.m_groupInfoRightSingleAttrExpLabel.text == "[ffff00]Lv.6[-] 50/600");
+        // A sprite's skill goes up every ten levels.
+        LocalMng.Instance.getSpriteInfo(2).level = 29;
+        sprite.onClickPageDown();
+        Assert.Equal("出战", sprite.m_groupInfoLeftFightLabel.text);
+        Assert.Equal("Lv.3", sprite.m_groupInfoRightSingleAttrSkill.level.text);
+        Assert.False(sprite.m_groupInfoRightSingleAttrOK.isEnabled);
+        sprite.onClickSpriteBuyOrFight();
+        RunningGame.RunUntil(() => sprite.m_groupInfoLeftFightLabel.text == "已出战");
+        Assert.StartsWith("SpriteFight {\"baseID\":2,", game.server.requests[5]);
 
         LocalMng.Instance.getBagItemList().items.RemoveAll(item => item.baseID == LocalMng.SpriteLevelUpStuffID);
         sprite.onClickLevelOK();
@@ -61,6 +87,12 @@ public class RoleTests
         Assert.False(sprite.m_toggles[0].value || sprite.m_groupInfoRightSingleAttrExpLabel.gameObject.activeInHierarchy);
         Assert.Equal(new[] { "冰霜精灵", "火焰精灵", "雷电精灵" }, RunningGame.Shown<ItemSprite>(sprite.m_groupSpriteListScrollView.panel.cachedTransform).Select(i => i.m_labelName.text));
         Assert.Equal("已购买", sprite.m_groupInfoLeftFightLabel.text);
+        sprite.onClickSpriteItem(RunningGame.Shown<ItemSprite>(sprite.m_groupSpriteListScrollView.panel.cachedTransform)[2]);
+        Assert.True(sprite.m_groupInfoLeftFightBtn.isEnabled);
+        sprite.onClickSpriteBuyOrFight();
+        RunningGame.RunUntil(() => sprite.m_groupInfoLeftFightLabel.gameObject.activeSelf);
+        Assert.Equal("已购买", sprite.m_groupInfoLeftFightLabel.text);
+        Assert.False(sprite.m_groupInfoLeftFightBtn.isEnabled);
 
         // A role with no sprites is shown the shop.
         sprite.hide();

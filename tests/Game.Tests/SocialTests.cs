@@ -97,7 +97,6 @@ public class SocialTests
         Assert.Equal("是否要花费20钻马上冷却?", UIMsgbox.Instance.m_labelContent.text);
         UIMsgbox.Instance.onClickOK();
         RunningGame.RunUntil(() => !pvp.m_labelCD.gameObject.activeSelf);
-        pvp.onChallenge(pvp.m_itemPVPs[0]);
 
         LocalMng.Instance.m_roleInfo.pvpRemainCount = 0;
         pvp.reset(1, 0, 0);
@@ -108,11 +107,21 @@ public class SocialTests
         // third's tier.
         RunningGame.RunUntil(() => IBaseUI<UIMsgbox>.isSimpleShow() && UIMsgbox.Instance.m_labelContent.text.StartsWith("是否要花费50钻石"));
         UIMsgbox.Instance.onClickOK();
+        // The challenge bought is one left, not an item.
+        RunningGame.RunUntil(() => pvp.m_labelRemainCount.text == "挑战次数: [00ff00]1/5");
+        Assert.False(pvp.m_btnBuyCount.gameObject.activeSelf);
+        Assert.Equal(0, LocalMng.Instance.getBagItemCountByID(900011));
         pvp.reset(2, 0, 0);
         pvp.onBuyCount();
         Assert.StartsWith("是否要花费20钻石", UIMsgbox.Instance.m_labelContent.text);
-        RunningGame.RunUntil(() => game.server.requests.Any(r => r.StartsWith("StoreBuy")));
-        Assert.Equal(new[] { "PVPClearCD {}", "PVPStart {\"dbid\":20101,\"name\":\"\",\"level\":0,\"rank\":0,\"power\":0}", "StoreBuy {\"baseID\":31,\"rebate\":0,\"buyCount\":1,\"hadBuyCount\":0,\"remainCount\":0}" },
+        UIMsgbox.Instance.onClickCancel();
+
+        // A challenge is fought in the solo scene, against the opponent's role.
+        pvp.reset(1, 0, 0);
+        pvp.onChallenge(pvp.m_itemPVPs[0]);
+        RunningGame.RunUntil(() => SceneMng.Instance.m_curSceneID == SceneMng.SocialSoloSceneID);
+        Assert.Equal("疾风枪客", LocalMng.Instance.m_socialSoloRoleInfo.name);
+        Assert.Equal(new[] { "PVPClearCD {}", "StoreBuy {\"baseID\":31,\"rebate\":0,\"buyCount\":1,\"hadBuyCount\":0,\"remainCount\":0}", "PVPStart {\"dbid\":20101,\"name\":\"\",\"level\":0,\"rank\":0,\"power\":0}" },
             game.server.requests.Where(r => r.StartsWith("PVP") && !r.StartsWith("PVPTargets") || r.StartsWith("StoreBuy")));
     }
 
@@ -126,11 +135,14 @@ public class SocialTests
         RunningGame.RunUntil(() => LocalMng.Instance.getSelfTopInfo(TopType.ePVP) != null);
         pvp.onOpenRule();
         Assert.Equal("x200", pvp.m_pvpRuleCurPVPScore.text);
-        Assert.Equal("下一个排名段: [ff0000]51-200", pvp.m_pvpRuleNextRange.text);
+        Assert.Equal("下一个排名段: [ff0000]2-10", pvp.m_pvpRuleNextRange.text);
         pvp.reset(2, 0, 0);
         RunningGame.RunUntil(() => LocalMng.Instance.getPVPTargetTopInfos2() != null);
         Assert.Equal("当前排名: [ff0000]未上榜", pvp.m_pvpRuleCurRank.text);
-        Assert.False(pvp.m_pvpRuleNextReward.gameObject.activeSelf);
+        Assert.Equal("x50", pvp.m_pvpRuleCurPVPScore.text);
+        Assert.Equal("下一个排名段: [ff0000]51-200", pvp.m_pvpRuleNextRange.text);
+        // The first rank has no stage above it.
+        Assert.Equal("", MonoSingleton<CSLightMng>.Instance.callScriptStaticFun("CSVipCfg", "getPVPStageRankRange", (int)MonoSingleton<CSLightMng>.Instance.callScriptStaticFun("CSVipCfg", "getPVPStageIndex", 1) + 1));
         pvp.onCloseRule();
 
         pvp.reset(1, 0, 0);

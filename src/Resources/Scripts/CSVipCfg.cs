@@ -7,18 +7,19 @@ public static class CSVipCfg
 		return 201003;
 	}
 
-	// Arena reward stages by rank: 1, 2-10, 11-50, 51-200, and the unranked (0 or past 200).
-	static readonly int[] s_stageFirstRanks = { 1, 2, 11, 51 };
-	static readonly string[] s_stageRanges = { "1", "2-10", "11-50", "51-200", "" };
-	static readonly int[] s_stageScores = { 500, 300, 200, 100, 50 };
-	static readonly int[] s_stageVipMoney = { 100, 60, 30, 10, 0 };
+	// Arena reward stages, from the unranked (0 or past 200) up to rank 1: 51-200, 11-50, 2-10, 1.
+	// The stage after a player's own is the next one to reach.
+	static readonly int[] s_stageLastRanks = { 0, 200, 50, 10, 1 };
+	static readonly string[] s_stageRanges = { "", "51-200", "11-50", "2-10", "1" };
+	static readonly int[] s_stageScores = { 50, 100, 200, 300, 500 };
+	static readonly int[] s_stageVipMoney = { 0, 10, 30, 60, 100 };
 
 	public static int getPVPStageIndex(int rank)
 	{
-		int stage = s_stageFirstRanks.Length;
-		for (int i = 0; i < s_stageFirstRanks.Length; i++)
+		int stage = 0;
+		for (int i = 1; i < s_stageLastRanks.Length; i++)
 		{
-			if (rank >= s_stageFirstRanks[i] && rank <= 200)
+			if (rank >= 1 && rank <= s_stageLastRanks[i])
 			{
 				stage = i;
 			}

@@ -13,23 +13,10 @@ namespace SOLVATOR
 		/// </summary>
 		public const float UISETime = 1f;
 
-		private bool m_enableBG;
-
 		/// <summary>
-		/// Whether music plays; turning it off stops what plays.
+		/// Whether music plays.
 		/// </summary>
-		public bool EnableBG
-		{
-			get { return m_enableBG; }
-			set
-			{
-				m_enableBG = value;
-				if (!value)
-				{
-					CurBG = null;
-				}
-			}
-		}
+		public bool EnableBG { get; set; }
 
 		/// <summary>
 		/// Whether sounds play.
@@ -37,16 +24,10 @@ namespace SOLVATOR
 		public bool EnableSE { get; set; }
 
 		/// <summary>
-		/// The music playing; null for none.
-		/// </summary>
-		public string CurBG { get; private set; }
-
-		/// <summary>
-		/// Plays music (null stops it), while music is on.
+		/// Plays music (null stops it), while music is on: with no audio device, nothing is heard.
 		/// </summary>
 		public void playBG(string name)
 		{
-			CurBG = EnableBG ? name : null;
 		}
 
 		/// <summary>

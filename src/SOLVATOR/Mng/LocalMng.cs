@@ -1,5 +1,5 @@
+using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using GameNet.Protocol;
 
 namespace SOLVATOR
@@ -91,9 +91,9 @@ namespace SOLVATOR
 		private PVPRecordList m_pvpRecordList2;
 
 		/// <summary>
-		/// Ranking pages, by ranking and page.
+		/// Ranking pages, by ranking and page ("ranking:page").
 		/// </summary>
-		private readonly Dictionary<(int, int), TopPage> m_topPages = new Dictionary<(int, int), TopPage>();
+		private readonly Dictionary<string, TopPage> m_topPages = new Dictionary<string, TopPage>();
 
 		/// <summary>
 		/// The requests for data sent and not answered yet, so that each is sent once.
@@ -103,7 +103,7 @@ namespace SOLVATOR
 		protected override void Awake()
 		{
 			base.Awake();
-			m_serverInfoList = new ServerList { servers = MonoSingleton<ResTableMng>.Instance.getTable<ServerInfo>().Values.ToList() };
+			m_serverInfoList = new ServerList { servers = new List<ServerInfo>(MonoSingleton<ResTableMng>.Instance.getTable<ServerInfo>().Values) };
 			MonoSingleton<NetMng>.Instance.regeditListener(onPostNetMsg);
 		}
 
@@ -167,13 +167,27 @@ namespace SOLVATOR
 				break;
 			case CmdEnum.StoreBuy:
 				StoreItem bought = (StoreItem)msg.GetProtoObj(typeof(StoreItem));
-				addBagItem(MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID).itemID, bought.buyCount ?? 1);
+				// The arena's and the melee's challenges bought are challenges left; the rest goes
+				// into the bag.
+				update = CmdEnum.lRoleInfoUpdate;
+				if (bought.baseID == (int)MonoSingleton<CSLightMng>.Instance.callScriptStaticFun("CSVipCfg", "getBuyPVPStoreID"))
+				{
+					m_roleInfo.pvpRemainCount = (m_roleInfo.pvpRemainCount ?? 0) + (bought.buyCount ?? 1);
+				}
+				else if (bought.baseID == (int)MonoSingleton<CSLightMng>.Instance.callScriptStaticFun("CSVipCfg", "getBuyPVPStoreID2"))
+				{
+					m_roleInfo.pvpRemainCount2 = (m_roleInfo.pvpRemainCount2 ?? 0) + (bought.buyCount ?? 1);
+				}
+				else
+				{
+					addBagItem(MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID).itemID, bought.buyCount ?? 1);
+					update = CmdEnum.lBagItemUpdate;
+				}
 				StoreItem offered = m_storeItems == null ? null : m_storeItems.Find(item => item.baseID == bought.baseID);
 				if (offered != null)
 				{
 					offered.hadBuyCount += bought.buyCount ?? 1;
 				}
-				update = CmdEnum.lBagItemUpdate;
 				update2 = CmdEnum.lStoreUpdate;
 				break;
 			case CmdEnum.StoreRandomRefresh:
@@ -215,7 +229,7 @@ namespace SOLVATOR
 				break;
 			case CmdEnum.TopList:
 				TopPage page = (TopPage)msg.GetProtoObj(typeof(TopPage));
-				m_topPages[(page.topType, page.page)] = page;
+				m_topPages[page.topType + ":" + page.page] = page;
 				update = CmdEnum.lTopUpdate;
 				break;
 			case CmdEnum.PVPRecordList:
@@ -225,6 +239,12 @@ namespace SOLVATOR
 			case CmdEnum.PVPRecordList2:
 				m_pvpRecordList2 = (PVPRecordList)msg.GetProtoObj(typeof(PVPRecordList));
 				update = CmdEnum.lTopUpdate;
+				break;
+			case CmdEnum.PVPStart:
+			case CmdEnum.PVPStart2:
+				// The challenge is fought as a duel is.
+				TopInfo opponent = (TopInfo)msg.GetProtoObj(typeof(TopInfo));
+				StartCoroutine(startSolo(opponent.dbid, opponent.name));
 				break;
 			case CmdEnum.PVPClearCD:
 				m_roleInfo.pvpNextTime = 0;
@@ -257,6 +277,46 @@ namespace SOLVATOR
 				}
 				update = CmdEnum.lRoleInfoUpdate;
 				break;
+			case CmdEnum.SpriteBuy:
+				// The sprite bought is the role's, at its first level.
+				if (m_roleInfo.spriteInfos == null)
+				{
+					m_roleInfo.spriteInfos = new List<SpriteInfo>();
+				}
+				m_roleInfo.spriteInfos.Add(new SpriteInfo { baseID = ((SpriteInfo)msg.GetProtoObj(typeof(SpriteInfo))).baseID, isBuyed = true });
+				update = CmdEnum.lRoleInfoUpdate;
+				break;
+			case CmdEnum.SpriteLevelUp:
+				// The stones used leave the bag and give their experience; the sprite goes up the
+				// levels it fills, no higher than the role.
+				SpriteInfo fed = (SpriteInfo)msg.GetProtoObj(typeof(SpriteInfo));
+				SpriteInfo grown = getSpriteInfo(fed.baseID);
+				uint exp = (grown.exp ?? 0) + (uint)(fed.useStuffCount * SpriteLevelUpStuffExp);
+				while (grown.level < m_roleInfo.level && exp >= getSpriteLevelExp(grown.level))
+				{
+					exp -= getSpriteLevelExp(grown.level);
+					grown.level++;
+				}
+				grown.exp = exp;
+				removeBagItem(SpriteLevelUpStuffID, (uint)fed.useStuffCount);
+				update = CmdEnum.lRoleInfoUpdate;
+				update2 = CmdEnum.lBagItemUpdate;
+				break;
+			case CmdEnum.UpgradeSkill:
+				// Each skill asked for goes up to its next level, the skill table's next row.
+				foreach (int skillID in ((SkillList)msg.GetProtoObj(typeof(SkillList))).baseIDs)
+				{
+					foreach (VocationData vocData in m_roleInfo.vocations)
+					{
+						int index = vocData.skillIDs.IndexOf(skillID);
+						if (index > 0 && MonoSingleton<ResTableMng>.Instance.hasKey<SkillInfoTab>(skillID + 1))
+						{
+							vocData.skillIDs[index] = skillID + 1;
+						}
+					}
+				}
+				update = CmdEnum.lRoleInfoUpdate;
+				break;
 			case CmdEnum.SignInInfo:
 				m_signIn = (SignIn)msg.GetProtoObj(typeof(SignIn));
 				update = CmdEnum.lRoleInfoUpdate;
@@ -265,7 +325,10 @@ namespace SOLVATOR
 				// The items sold leave the bag.
 				foreach (Item item in ((ItemList)msg.GetProtoObj(typeof(ItemList))).items)
 				{
-					m_bagItemList?.items.RemoveAll(bagItem => bagItem.dbid == item.dbid);
+					if (m_bagItemList != null)
+					{
+						m_bagItemList.items.RemoveAll(bagItem => bagItem.dbid == item.dbid);
+					}
 				}
 				update = CmdEnum.lBagItemUpdate;
 				break;
@@ -274,7 +337,29 @@ namespace SOLVATOR
 			{
 				m_listeners(msg);
 			}
-			sendLocalMsg(new[] { update, update2 }.Where(cmd => cmd != CmdEnum.None).ToArray());
+			if (update != CmdEnum.None)
+			{
+				sendLocalMsg(update);
+			}
+			if (update2 != CmdEnum.None)
+			{
+				sendLocalMsg(update2);
+			}
+		}
+
+		/// <summary>
+		/// Fights the role of that id in the solo scene once it is got, as a duel does.
+		/// </summary>
+		private IEnumerator startSolo(uint dbid, string name)
+		{
+			RoleInfo roleInfo = getOtherRoleInfo(dbid, name, true);
+			while (!roleInfo.isComplete)
+			{
+				yield return 0;
+				roleInfo = getOtherRoleInfo(dbid, name, true);
+			}
+			m_socialSoloRoleInfo = roleInfo;
+			MonoSingleton<SceneMng>.Instance.loadSceneAsync(SceneMng.SocialSoloSceneID, 0f, false);
 		}
 
 		private void addBagItem(int baseID, uint count)
@@ -291,6 +376,28 @@ namespace SOLVATOR
 			else
 			{
 				m_bagItemList.items.Add(new Item { baseID = baseID, curCount = count });
+			}
+		}
+
+		private void removeBagItem(int baseID, uint count)
+		{
+			if (m_bagItemList == null)
+			{
+				return;
+			}
+			for (int i = m_bagItemList.items.Count - 1; i >= 0 && count > 0; i--)
+			{
+				Item held = m_bagItemList.items[i];
+				if (held.baseID == baseID)
+				{
+					uint used = System.Math.Min(count, held.curCount);
+					held.curCount -= used;
+					count -= used;
+					if (held.curCount == 0)
+					{
+						m_bagItemList.items.RemoveAt(i);
+					}
+				}
 			}
 		}
 
@@ -320,7 +427,18 @@ namespace SOLVATOR
 		public int getBagItemCountByID(int baseID)
 		{
 			ItemList list = getBagItemList();
-			return list == null ? 0 : list.items.Where(item => item.baseID == baseID).Sum(item => (int)item.curCount);
+			int count = 0;
+			if (list != null)
+			{
+				foreach (Item item in list.items)
+				{
+					if (item.baseID == baseID)
+					{
+						count += (int)item.curCount;
+					}
+				}
+			}
+			return count;
 		}
 
 		/// <summary>
@@ -513,14 +631,26 @@ namespace SOLVATOR
 		/// </summary>
 		public bool hasCanSpriteImprove(bool checkStuff)
 		{
-			return hasCanSpriteLevelUpgrade(checkStuff) || MonoSingleton<ResTableMng>.Instance.getTable<SpriteStageInfoTab>().Values
-				.Any(info => !getSpriteInfo(info.id).isBuyed && info.buyCost.All(checkCommonFlagDataCount));
+			if (hasCanSpriteLevelUpgrade(checkStuff))
+			{
+				return true;
+			}
+			foreach (SpriteStageInfoTab info in MonoSingleton<ResTableMng>.Instance.getTable<SpriteStageInfoTab>().Values)
+			{
+				if (!getSpriteInfo(info.id).isBuyed && info.buyCost.TrueForAll(checkCommonFlagDataCount))
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>
-		/// The stone that gives a sprite 100 experience.
+		/// The stone that gives a sprite SpriteLevelUpStuffExp experience.
 		/// </summary>
 		public const int SpriteLevelUpStuffID = 202001;
+
+		public const int SpriteLevelUpStuffExp = 100;
 
 		/// <summary>
 		/// Whether the role holds the title, and it has not run out.
@@ -599,7 +729,14 @@ namespace SOLVATOR
 		/// </summary>
 		public string[] getNextGuildInfo(int level)
 		{
-			GuideInfoTab next = MonoSingleton<ResTableMng>.Instance.getTable<GuideInfoTab>().Values.Where(info => info.id > level).OrderBy(info => info.id).FirstOrDefault();
+			GuideInfoTab next = null;
+			foreach (GuideInfoTab info in MonoSingleton<ResTableMng>.Instance.getTable<GuideInfoTab>().Values)
+			{
+				if (info.id > level && (next == null || info.id < next.id))
+				{
+					next = info;
+				}
+			}
 			return next == null ? null : new string[] { next.id.ToString(), next.feature };
 		}
 
@@ -623,8 +760,19 @@ namespace SOLVATOR
 		public SceneInfoTab getLastUnLockMap(int difficulty)
 		{
 			isMapUnlock(0);
-			return m_unlockMaps == null ? null : m_unlockMaps.Select(id => MonoSingleton<ResTableMng>.Instance.getInfo<SceneInfoTab>(id))
-				.Where(map => map != null && map.difficulty == difficulty).OrderBy(map => map.id).LastOrDefault();
+			SceneInfoTab last = null;
+			if (m_unlockMaps != null)
+			{
+				foreach (int id in m_unlockMaps)
+				{
+					SceneInfoTab map = MonoSingleton<ResTableMng>.Instance.getInfo<SceneInfoTab>(id);
+					if (map != null && map.difficulty == difficulty && (last == null || map.id > last.id))
+					{
+						last = map;
+					}
+				}
+			}
+			return last;
 		}
 
 		/// <summary>
@@ -718,7 +866,7 @@ namespace SOLVATOR
 		public TopPage getTopPage(TopType topType, int page)
 		{
 			TopPage held;
-			if (!m_topPages.TryGetValue(((int)topType, page), out held))
+			if (!m_topPages.TryGetValue((int)topType + ":" + page, out held))
 			{
 				ask(CmdEnum.TopList, new ProtoInt { param = (int)topType, param2 = page });
 				return new TopPage();
@@ -750,7 +898,15 @@ namespace SOLVATOR
 		/// </summary>
 		public BuyCountCostInfoTab getBuyCountCostBase(int buyCount)
 		{
-			return MonoSingleton<ResTableMng>.Instance.getTable<BuyCountCostInfoTab>().Values.Where(tier => tier.id <= buyCount).OrderBy(tier => tier.id).Last();
+			BuyCountCostInfoTab tier = null;
+			foreach (BuyCountCostInfoTab info in MonoSingleton<ResTableMng>.Instance.getTable<BuyCountCostInfoTab>().Values)
+			{
+				if (info.id <= buyCount && (tier == null || info.id > tier.id))
+				{
+					tier = info;
+				}
+			}
+			return tier;
 		}
 
 		/// <summary>

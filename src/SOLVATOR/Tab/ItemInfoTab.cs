@@ -29,9 +29,10 @@ namespace SOLVATOR
 		public string scriptSource;
 
 		/// <summary>
-		/// The highest unlocked map that drops the item, 0 when none is; unless onlyCheck, the
-		/// world map opens on it. The item's quality and the role's level choose nothing here: the
-		/// maps' drops are the same for all.
+		/// The highest unlocked map that drops the item, or for an item any map drops (0), the last
+		/// unlocked map of the difficulty its map way names (0 normal, 1 elite); 0 when there is
+		/// none. Unless onlyCheck, the world map opens on it. The item's quality and the role's
+		/// level choose nothing here: the maps' drops are the same for all.
 		/// </summary>
 		public int checkSourceMapID(ItemQuality itemQuality, int roleLevel, bool onlyCheck)
 		{
@@ -41,6 +42,18 @@ namespace SOLVATOR
 				if (mapID > best && MonoSingleton<LocalMng>.Instance.isMapUnlock(mapID))
 				{
 					best = mapID;
+				}
+			}
+			if (scriptSource == "0")
+			{
+				foreach (string way in quickObtain.Split(';'))
+				{
+					string[] parts = way.Split(':');
+					SceneInfoTab last = parts[0] == "1" ? MonoSingleton<LocalMng>.Instance.getLastUnLockMap(UnityEngine.Mathf.Clamp(D.V.f(parts[1]), 0, 2) + 1) : null;
+					if (last != null)
+					{
+						best = last.id;
+					}
 				}
 			}
 			if (best > 0 && !onlyCheck)

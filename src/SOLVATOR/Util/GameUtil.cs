@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 namespace SOLVATOR
@@ -37,10 +36,21 @@ namespace SOLVATOR
 		/// </summary>
 		public static string randomName(int sex)
 		{
-			ICollection<NameInfoTab> rows = MonoSingleton<ResTableMng>.Instance.getTable<NameInfoTab>().Values;
-			string[] surnames = rows.Select(row => row.surname).Where(s => s.Length > 0).ToArray();
-			string[] names = rows.Select(row => sex == 1 ? row.femaleName : row.maleName).Where(s => s.Length > 0).ToArray();
-			return surnames[s_random.Next(surnames.Length)] + names[s_random.Next(names.Length)];
+			List<string> surnames = new List<string>();
+			List<string> names = new List<string>();
+			foreach (NameInfoTab row in MonoSingleton<ResTableMng>.Instance.getTable<NameInfoTab>().Values)
+			{
+				if (row.surname.Length > 0)
+				{
+					surnames.Add(row.surname);
+				}
+				string name = sex == 1 ? row.femaleName : row.maleName;
+				if (name.Length > 0)
+				{
+					names.Add(name);
+				}
+			}
+			return surnames[s_random.Next(surnames.Count)] + names[s_random.Next(names.Count)];
 		}
 
 		/// <summary>
