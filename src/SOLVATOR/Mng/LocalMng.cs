@@ -167,26 +167,27 @@ namespace SOLVATOR
 				break;
 			case CmdEnum.StoreBuy:
 				StoreItem bought = (StoreItem)msg.GetProtoObj(typeof(StoreItem));
+				uint boughtCount = bought.buyCount ?? 1;
 				// The arena's and the melee's challenges bought are challenges left; the rest goes
 				// into the bag.
 				update = CmdEnum.lRoleInfoUpdate;
 				if (bought.baseID == (int)MonoSingleton<CSLightMng>.Instance.callScriptStaticFun("CSVipCfg", "getBuyPVPStoreID"))
 				{
-					m_roleInfo.pvpRemainCount = (m_roleInfo.pvpRemainCount ?? 0) + (bought.buyCount ?? 1);
+					m_roleInfo.pvpRemainCount = (m_roleInfo.pvpRemainCount ?? 0) + boughtCount;
 				}
 				else if (bought.baseID == (int)MonoSingleton<CSLightMng>.Instance.callScriptStaticFun("CSVipCfg", "getBuyPVPStoreID2"))
 				{
-					m_roleInfo.pvpRemainCount2 = (m_roleInfo.pvpRemainCount2 ?? 0) + (bought.buyCount ?? 1);
+					m_roleInfo.pvpRemainCount2 = (m_roleInfo.pvpRemainCount2 ?? 0) + boughtCount;
 				}
 				else
 				{
-					addBagItem(MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID).itemID, bought.buyCount ?? 1);
+					addBagItem(MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID).itemID, boughtCount);
 					update = CmdEnum.lBagItemUpdate;
 				}
 				StoreItem offered = m_storeItems == null ? null : m_storeItems.Find(item => item.baseID == bought.baseID);
 				if (offered != null)
 				{
-					offered.hadBuyCount += bought.buyCount ?? 1;
+					offered.hadBuyCount += boughtCount;
 				}
 				update2 = CmdEnum.lStoreUpdate;
 				break;
