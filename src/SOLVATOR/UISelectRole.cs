@@ -73,9 +73,8 @@ namespace SOLVATOR
 		public override void reset(object A, object a, object B)
 		{
 			base.reset(A, a, B);
-			// The index is clamped to 0..3, but only 0..2 have a toggle and a description; 3
-			// leaves all toggles off and the texts unchanged.
-			m_curGlobalIndex = Mathf.Clamp((int)A, 0, 3);
+			// The index is clamped to the jobs, 0..2, each with a toggle and a description.
+			m_curGlobalIndex = Mathf.Clamp((int)A, 0, 2);
 			m_toggleJob1.value = (m_curGlobalIndex == 0);
 			m_toggleJob2.value = (m_curGlobalIndex == 1);
 			m_toggleJob3.value = (m_curGlobalIndex == 2);

@@ -878,9 +878,8 @@ namespace SOLVATOR
             }
             else if (m_curTab == Tab.eGem)
             {
-                // Quality is compared as bytes after a byte cast, so stepping below zero wraps to
-                // 255 and fails the lower-bound test only when MinGemQuality is above zero.
-                if ((byte)((byte)m_gmCurSelectQuality - 1) < (byte)MinGemQuality)
+                // Quality stops at MinGemQuality.
+                if ((int)m_gmCurSelectQuality - 1 < (int)MinGemQuality)
                     return;
 
                 m_gmCurSelectQuality = m_gmCurSelectQuality - 1;

@@ -162,6 +162,7 @@ namespace SOLVATOR
                     m_btnSkills[i].normalSprite = m_btnSkills[i].disabledSprite;
                     m_btnSkills[i].hoverSprite = m_btnSkills[i].disabledSprite;
                     m_btnSkills[i].pressedSprite = m_btnSkills[i].disabledSprite;
+                    m_labelSkills[i].text = string.Empty;
                     m_upSkills[i].gameObject.SetActive(false);
                 }
             }

@@ -303,10 +303,11 @@ namespace SOLVATOR
 			m_groupInfoRightSingleAttrDesc.text = attrDesc;
 
 			// The next-level text is built from a clone so raising its level leaves the shown pet
-			// untouched; it prints the full next-level values, not their difference.
+			// untouched; it prints what the next level adds to each value.
 			SpriteInfo nextLevelInfo = info.clone();
 			nextLevelInfo.level += 1;
 			attrSet = nextLevelInfo.attrSet;
+			attrSet.addAttrPercent(info.attrSet, -100);
 			attrDesc = string.Empty;
 			if (attrSet.maxHP > 0)
 			{
@@ -416,7 +417,6 @@ namespace SOLVATOR
 					m_groupInfoLeftFightLabel.gameObject.SetActive(false);
 					m_groupInfoLeftBuyCost.gameObject.SetActive(true);
 					m_groupInfoLeftFightBtn.isEnabled = true;
-					// Shows how many cost entries the table lists, not their amounts.
 					m_groupInfoLeftBuyCost.text = table.buyCost.Count.ToString();
 				}
 			}
@@ -622,13 +622,13 @@ namespace SOLVATOR
 			// Both values are unsigned, so if nowExp ever exceeds needExp this subtraction wraps
 			// to a very large number instead of going negative.
 			uint needLevelExp = needExp - nowExp;
-			int normalExpNeedStuffCnt = (int)needLevelExp / 100;
+			int normalExpNeedStuffCnt = ((int)needLevelExp + 99) / 100;
 			int nowStuffCnt = MonoSingleton<LocalMng>.Instance.getBagItemCountByID(202001);
 
 			SpriteInfo newInfo = new SpriteInfo();
 			newInfo.baseID = info.baseID;
 			// Sends at least one item and at most what the bag holds, capped at the count needed
-			// to fill the bar at 100 exp each; with 250 exp missing and 5 in the bag it sends 2.
+			// to fill the bar at 100 exp each; with 250 exp missing and 5 in the bag it sends 3.
 			newInfo.useStuffCount = Mathf.Clamp(nowStuffCnt, 1, Mathf.Max(1, normalExpNeedStuffCnt));
 			MonoSingleton<NetMng>.Instance.SendProto(CmdEnum.SpriteLevelUp, newInfo);
 		}

@@ -269,7 +269,7 @@ namespace SOLVATOR
                             {
                                 lastTime = timeout - curTime;
                             }
-                            if (timeout == 0)
+                            if (tempTitle.timeout == 0)
                             {
                                 this.m_txtTimeout.text = string.Format("永久有效", new object[0]);
                             }

@@ -2,7 +2,7 @@
 // holds (its role, bag, store entries, missions, sign-in days, friends and recommendations, PVP
 // opponents and records, unlocked maps, and the rankings), and answers each command the client sends with what
 // it holds: Login with NoticeRet (ret 0, and its clock), RoleList with the account's role (no
-// vocations for a new account), RoleCreate with a new role built from the request, the lists with
+// vocations for a new account), RoleCreate with the seed's start of the vocation asked for, the lists with
 // the account's, OtherRoleInfo with another account's role, TopList with a page of ten, Exchange
 // with the items made, SignInInfo with the month's sign-in (keeping the day a claim asks for),
 // FriendRequest and FriendDel keeping the friend asked for, StoreCharge with a new order id and
@@ -41,10 +41,11 @@ public class GameServer
         public List<int> maps = new List<int>();
     }
 
-    /// <summary>What the seed file holds: the accounts, and the price in fen of each store entry bought with money.</summary>
+    /// <summary>What the seed file holds: the accounts, what a new role of each vocation starts with, and the price in fen of each store entry bought with money.</summary>
     public class Seed
     {
         public Dictionary<string, Account> accounts = new Dictionary<string, Account>();
+        public Dictionary<uint, RoleInfo> starts = new Dictionary<uint, RoleInfo>();
         public Dictionary<int, int> chargePrices = new Dictionary<int, int>();
         public Dictionary<int, List<TopInfo>> tops = new Dictionary<int, List<TopInfo>>();
     }
@@ -185,8 +186,11 @@ public class GameServer
             case CmdEnum.RoleList:
                 return held.role ?? new RoleInfo();
             case CmdEnum.RoleCreate:
+                // A copy of what the seed starts the vocation asked for with, named as asked.
                 RoleInfo asked = (RoleInfo)request;
-                held.role = new RoleInfo { dbid = m_nextDbid++, name = asked.name, level = 1, vocations = asked.vocations };
+                held.role = ProtoBuf.Serializer.DeepClone(m_seed.starts[asked.vocations[0].vocation]);
+                held.role.dbid = m_nextDbid++;
+                held.role.name = asked.name;
                 m_seed.accounts[account] = held;
                 return held.role;
             case CmdEnum.BagList:

@@ -85,6 +85,9 @@ public class BattleTests
 
         win.OnClickOK();
         RunningGame.RunUntil(() => game.server.requests.Last().StartsWith("MapDoneReward {\"exp\":1234,\"money\":560,"));
+        RunningGame.RunUntil(() => LocalMng.Instance.m_roleInfo.coin == 20560);
+        Assert.Equal(4734u, LocalMng.Instance.m_roleInfo.exp);
+        Assert.Equal(9, LocalMng.Instance.getBagItemCountByID(201001));
     }
 
     [Fact]
@@ -125,7 +128,12 @@ public class BattleTests
         Assert.Equal("[00ff00]普通 1-2", quick.m_txtFB.text);
         quick.onClickMap();
         Assert.True(IBaseUI<UITownMap>.isSimpleShow());
-        LocalMng.Instance.getStoreItem(1).remainCount = 0;
+        // Entry 1 has 3 left today: one is bought as the panel opens, two more, then none.
+        RunningGame.RunUntil(() => LocalMng.Instance.getStoreItem(1).remainCount == 2);
+        quick.onClickStore();
+        UIInputNum.Instance.m_inputNum.value = "3";
+        UIInputNum.Instance.onOK();
+        RunningGame.RunUntil(() => LocalMng.Instance.getStoreItem(1).remainCount == 0);
         quick.onClickStore();
         Assert.Equal(new[] { "[ff0000]今日购买数量已达上限!" }, RunningGame.Tips());
 
@@ -137,6 +145,7 @@ public class BattleTests
         quick.onClickMap();
         Assert.True(IBaseUI<UITownMap>.isSimpleShow());
         IBaseUI<UIQuickObtain>.simpleShow(201011);
+        Assert.False(quick.m_txtFB.gameObject.activeInHierarchy);
         quick.onClickMerge();
         RunningGame.RunUntil(() => IBaseUI<UITownMerge>.isSimpleShow() && UITownMerge.Instance.m_smResultNameLabel.text == "精炼石");
 

@@ -107,6 +107,8 @@ public class ItemTests
         merge.m_toggleTabs[2].value = true;
         Assert.False(merge.m_toggleTabs[0].value || merge.m_groupMerge.activeSelf);
         Assert.Equal("1级符文", merge.m_gmQualityLabel.text);
+        merge.onClickMergeLeftLevel();
+        Assert.Equal("1级符文", merge.m_gmQualityLabel.text);
         merge.onClickMergeRightLevel();
         Assert.Equal("成功率： [00ff00]60%", merge.m_gmSuccessRateLabel.text);
         merge.onClickGemMergeTargetItems(merge.m_gmTargetItemSlots[1]);

@@ -125,10 +125,20 @@ public class LoginTests
         role.onSelectOK();
         Assert.Equal(new[] { "[ff0000]名称长度不正确", "[ff0000]无效名称" }, RunningGame.Tips());
 
-        role.m_toggleJob3.value = true;
+        // A job past the last is the last.
+        role.reset(3);
+        Assert.True(role.m_toggleJob3.value);
         role.m_inputName.value = "勇者";
         role.onSelectOK();
         RunningGame.RunUntil(() => InScene(SceneMng.StoryMapSceneID));
+        // The role starts as the seed starts its vocation, and the screens open on it.
+        IBaseUI<UITownSkill>.simpleShow(0, SkillIndex.SP1, 0);
+        Assert.Equal("Lv.1 苦无连射", UITownSkill.Instance.m_labelViewSkillName.text);
+        IBaseUI<UITownMerge>.simpleShow(0, UITownMerge.Tab.eMerge, true);
+        EngineLoop.RunFrame();
+        Assert.Equal("青铜苦无", UITownMerge.Instance.m_resultName.text);
+        IBaseUI<UITownSystem>.simpleShow(0, 0, true);
+        Assert.Equal("0/1000", UITownSystem.Instance.m_expNum.text);
         Assert.Equal("勇者", LocalMng.Instance.m_roleInfo.name);
         Assert.Equal(3u, LocalMng.Instance.m_roleInfo.vocations[0].vocation);
         Assert.Equal(LocalMng.Instance.m_roleInfo.dbid, PlatformMng.Instance.m_curPlatform.m_selectRoleID);

@@ -33,6 +33,7 @@ public class RoleTests
         skill.m_togJobs[1].value = true;
         Assert.Equal("影舞者技能", skill.m_title.text);
         Assert.Equal("Lv.1 分身术", skill.m_labelViewSkillName.text);
+        Assert.Equal(string.Empty, skill.m_labelSkills[2].text);
         Assert.False(skill.m_togJobs[0].value);
         skill.m_togJobs[0].value = true;
 
@@ -61,14 +62,15 @@ public class RoleTests
         EngineLoop.RunFrame();
         UITownSprite sprite = UITownSprite.Instance;
         Assert.Equal("[ffff00]Lv.5[-] 250/500", sprite.m_groupInfoRightSingleAttrExpLabel.text);
-        sprite.onClickLevelOK();
-        RunningGame.RunUntil(() => sprite.m_groupInfoRightSingleAttrExpLabel.text == "[ffff00]Lv.5[-] 450/500");
-        Assert.StartsWith("SpriteLevelUp {\"baseID\":1,", game.server.requests[3]);
-        Assert.EndsWith("\"useStuffCount\":2}", game.server.requests[3]);
-        Assert.Equal(3, LocalMng.Instance.getBagItemCountByID(LocalMng.SpriteLevelUpStuffID));
-        // One more stone fills the level and starts the next.
+        Assert.Equal("[ff7700](下级 +50)\n[ff7700](下级 +5)\n[ff7700](下级 +3)\n", sprite.m_groupInfoRightSingleAttrDescNext.text);
         sprite.onClickLevelOK();
         RunningGame.RunUntil(() => sprite.m_groupInfoRightSingleAttrExpLabel.text == "[ffff00]Lv.6[-] 50/600");
+        Assert.StartsWith("SpriteLevelUp {\"baseID\":1,", game.server.requests[3]);
+        Assert.EndsWith("\"useStuffCount\":3}", game.server.requests[3]);
+        Assert.Equal(2, LocalMng.Instance.getBagItemCountByID(LocalMng.SpriteLevelUpStuffID));
+        // The two stones left go towards the next level.
+        sprite.onClickLevelOK();
+        RunningGame.RunUntil(() => sprite.m_groupInfoRightSingleAttrExpLabel.text == "[ffff00]Lv.6[-] 250/600");
         // A sprite's skill goes up every ten levels.
         LocalMng.Instance.getSpriteInfo(2).level = 29;
         sprite.onClickPageDown();
@@ -89,6 +91,7 @@ public class RoleTests
         Assert.Equal("已购买", sprite.m_groupInfoLeftFightLabel.text);
         sprite.onClickSpriteItem(RunningGame.Shown<ItemSprite>(sprite.m_groupSpriteListScrollView.panel.cachedTransform)[2]);
         Assert.True(sprite.m_groupInfoLeftFightBtn.isEnabled);
+        Assert.Equal("800", sprite.m_groupInfoLeftBuyCost.text);
         sprite.onClickSpriteBuyOrFight();
         RunningGame.RunUntil(() => sprite.m_groupInfoLeftFightLabel.gameObject.activeSelf);
         Assert.Equal("已购买", sprite.m_groupInfoLeftFightLabel.text);
@@ -104,6 +107,9 @@ public class RoleTests
     [Fact]
     public void TitlesSortByKindAndPowerAndShowWhatTimeIsLeft()
     {
+        // Outside UTC, as players are.
+        Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+        TimeZoneInfo.ClearCachedData();
         using RunningGame game = new RunningGame();
         RunningGame.EnterTown();
         uint now = RunningGame.ServerNow;

@@ -184,12 +184,29 @@ namespace SOLVATOR
 					addBagItem(MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID).itemID, boughtCount);
 					update = CmdEnum.lBagItemUpdate;
 				}
+				// What is bought counts towards the day, and down from an entry's daily limit.
 				StoreItem offered = m_storeItems == null ? null : m_storeItems.Find(item => item.baseID == bought.baseID);
 				if (offered != null)
 				{
 					offered.hadBuyCount += boughtCount;
+					if (MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID).buyCountWithVIP > 0)
+					{
+						offered.remainCount -= (int)boughtCount;
+					}
 				}
 				update2 = CmdEnum.lStoreUpdate;
+				break;
+			case CmdEnum.MapDoneReward:
+				// The reward claimed: its money and experience go to the role, its items into the bag.
+				MapDoneReward reward = (MapDoneReward)msg.GetProtoObj(typeof(MapDoneReward));
+				m_roleInfo.coin += reward.money;
+				m_roleInfo.exp = (m_roleInfo.exp ?? 0) + reward.exp;
+				foreach (Item item in reward.rewardItems)
+				{
+					addBagItem(item.baseID, item.curCount);
+				}
+				update = CmdEnum.lRoleInfoUpdate;
+				update2 = CmdEnum.lBagItemUpdate;
 				break;
 			case CmdEnum.StoreRandomRefresh:
 				// The store's offers are asked for again.
@@ -638,7 +655,7 @@ namespace SOLVATOR
 			}
 			foreach (SpriteStageInfoTab info in MonoSingleton<ResTableMng>.Instance.getTable<SpriteStageInfoTab>().Values)
 			{
-				if (!getSpriteInfo(info.id).isBuyed && info.buyCost.TrueForAll(checkCommonFlagDataCount))
+				if (!getSpriteInfo(info.id).isBuyed && checkCommonFlagDataCount(info.buyCost))
 				{
 					return true;
 				}

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace SOLVATOR
 {
 	/// <summary>
@@ -14,7 +12,7 @@ namespace SOLVATOR
 
 		public string modelID;
 
-		public List<CommonFlagData> buyCost;
+		public CommonFlagData buyCost;
 
 		public int skillID;
 
