@@ -168,6 +168,7 @@ namespace SOLVATOR
 			case CmdEnum.StoreBuy:
 				StoreItem bought = (StoreItem)msg.GetProtoObj(typeof(StoreItem));
 				uint boughtCount = bought.buyCount ?? 1;
+				StoreInfoTab boughtInfo = MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID);
 				// The arena's and the melee's challenges bought are challenges left; the rest goes
 				// into the bag.
 				update = CmdEnum.lRoleInfoUpdate;
@@ -181,7 +182,7 @@ namespace SOLVATOR
 				}
 				else
 				{
-					addBagItem(MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID).itemID, boughtCount);
+					addBagItem(boughtInfo.itemID, boughtCount);
 					update = CmdEnum.lBagItemUpdate;
 				}
 				// What is bought counts towards the day, and down from an entry's daily limit.
@@ -189,7 +190,7 @@ namespace SOLVATOR
 				if (offered != null)
 				{
 					offered.hadBuyCount += boughtCount;
-					if (MonoSingleton<ResTableMng>.Instance.getInfo<StoreInfoTab>(bought.baseID).buyCountWithVIP > 0)
+					if (boughtInfo.buyCountWithVIP > 0)
 					{
 						offered.remainCount -= (int)boughtCount;
 					}
