@@ -67,6 +67,15 @@ public class ItemTests
         RunningGame.RunUntil(() => !recover.m_btnOK.isEnabled);
         Assert.StartsWith("ItemSell {\"items\":[{\"dbid\":3,", game.server.requests.Last());
         Assert.Equal(new[] { 101001 }, LocalMng.Instance.getBagItemList().items.Where(i => i.baseID / 100000 == 1).Select(i => i.baseID));
+
+        // Pieces made in the game have no dbid: selling one of two leaves the other.
+        NetMng.Instance.SendProto(CmdEnum.Exchange, new ExchangeInfo { baseID = 101003, num = 1 });
+        NetMng.Instance.SendProto(CmdEnum.Exchange, new ExchangeInfo { baseID = 101003, num = 1 });
+        RunningGame.RunUntil(() => recover.m_bagItemsPanel.transform.GetChild(4).gameObject.activeSelf);
+        recover.onClickBagItem(recover.m_bagItemsPanel.transform.GetChild(4).GetComponent<ItemSlot>());
+        recover.onClickRecoverOK();
+        RunningGame.RunUntil(() => !recover.m_btnOK.isEnabled);
+        Assert.Equal(new[] { 101001, 101003 }, LocalMng.Instance.getBagItemList().items.Where(i => i.baseID / 100000 == 1).Select(i => i.baseID));
     }
 
     [Fact]

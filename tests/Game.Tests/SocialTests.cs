@@ -93,10 +93,12 @@ public class SocialTests
         RunningGame.RunUntil(() => pvp.m_itemPVPs[2].gameObject.activeSelf);
         Assert.Equal("我的排名: [00ff00]40", pvp.m_labelMyRank.text);
         Assert.Matches(@"^挑战冷却: \[ff0000\]02:0[45]$", pvp.m_labelCD.text);
+        Assert.True(pvp.m_btnClearCD.gameObject.activeInHierarchy);
         pvp.onChallenge(pvp.m_itemPVPs[0]);
         Assert.Equal("是否要花费20钻马上冷却?", UIMsgbox.Instance.m_labelContent.text);
         UIMsgbox.Instance.onClickOK();
         RunningGame.RunUntil(() => !pvp.m_labelCD.gameObject.activeSelf);
+        Assert.False(pvp.m_btnClearCD.gameObject.activeInHierarchy);
 
         LocalMng.Instance.m_roleInfo.pvpRemainCount = 0;
         pvp.reset(1, 0, 0);

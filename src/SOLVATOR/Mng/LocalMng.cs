@@ -341,12 +341,13 @@ namespace SOLVATOR
 				update = CmdEnum.lRoleInfoUpdate;
 				break;
 			case CmdEnum.ItemSell:
-				// The items sold leave the bag.
+				// Each item sold leaves the bag: one row of its dbid and base id, as items the
+				// client added itself all have dbid 0.
 				foreach (Item item in ((ItemList)msg.GetProtoObj(typeof(ItemList))).items)
 				{
 					if (m_bagItemList != null)
 					{
-						m_bagItemList.items.RemoveAll(bagItem => bagItem.dbid == item.dbid);
+						m_bagItemList.items.Remove(m_bagItemList.items.Find(bagItem => bagItem.dbid == item.dbid && bagItem.baseID == item.baseID));
 					}
 				}
 				update = CmdEnum.lBagItemUpdate;
