@@ -36,8 +36,8 @@ public class SdkCallbackNames {
 // SDK回调结果编码
 public class SdkErrorCodes {
     /// <summary>
-    /// Zero is success and every failure is negative. Only SuccessCode, LoginUiExitCode and
-    /// ExitRejectedCode are compared in the code shown.
+    /// Zero is success and every failure is negative. Only SuccessCode and LoginUiExitCode are
+    /// compared in the code shown.
     /// </summary>
     public const int SuccessCode        = 0;
     public const int CancelledCode      = -2;

@@ -194,8 +194,8 @@ public class PlatformImpl : PlatformBase
     protected override void OnExit(ISDKCB cbExitRslt)
     {
         int code = (int)(long)cbExitRslt["code"];
-        // Only ExitRejectedCode quits; any other code keeps the game running.
-        if (code == SdkErrorCodes.ExitRejectedCode)
+        // Only SuccessCode, the user confirming the exit, quits; any other code keeps the game running.
+        if (code == SdkErrorCodes.SuccessCode)
         {
             Application.Quit();
         }

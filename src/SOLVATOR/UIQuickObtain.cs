@@ -122,18 +122,9 @@ namespace SOLVATOR
 				}
 				if (wayType == 3)
 				{
-					// A positive param names a different item to buy from the normal store; zero
-					// or less buys the missing item itself.
+					// A positive param names a different item for onClickStore to buy from the
+					// normal store; zero or less buys the missing item itself.
 					this.secondStoreID = wayParam;
-					if (this.secondStoreID <= 0)
-					{
-						// Store entries try to buy at once as the panel opens.
-						this.normalStoreDirectBuy(this.curBaseID);
-					}
-					else
-					{
-						this.normalStoreDirectBuy(this.secondStoreID);
-					}
 				}
 			}
 			// Shown links are centred at 120 spacing: three start at -120, four at -180 with
@@ -499,7 +490,7 @@ namespace SOLVATOR
 
 		/// <summary>
 		/// Rebuilds the panel on map updates while shown, since unlocked maps change the best
-		/// dungeon; this also runs the store quick buy again.
+		/// dungeon.
 		/// </summary>
 		private void onSendLocalMsg(CMessage sendLocalMsg)
 		{

@@ -132,7 +132,6 @@ namespace SOLVATOR
 			m_groupStar1.gameObject.SetActive(true);
 			m_groupStar2.gameObject.SetActive(true);
 			m_groupStar3.gameObject.SetActive(true);
-			m_btnOK.gameObject.SetActive(true);
 			// Seconds as mm:ss, e.g. 125 shows "02:05"; minutes past 99 print three digits.
 			m_costTime.text = string.Format("{0:00}:{1:00}", MonoSingleton<LocalMng>.Instance.m_lastWinCostTime / 60, MonoSingleton<LocalMng>.Instance.m_lastWinCostTime % 60);
 			int itemCount = (m_mapDoneReward.rewardItems != null) ? m_mapDoneReward.rewardItems.Count : 0;
@@ -230,6 +229,7 @@ namespace SOLVATOR
 				iTween.ScaleTo(m_star3SucFlag.gameObject, iTween.Hash("islocal", true, "scale", sucFlagOriScale, "time", starTime, "easetype", iTween.EaseType.easeInBounce));
 				yield return new WaitForSeconds(starTime);
 			}
+			m_btnOK.gameObject.SetActive(true);
 			yield return 0;
 		}
 

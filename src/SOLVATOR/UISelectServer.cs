@@ -103,7 +103,7 @@ namespace SOLVATOR
 			m_curPage = Mathf.Clamp(p, 0, PageCount - 1);
 			// With an empty list, count - 1 is -1, so the index ends at -1 and onSelectOK does
 			// nothing.
-			m_curGlobalIndex = Mathf.Clamp(num, 0, count - 1);
+			m_curGlobalIndex = Mathf.Min(Mathf.Max(num, 0), count - 1);
 			m_curHistoryIndex = num2;
 			setItem(m_serverNearBtn, m_curHistoryIndex);
 			for (int j = 0; j < 6; j++)

@@ -591,12 +591,12 @@ namespace SOLVATOR
             uint nextTime = 0;
             if (m_curMode == 1)
             {
-                remainCount = (uint)MonoSingleton<LocalMng>.Instance.m_roleInfo.pvpRemainCount;
+                remainCount = MonoSingleton<LocalMng>.Instance.m_roleInfo.pvpRemainCount ?? 0u;
                 nextTime = MonoSingleton<LocalMng>.Instance.m_roleInfo.pvpNextTime;
             }
             else if (m_curMode == 2)
             {
-                remainCount = (uint)MonoSingleton<LocalMng>.Instance.m_roleInfo.pvpRemainCount2;
+                remainCount = MonoSingleton<LocalMng>.Instance.m_roleInfo.pvpRemainCount2 ?? 0u;
                 nextTime = MonoSingleton<LocalMng>.Instance.m_roleInfo.pvpNextTime2;
             }
             // The remaining count is checked before the cooldown. A player with no attempts is

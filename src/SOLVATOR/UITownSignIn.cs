@@ -46,8 +46,9 @@ namespace SOLVATOR
                         try
                         {
                             string[] splits = line.Split(',');
+                            int doubleNeedVIP = D.V.f(splits[2]);
                             s_rewardViews.Add(CommonFlagData.parseItem(splits[1]));
-                            s_doubleNeedVIPs.Add(D.V.f(splits[2]));
+                            s_doubleNeedVIPs.Add(doubleNeedVIP);
                         }
                         catch(Exception e)
                         {

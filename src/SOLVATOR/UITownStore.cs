@@ -310,7 +310,7 @@ namespace SOLVATOR
         protected override void Update()
         {
             base.Update();
-            if ((this.m_curStoreType == StoreType.eNormal) && (this.m_rebateItems.Count > 0))
+            if (this.m_curStoreType == StoreType.eNormal)
             {
                 // realtimeSinceStartup is used, so the rotation keeps its pace while the game time
                 // scale is changed.

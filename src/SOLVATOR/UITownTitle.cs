@@ -211,6 +211,11 @@ namespace SOLVATOR
                         modePosX *= -1;
                         itemIndex++;
                     }
+                    // An odd count leaves a half-filled last row, which the height still takes in.
+                    if (modePosX > 0)
+                    {
+                        posY -= 110;
+                    }
                 }
                 for (int j = itemIndex; j < this.m_itemTitles.Count; j++)
                 {
@@ -329,15 +334,16 @@ namespace SOLVATOR
         {
             TitleInfoTab infoA = SOLVATOR.MonoSingleton<ResTableMng>.Instance.getInfo<TitleInfoTab>(left.baseID);
             TitleInfoTab infoB = SOLVATOR.MonoSingleton<ResTableMng>.Instance.getInfo<TitleInfoTab>(right.baseID);
-            int powerA = SOLVATOR.MonoSingleton<LocalMng>.Instance.getTitlePower(infoA);
-            int powerB = SOLVATOR.MonoSingleton<LocalMng>.Instance.getTitlePower(infoB);
+            // A title missing from the table counts no power.
+            int powerA = (infoA != null) ? SOLVATOR.MonoSingleton<LocalMng>.Instance.getTitlePower(infoA) : 0;
+            int powerB = (infoB != null) ? SOLVATOR.MonoSingleton<LocalMng>.Instance.getTitlePower(infoB) : 0;
             if (powerA > powerB)
             {
                 return -1;
             }
             if (powerA == powerB)
             {
-                return (infoA.id - infoB.id);
+                return (left.baseID - right.baseID);
             }
             return 1;
         }

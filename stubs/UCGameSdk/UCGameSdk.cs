@@ -20,8 +20,8 @@ public static class UCGameSdk
     /// <summary>Whether a payment goes through; false unless a test's own call sets it.</summary>
     public static bool payPaid;
 
-    /// <summary>The code exit answers with: -702, the player confirming the exit, unless chosen otherwise.</summary>
-    public static int exitCode = -702;
+    /// <summary>The code exit answers with: 0, the player confirming the exit, unless chosen otherwise.</summary>
+    public static int exitCode = 0;
 
     /// <summary>Every SDK call the game made, with its arguments, oldest first.</summary>
     public static readonly List<string> calls = new List<string>();

@@ -126,10 +126,13 @@ public class BattleTests
         Assert.Equal(new[] { -120f, 0f, 120f }, quick.m_imgLinks.Take(3).Select(link => link.cachedTransform.localPosition.x));
         Assert.Equal(new[] { true, true, true, false }, quick.m_imgLinks.Take(4).Select(link => link.gameObject.activeSelf));
         Assert.Equal("[00ff00]普通 1-2", quick.m_txtFB.text);
+        // Opening the panel, or a map update while it is shown, buys nothing.
+        LocalMng.Instance.sendLocalMsg(CmdEnum.lMapUpdate);
+        EngineLoop.Run(0.5f);
+        Assert.DoesNotContain(game.server.requests, r => r.StartsWith("StoreBuy"));
         quick.onClickMap();
         Assert.True(IBaseUI<UITownMap>.isSimpleShow());
-        // Entry 1 has 3 left today: one is bought as the panel opens, two more, then none.
-        RunningGame.RunUntil(() => LocalMng.Instance.getStoreItem(1).remainCount == 2);
+        // Entry 1 has 3 left today: three are bought, then none.
         quick.onClickStore();
         UIInputNum.Instance.m_inputNum.value = "3";
         UIInputNum.Instance.onOK();

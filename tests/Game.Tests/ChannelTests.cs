@@ -84,11 +84,16 @@ public class ChannelTests
                 PlatformMng.Instance.Exit();
                 EngineLoop.Run(0.1f);
                 Assert.Equal(0, quits);
+                // The player turning the exit down keeps the game running.
                 UCGameSdk.exitCode = SdkErrorCodes.ExitRejectedCode;
                 PlatformMng.Instance.Exit();
                 EngineLoop.Run(0.1f);
+                Assert.Equal(0, quits);
+                UCGameSdk.exitCode = SdkErrorCodes.SuccessCode;
+                PlatformMng.Instance.Exit();
+                EngineLoop.Run(0.1f);
                 Assert.Equal(1, quits);
-                Assert.Equal(2, UCGameSdk.calls.Count(c => c == "exitSDK"));
+                Assert.Equal(3, UCGameSdk.calls.Count(c => c == "exitSDK"));
             }
             using (new RunningGame(editor: true))
             {

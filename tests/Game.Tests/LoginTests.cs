@@ -53,6 +53,12 @@ public class LoginTests
         list.onSelectOK();
         Assert.Equal(0, NetMng.Instance.m_mainTcpSession.SocketHashCode);
         Assert.False(IBaseUI<UIMsgbox>.isSimpleShow());
+
+        // With no servers listed there is nothing to choose, and OK does nothing.
+        LocalMng.Instance.m_serverInfoList.servers.Clear();
+        IBaseUI<UISelectServer>.simpleShow(0, -1);
+        list.onSelectOK();
+        Assert.False(IBaseUI<UIMsgbox>.isSimpleShow());
     }
 
     [Fact]

@@ -130,6 +130,8 @@ public class RoleTests
         Assert.Equal("佩戴中", title.m_txtDressBtn.text);
 
         LocalMng.Instance.m_roleInfo.titles.Find(t => t.baseID == 4).timeout = now + 5 * 3600 + 30 * 60 + 30;
+        // A title the table does not hold is left out.
+        LocalMng.Instance.m_roleInfo.titles.Add(new Title { baseID = 99 });
         title.m_toggleGained.value = true;
         Assert.False(title.m_toggleAll.value);
         items = RunningGame.Shown<ItemTitle>(title.m_ScrollView.panel.cachedTransform);
@@ -222,7 +224,7 @@ public class RoleTests
         days[4].SendMessage("OnClick");
         Assert.Equal("[ff9900]万能碎片[-]", UIShow.Instance.m_itemShowPanel1.m_labelName.text);
 
-        UITownSignIn.loadRewardViews(new StringReader("# day,reward,doubleNeedVIP\n1,eCoin*10,0\n2,oops,0\n3,201001*1,2\n"));
+        UITownSignIn.loadRewardViews(new StringReader("# day,reward,doubleNeedVIP\n1,eCoin*10,0\n2,oops,0\n2,201001*3\n2,201001*3,x\n3,201001*1,2\n"));
         IBaseUI<UITownSignIn>.simpleShow(0, 0, true);
         days = RunningGame.Shown<ItemSignIn>(signIn.m_rewardGrid.transform);
         Assert.Equal(2, days.Length);

@@ -24,7 +24,7 @@ public sealed class RunningGame : IDisposable
         UCGameSdk.calls.Clear();
         UCGameSdk.userName = sdkUser;
         UCGameSdk.payPaid = false;
-        UCGameSdk.exitCode = SdkErrorCodes.ExitRejectedCode;
+        UCGameSdk.exitCode = SdkErrorCodes.SuccessCode;
         server.Start();
         new GameObject("Main").AddComponent<SOLVATOR.Main>();
         foreach (ServerInfo info in LocalMng.Instance.m_serverInfoList.servers)

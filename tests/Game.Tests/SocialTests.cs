@@ -114,7 +114,9 @@ public class SocialTests
         Assert.False(pvp.m_btnBuyCount.gameObject.activeSelf);
         Assert.Equal(0, LocalMng.Instance.getBagItemCountByID(900011));
         pvp.reset(2, 0, 0);
-        pvp.onBuyCount();
+        // With no count from the server yet, a challenge offers one for sale.
+        LocalMng.Instance.m_roleInfo.pvpRemainCount2 = null;
+        pvp.onChallenge(pvp.m_itemPVPs[0]);
         Assert.StartsWith("是否要花费20钻石", UIMsgbox.Instance.m_labelContent.text);
         UIMsgbox.Instance.onClickCancel();
 
