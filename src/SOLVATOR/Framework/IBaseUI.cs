@@ -30,17 +30,17 @@ namespace SOLVATOR
 			}
 		}
 
-		public static void simpleShow(object A = null, object a = null, object B = null)
+		public static void simpleShow(object arg1 = null, object arg2 = null, object arg3 = null)
 		{
-			Instance.show(A, a, B);
+			Instance.show(arg1, arg2, arg3);
 		}
 
 		/// <summary>
 		/// For a screen whose arguments are callbacks, such as UIBlackFade's.
 		/// </summary>
-		public static void simpleShow(System.Action A, System.Action a, object B)
+		public static void simpleShow(System.Action arg1, System.Action arg2, object arg3)
 		{
-			Instance.show(A, a, B);
+			Instance.show(arg1, arg2, arg3);
 		}
 
 		public static void simpleHide()
@@ -75,24 +75,24 @@ namespace SOLVATOR
 		{
 		}
 
-		public virtual void show(object A, object a, object B)
+		public virtual void show(object arg1, object arg2, object arg3)
 		{
 			gameObject.SetActive(true);
-			reset(A, a, B);
+			reset(arg1, arg2, arg3);
 		}
 
-		public virtual void reset(object A, object a, object B)
+		public virtual void reset(object arg1, object arg2, object arg3)
 		{
 		}
 
-		public void reset(object A)
+		public void reset(object arg1)
 		{
-			reset(A, null, null);
+			reset(arg1, null, null);
 		}
 
-		public void reset(object A, object a)
+		public void reset(object arg1, object arg2)
 		{
-			reset(A, a, null);
+			reset(arg1, arg2, null);
 		}
 
 		public virtual void hide()

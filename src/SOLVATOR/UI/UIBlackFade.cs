@@ -10,11 +10,11 @@ namespace SOLVATOR
 	/// </summary>
 	public class UIBlackFade : IBaseUI<UIBlackFade>
 	{
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
+			base.reset(arg1, arg2, arg3);
 			StopAllCoroutines();
-			StartCoroutine(fade((Action)A, (Action)a, (float)B));
+			StartCoroutine(fade((Action)arg1, (Action)arg2, (float)arg3));
 		}
 
 		private IEnumerator fade(Action onBlack, Action onEnd, float time)

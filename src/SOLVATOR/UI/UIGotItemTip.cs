@@ -13,10 +13,10 @@ namespace SOLVATOR
 
 		private float m_hideTime;
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
-			List<Item> items = (List<Item>)A;
+			base.reset(arg1, arg2, arg3);
+			List<Item> items = (List<Item>)arg1;
 			for (int i = 0; i < m_itemSlots.Length; i++)
 			{
 				m_itemSlots[i].gameObject.SetActive(i < items.Count);

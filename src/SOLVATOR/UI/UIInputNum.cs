@@ -72,9 +72,9 @@ namespace SOLVATOR
 			}
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
+			base.reset(arg1, arg2, arg3);
 			m_curOption = option.clone();
 			m_labelTitle.text = m_curOption.strTitle;
 			m_slot.setData(m_curOption.viewItem);

@@ -15,9 +15,9 @@ namespace SOLVATOR
 			IBaseUIShareData.regeditSceneReleaseUI(this);
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
+			base.reset(arg1, arg2, arg3);
 			bool autoEnter = MonoSingleton<PlatformMng>.Instance.LoginShowType == PlatformLoginShowType.eAutoEnter;
 			m_inputAccount.gameObject.SetActive(!autoEnter);
 			if (autoEnter)

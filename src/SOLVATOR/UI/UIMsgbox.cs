@@ -88,9 +88,9 @@ namespace SOLVATOR
 			get { return m_curOption.style; }
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
+			base.reset(arg1, arg2, arg3);
 			m_curOption = option.clone();
 			m_labelContent.text = m_curOption.strContent;
 			m_labelContent.width = m_curOption.contentLineWidth;
