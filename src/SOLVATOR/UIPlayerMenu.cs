@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using SOLVATOR.D;
 using GameNet.Protocol;
 using SOLVATOR;
 using UnityEngine;
@@ -279,7 +278,7 @@ namespace SOLVATOR
 
 		private void onPrivateChat(UIPlayerMenu.SimpleRoleInfo info)
 		{
-			IBaseUI<UIChat>.simpleShow(q.wf.ePrivate, string.Format("@{0} ", info.name), 0);
+			IBaseUI<UIChat>.simpleShow(ChatChannel.ePrivate, string.Format("@{0} ", info.name), 0);
 		}
 
 		private void onSolo(UIPlayerMenu.SimpleRoleInfo info)

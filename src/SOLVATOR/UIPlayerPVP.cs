@@ -1,4 +1,3 @@
-using SOLVATOR.D;
 using UnityEngine;
 
 namespace SOLVATOR
@@ -71,7 +70,7 @@ namespace SOLVATOR
 			this.m_uiWidget.alpha = 1f;
 			int curHP = this.m_targetUnit.FinalAttrSet.curHP;
 			int maxHP = this.m_targetUnit.FinalAttrSet.maxHP;
-			this.m_barHP.value = V.A((float)curHP, (float)maxHP);
+			this.m_barHP.value = Util.progress(curHP, maxHP);
 			this.m_labelHP.text = string.Format("{0}/{1}", curHP, maxHP);
 			// Rage is stored in thousandths; 3500 maxRage gives 3 pips and 2500 curRage lights 2.
 			int maxRage = this.m_targetUnit.FinalAttrSet.maxRage / 1000;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SOLVATOR.D;
 using GameNet.Protocol;
 using SOLVATOR;
 using UnityEngine;
@@ -83,9 +82,9 @@ namespace SOLVATOR
 			string[] ways = quickObtainStr.Split(new char[]{';'});
 			for (int w = 0; w < ways.Length; w++)
 			{
-				int wayType = V.f(ways[w].Split(new char[]{':'})[0]);
+				int wayType = int.Parse(ways[w].Split(new char[]{':'})[0]);
 				// Each entry needs a ':'; one without it throws here.
-				int wayParam = V.f(ways[w].Split(new char[]{':'})[1]);
+				int wayParam = int.Parse(ways[w].Split(new char[]{':'})[1]);
 				this.m_imgLinks[wayType - 1].gameObject.SetActive(true);
 				shownLinks.Add(this.m_imgLinks[wayType - 1]);
 				if (wayType == 1)
@@ -98,7 +97,7 @@ namespace SOLVATOR
 						LocalMng.Instance.getLastUnLockMap(1);
 						LocalMng.Instance.getLastUnLockMap(2);
 					}
-					int[] sourceMap = V.A(info.scriptSource, ';');
+					int[] sourceMap = Util.parseIntList(info.scriptSource, ';');
 					SceneInfoTab fittestMap = this.getFittestMap(sourceMap);
 					this.curSceneInfo = fittestMap;
 					if (fittestMap != null)
@@ -204,7 +203,7 @@ namespace SOLVATOR
 			{
 				return -1;
 			}
-			int difficulty = V.f(quickObtainWay.Split(new char[]{':'})[1]);
+			int difficulty = int.Parse(quickObtainWay.Split(new char[]{':'})[1]);
 			// Difficulty kept to 0..2; -1 means no Map entry, and onClickMap skips the map jump
 			// then.
 			difficulty = Mathf.Clamp(difficulty, 0, 2);
@@ -218,7 +217,7 @@ namespace SOLVATOR
 			string[] ways = quickObtainStr.Split(new char[]{';'});
 			foreach (string text in ways)
 			{
-				if (V.f(text.Split(new char[]{':'})[0]) == (int)uiType)
+				if (int.Parse(text.Split(new char[]{':'})[0]) == (int)uiType)
 				{
 					result = text;
 					break;
@@ -267,7 +266,7 @@ namespace SOLVATOR
 			}
 			if (storeInfoTab == null)
 			{
-				D.H.A(D.G.B, "配表有误，商城不存在此商品");
+				GameLog.warning(LogChannel.Table, "配表有误，商城不存在此商品");
 				return null;
 			}
 			return storeInfoTab;
@@ -444,7 +443,7 @@ namespace SOLVATOR
 				string text = this.getQuickObtainWay(info.quickObtain, UIQuickObtain.UIType.Lhmy);
 				if (!string.IsNullOrEmpty(text))
 				{
-					int wayParam = V.f(text.Split(new char[]{':'})[1]);
+					int wayParam = int.Parse(text.Split(new char[]{':'})[1]);
 					// Param 1 tries a direct buy before the panel opens; other values only open
 					// the panel.
 					if (wayParam == 1)

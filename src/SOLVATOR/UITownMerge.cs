@@ -268,8 +268,8 @@ namespace SOLVATOR
                     m_toggleJobs[i].value = (m_curVocDataIndex == i);
 
                     VocationData data = MonoSingleton<LocalMng>.Instance.m_roleInfo.vocations[i];
-                    UISprite label1 = D.V.A<UISprite>(m_toggleJobs[i].transform, "Background");
-                    UISprite label2 = D.V.A<UISprite>(m_toggleJobs[i].transform, "Checkmark");
+                    UISprite label1 = Util.getChildComponent<UISprite>(m_toggleJobs[i].transform, "Background");
+                    UISprite label2 = Util.getChildComponent<UISprite>(m_toggleJobs[i].transform, "Checkmark");
 
                     // A class value other than the three handled leaves the Background sprite as
                     // it was, and Checkmark copies it.

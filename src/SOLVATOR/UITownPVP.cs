@@ -540,7 +540,7 @@ namespace SOLVATOR
         protected override void Update()
         {
             base.Update();
-            if (D.V.bld)
+            if (Util.secondChanged)
             {
                 resetCDTip();
             }

@@ -20,7 +20,7 @@ namespace SOLVATOR
         public UISprite m_imgUp;
         public UISprite m_imgDown;
         public UIPanel m_rulePanel;
-        static System.Predicate<UIGridDyn.A> s_unGotRewardMatcher=null;
+        static System.Predicate<UIGridDyn.ItemInfo> s_unGotRewardMatcher=null;
         private static List<CommonFlagData> s_rewardViews = new List<CommonFlagData>();
         private static List<int> s_doubleNeedVIPs = new List<int>();
         
@@ -46,13 +46,13 @@ namespace SOLVATOR
                         try
                         {
                             string[] splits = line.Split(',');
-                            int doubleNeedVIP = D.V.f(splits[2]);
+                            int doubleNeedVIP = int.Parse(splits[2]);
                             s_rewardViews.Add(CommonFlagData.parseItem(splits[1]));
                             s_doubleNeedVIPs.Add(doubleNeedVIP);
                         }
                         catch(Exception e)
                         {
-                            D.H.B(D.f.c, string.Format("loadTable(SignInTable) has wrong line({0}):{1}\n whole error info:{2}", iLine, line, e));
+                            GameLog.error(LogChannel.Table, string.Format("loadTable(SignInTable) has wrong line({0}):{1}\n whole error info:{2}", iLine, line, e));
                         }
                     }
                 }
@@ -87,7 +87,7 @@ namespace SOLVATOR
 
             // The current date is server seconds added to a base tick value, not the device clock,
             // so the month length follows server time.
-            System.DateTime now = new System.DateTime(D.m.aye);
+            System.DateTime now = System.DateTime.UnixEpoch;
             now = now.AddSeconds(MonoSingleton<NetMng>.Instance.CurServerTime32);
             int days = UnityEngine.Mathf.Min(s_rewardViews.Count, System.DateTime.DaysInMonth(now.Year, now.Month));
             m_rewardGrid.Clear();
@@ -131,9 +131,9 @@ namespace SOLVATOR
                 }
                 return false;
             };
-            System.Predicate<UIGridDyn.A> cmp =s_unGotRewardMatcher;
+            System.Predicate<UIGridDyn.ItemInfo> cmp =s_unGotRewardMatcher;
 
-            UIGridDyn.A retinfo = m_rewardGrid.FindItemInfo(cmp);
+            UIGridDyn.ItemInfo retinfo = m_rewardGrid.FindItemInfo(cmp);
             if(retinfo != null && retinfo.itemGameObject != null)
             {
                 return retinfo.itemGameObject.GetComponent<ItemSignIn>();
@@ -197,7 +197,7 @@ namespace SOLVATOR
         {
             // The cell name is its 0-based index, as set in reset, so adding 1 gives the day of
             // the month.
-            int signDay = D.V.f(A.name) + 1;
+            int signDay = int.Parse(A.name) + 1;
             int signFlag = MonoSingleton<LocalMng>.Instance.getSignInGetFlag(signDay);
             // Flag 1 means claimable, and the claim is sent as a bitmask with bit signDay set. Any
             // other flag just opens the reward preview.

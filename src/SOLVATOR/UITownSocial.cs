@@ -115,10 +115,10 @@ namespace SOLVATOR
 		public ItemSocial findFirstItemSocial()
 		{
 			// Returns the first row currently shown by the grid, or null if there is none.
-			System.Predicate<UIGridDyn.A> match = (info) => {
+			System.Predicate<UIGridDyn.ItemInfo> match = (info) => {
 				return info.IsShow();
 			};
-			UIGridDyn.A itemInfo = m_socialGrid.FindItemInfo(match);
+			UIGridDyn.ItemInfo itemInfo = m_socialGrid.FindItemInfo(match);
 			if (itemInfo != null && itemInfo.itemGameObject != null)
 			{
 				return itemInfo.itemGameObject.GetComponent<ItemSocial>();

@@ -343,7 +343,7 @@ namespace SOLVATOR
 			uint nowExp = info.exp ?? 0;
 			uint needExp = MonoSingleton<LocalMng>.Instance.getSpriteLevelExp(info.level);
 
-			m_groupInfoRightSingleAttrExpBar.value = D.V.A((float)nowExp, (float)needExp);
+			m_groupInfoRightSingleAttrExpBar.value = Util.progress(nowExp, needExp);
 			m_groupInfoRightSingleAttrExpLabel.text = string.Format("[ffff00]Lv.{0}[-] {1}/{2}", info.level, nowExp, needExp);
 
 			int stuffCnt = MonoSingleton<LocalMng>.Instance.getBagItemCountByID(202001);

@@ -69,7 +69,7 @@ namespace SOLVATOR
             this.m_name.text = m_roleInfo.formatName;
             this.m_photo.spriteName = m_roleInfo.photo;
             this.m_lv.text = string.Format("Lv.{0}", m_roleInfo.level);
-            this.m_expBar.value = SOLVATOR.D.V.A((float) m_roleInfo.exp.Value, (float) SOLVATOR.MonoSingleton<LocalMng>.Instance.getLevelExp(m_roleInfo.level));
+            this.m_expBar.value = Util.progress(m_roleInfo.exp.Value, SOLVATOR.MonoSingleton<LocalMng>.Instance.getLevelExp(m_roleInfo.level));
             this.m_expNum.text = string.Format("{0}/{1}", m_roleInfo.exp, SOLVATOR.MonoSingleton<LocalMng>.Instance.getLevelExp(m_roleInfo.level));
             if (Convert.ToBoolean(B))
             {
@@ -83,7 +83,7 @@ namespace SOLVATOR
             this.m_toggleQLow.value = QualitySettings.GetQualityLevel() == 1;
             this.m_toggleQMid.value = QualitySettings.GetQualityLevel() == 2;
             this.m_toggleQMax.value = QualitySettings.GetQualityLevel() == 3;
-            this.m_showRoleCountBar.value = SOLVATOR.D.V.A((float) SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCount, (float) SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCountMax);
+            this.m_showRoleCountBar.value = Util.progress(SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCount, SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCountMax);
             this.m_showRoleCountNum.text = string.Format("显示人数: {0}", SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCount);
             this.m_toggleImageEffectBloom.value = SOLVATOR.MonoSingleton<SceneCamera>.Instance.ImageEffectBloomEnable;
         }
@@ -184,7 +184,7 @@ namespace SOLVATOR
         public void onChangePhoto(UISprite A)
         {
             RoleInfo msg = new RoleInfo {
-                photoID = SOLVATOR.D.V.f(A.spriteName)
+                photoID = int.Parse(A.spriteName)
             };
             SOLVATOR.MonoSingleton<NetMng>.Instance.SendProto(CmdEnum.ChangePhoto, msg);
         }
@@ -201,7 +201,7 @@ namespace SOLVATOR
             SOLVATOR.MonoSingleton<Config>.Instance.applyShowRoleCount(newCount, false);
             if (SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCount != oldCount)
             {
-                this.m_showRoleCountBar.value = SOLVATOR.D.V.A((float) SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCount, (float) SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCountMax);
+                this.m_showRoleCountBar.value = Util.progress(SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCount, SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCountMax);
                 this.m_showRoleCountNum.text = string.Format("显示人数: {0}", SOLVATOR.MonoSingleton<LocalMng>.Instance.m_townAoiMaxRoleCount);
                 this.m_hadChanged = true;
             }

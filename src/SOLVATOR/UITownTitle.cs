@@ -368,7 +368,7 @@ namespace SOLVATOR
         protected override void Update()
         {
             base.Update();
-            if (D.V.bli)
+            if (Util.minuteChanged)
             {
                 // While this flag is set, the screen rebuilds every frame.
                 this.reset(this.m_curTab, this.m_curItem, false);

@@ -128,7 +128,7 @@ namespace SOLVATOR
 		public static CommonFlagData parseItem(string text)
 		{
 			string[] parts = text.Split('*');
-			int count = D.V.f(parts[1]);
+			int count = int.Parse(parts[1]);
 			int itemID;
 			if (int.TryParse(parts[0], out itemID))
 			{

@@ -84,7 +84,7 @@ namespace SOLVATOR
 					{
 						fields[i].SetValue(row, parse(cols[i].Trim(), fields[i].FieldType));
 					}
-					table.Add(D.V.f(cols[0]), row);
+					table.Add(int.Parse(cols[0]), row);
 				}
 				catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException)
 				{
@@ -102,7 +102,7 @@ namespace SOLVATOR
 			}
 			if (type == typeof(int[]))
 			{
-				return D.V.A(value, ';');
+				return Util.parseIntList(value, ';');
 			}
 			if (type == typeof(CommonFlagData))
 			{

@@ -113,8 +113,8 @@ namespace SOLVATOR
 		{
 			// The server clock's second and minute are told to the frame they change on.
 			uint now = CurServerTime32;
-			D.V.bld = now != m_lastFrameTime;
-			D.V.bli = now / 60 != m_lastFrameTime / 60;
+			Util.secondChanged = now != m_lastFrameTime;
+			Util.minuteChanged = now / 60 != m_lastFrameTime / 60;
 			m_lastFrameTime = now;
 			CMessage msg;
 			while (m_mainTcpSession.TryReceive(out msg))

@@ -37,7 +37,7 @@ namespace SOLVATOR
 		public int checkSourceMapID(ItemQuality itemQuality, int roleLevel, bool onlyCheck)
 		{
 			int best = 0;
-			foreach (int mapID in D.V.A(scriptSource ?? string.Empty, ';'))
+			foreach (int mapID in Util.parseIntList(scriptSource ?? string.Empty, ';'))
 			{
 				if (mapID > best && MonoSingleton<LocalMng>.Instance.isMapUnlock(mapID))
 				{
@@ -49,7 +49,7 @@ namespace SOLVATOR
 				foreach (string way in quickObtain.Split(';'))
 				{
 					string[] parts = way.Split(':');
-					SceneInfoTab last = parts[0] == "1" ? MonoSingleton<LocalMng>.Instance.getLastUnLockMap(UnityEngine.Mathf.Clamp(D.V.f(parts[1]), 0, 2) + 1) : null;
+					SceneInfoTab last = parts[0] == "1" ? MonoSingleton<LocalMng>.Instance.getLastUnLockMap(UnityEngine.Mathf.Clamp(int.Parse(parts[1]), 0, 2) + 1) : null;
 					if (last != null)
 					{
 						best = last.id;

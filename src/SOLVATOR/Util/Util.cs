@@ -1,32 +1,27 @@
 using System;
 using UnityEngine;
 
-namespace SOLVATOR.D
+namespace SOLVATOR
 {
 	/// <summary>
-	/// Value helpers.
+	/// Value helpers, and the server clock's changes on this frame.
 	/// </summary>
-	public static class V
+	public static class Util
 	{
 		/// <summary>
 		/// True on the frame the server clock's second changes.
 		/// </summary>
-		public static bool bld;
+		public static bool secondChanged;
 
 		/// <summary>
 		/// True on the frame the server clock's minute changes.
 		/// </summary>
-		public static bool bli;
-
-		public static int f(string value)
-		{
-			return int.Parse(value);
-		}
+		public static bool minuteChanged;
 
 		/// <summary>
 		/// The share of cur in max, kept in 0..1; 0 when max is 0.
 		/// </summary>
-		public static float A(float cur, float max)
+		public static float progress(float cur, float max)
 		{
 			return max == 0f ? 0f : Mathf.Clamp01(cur / max);
 		}
@@ -34,15 +29,15 @@ namespace SOLVATOR.D
 		/// <summary>
 		/// The numbers in a list such as "1;2;3".
 		/// </summary>
-		public static int[] A(string list, char separator)
+		public static int[] parseIntList(string list, char separator)
 		{
-			return Array.ConvertAll(list.Split(new char[] { separator }, StringSplitOptions.RemoveEmptyEntries), f);
+			return Array.ConvertAll(list.Split(new char[] { separator }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
 		}
 
 		/// <summary>
 		/// The component of a child found by name (or path).
 		/// </summary>
-		public static T A<T>(Transform parent, string name) where T : Component
+		public static T getChildComponent<T>(Transform parent, string name) where T : Component
 		{
 			Transform child = parent.Find(name);
 			return child == null ? null : child.GetComponent<T>();
@@ -50,55 +45,26 @@ namespace SOLVATOR.D
 	}
 
 	/// <summary>
-	/// Log helpers: A writes a warning, B an error, each under its channel.
+	/// Log helpers: warning and error, each under its channel.
 	/// </summary>
-	public static class H
+	public static class GameLog
 	{
-		public static void A(G channel, string message)
+		public static void warning(LogChannel channel, string message)
 		{
 			Debug.LogWarning(string.Format("[{0}] {1}", channel, message));
 		}
 
-		public static void B(f channel, string message)
+		public static void error(LogChannel channel, string message)
 		{
 			Debug.LogError(string.Format("[{0}] {1}", channel, message));
 		}
 	}
 
-	public enum G
-	{
-		B
-	}
-
-	public enum f
-	{
-		c
-	}
-
 	/// <summary>
-	/// Chat.
+	/// What a log line is about.
 	/// </summary>
-	public static class q
+	public enum LogChannel
 	{
-		/// <summary>
-		/// The chat channels.
-		/// </summary>
-		public enum wf
-		{
-			eWorld,
-			eGuild,
-			ePrivate
-		}
-	}
-
-	/// <summary>
-	/// Time constants.
-	/// </summary>
-	public static class m
-	{
-		/// <summary>
-		/// The ticks of 1970-01-01, where the server's clock starts.
-		/// </summary>
-		public const long aye = 621355968000000000L;
+		Table
 	}
 }

@@ -59,7 +59,7 @@ namespace SOLVATOR
 		/// <summary>
 		/// A cell: its name, data, and widget while shown.
 		/// </summary>
-		public class A
+		public class ItemInfo
 		{
 			public string name;
 
@@ -75,7 +75,7 @@ namespace SOLVATOR
 
 		public float cellHeight = 110f;
 
-		private readonly List<A> m_items = new List<A>();
+		private readonly List<ItemInfo> m_items = new List<ItemInfo>();
 
 		public int Count
 		{
@@ -84,7 +84,7 @@ namespace SOLVATOR
 
 		public void Clear()
 		{
-			foreach (A item in m_items)
+			foreach (ItemInfo item in m_items)
 			{
 				item.obj.hide();
 				Destroy(item.itemGameObject);
@@ -96,10 +96,10 @@ namespace SOLVATOR
 		{
 			GameObject go = obj.create(transform, name);
 			go.transform.localPosition = new Vector3(0f, -cellHeight * m_items.Count, 0f);
-			m_items.Add(new A { name = name, obj = obj, itemGameObject = go });
+			m_items.Add(new ItemInfo { name = name, obj = obj, itemGameObject = go });
 		}
 
-		public A FindItemInfo(Predicate<A> match)
+		public ItemInfo FindItemInfo(Predicate<ItemInfo> match)
 		{
 			return m_items.Find(match);
 		}
