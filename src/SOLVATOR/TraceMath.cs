@@ -50,9 +50,7 @@ namespace SOLVATOR
 					
 					if (!global::Config.RuntimeState.isEqual(newPos, pos, 0.01f))
 					{
-						Vector3 nfo = newPos - pos;
-
-						Vector3 dir = nfo.normalized;
+						Vector3 dir = (newPos - pos).normalized;
 						pos += (dir * m_traceSpeed * Time.deltaTime);
 						m_cacheTrans.position = pos;
 						m_cacheTrans.forward = dir;

@@ -24,20 +24,20 @@ namespace SOLVATOR
 			base.OnDestroy ();
 		}
 
-		public override void reset (object A, object a, object B)
+		public override void reset (object arg1, object arg2, object arg3)
 		{
-			base.reset (A, a, B);
+			base.reset (arg1, arg2, arg3);
 
 			int nLevel = 1;
 			// Without a level argument, the current role level is used; with no role info it stays
 			// 1.
-			if (null == A) {
+			if (null == arg1) {
                 if (null != MonoSingleton<LocalMng>.Instance.m_roleInfo)
                 {
                     nLevel = MonoSingleton<LocalMng>.Instance.m_roleInfo.level;
                 } 
 			} else {
-                nLevel = (int)A;
+                nLevel = (int)arg1;
 			}
             
             string[] nextGuild = MonoSingleton<LocalMng>.Instance.getNextGuildInfo(nLevel);

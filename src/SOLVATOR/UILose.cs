@@ -14,12 +14,12 @@ namespace SOLVATOR
             IBaseUIShareData.regeditSceneReleaseUI(this);
         }
 
-        public override void reset(object A, object a, object B)
+        public override void reset(object arg1, object arg2, object arg3)
         {
-            base.reset(A, a, B);
-            // A must be a boxed int, or the cast throws; zero or negative hides the label instead
+            base.reset(arg1, arg2, arg3);
+            // arg1 must be a boxed int, or the cast throws; zero or negative hides the label instead
             // of showing "-0".
-            int castVipMoney = (int)A;
+            int castVipMoney = (int)arg1;
             if (castVipMoney > 0)
             {
                 m_loseVipMoney.gameObject.SetActive(true);

@@ -73,10 +73,10 @@ namespace SOLVATOR
 			}
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
-			this.m_labelTitle.text = (string)A;
+			base.reset(arg1, arg2, arg3);
+			this.m_labelTitle.text = (string)arg1;
 			int count = UIPlayerMenu.option.listPopMenuItem.Count;
 			// Panel height grows 75 per item over an 80 base; four items give 80 + 4 * 75 = 380.
 			this.m_imgBg.height = 80 + count * 75;
@@ -84,26 +84,26 @@ namespace SOLVATOR
 			// dropped.
 			for (int i = 0; i < this.m_btns.Length; i++)
 			{
-				UIButton uIButton = this.m_btns[i];
+				UIButton button = this.m_btns[i];
 				if (i < count)
 				{
 					PopMenuItem popMenuItem = UIPlayerMenu.option.listPopMenuItem[i];
-					uIButton.gameObject.SetActive(true);
-					uIButton.GetComponentInChildren<UILabel>().text = popMenuItem.menuName;
+					button.gameObject.SetActive(true);
+					button.GetComponentInChildren<UILabel>().text = popMenuItem.menuName;
 					// A disabled item keeps the button's current sprite and only the state sprites
 					// are replaced.
 					if (popMenuItem.isEanble)
 					{
-						uIButton.GetComponent<UISprite>().spriteName = popMenuItem.menuImg;
+						button.GetComponent<UISprite>().spriteName = popMenuItem.menuImg;
 					}
-					uIButton.normalSprite = popMenuItem.menuImg;
-					uIButton.hoverSprite = popMenuItem.menuImg;
-					uIButton.pressedSprite = popMenuItem.menuImg;
-					uIButton.isEnabled = popMenuItem.isEanble;
+					button.normalSprite = popMenuItem.menuImg;
+					button.hoverSprite = popMenuItem.menuImg;
+					button.pressedSprite = popMenuItem.menuImg;
+					button.isEnabled = popMenuItem.isEanble;
 				}
 				else
 				{
-					uIButton.gameObject.SetActive(false);
+					button.gameObject.SetActive(false);
 				}
 			}
 		}

@@ -45,10 +45,10 @@ namespace SOLVATOR
 			IBaseUIShareData.regeditSceneReleaseUI(this);
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
-			this.m_targetUnit = (Unit)A;
+			base.reset(arg1, arg2, arg3);
+			this.m_targetUnit = (Unit)arg1;
 			if (this.m_targetUnit != null)
 			{
 				this.m_photo.spriteName = this.m_targetUnit.m_guiPhoto;

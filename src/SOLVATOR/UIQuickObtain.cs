@@ -49,12 +49,12 @@ namespace SOLVATOR
 			LocalMng.Instance.regeditListener(new LocalMng.OnSendLocalMsg(this.onSendLocalMsg));
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
+			base.reset(arg1, arg2, arg3);
 			this.secondStoreID = 0;
 			this.curSceneInfo = null;
-			int baseID = (int)A;
+			int baseID = (int)arg1;
 			this.curBaseID = baseID;
 			ItemInfoTab info = ResTableMng.Instance.getInfo<ItemInfoTab>(baseID);
 			if (info != null)
@@ -140,7 +140,7 @@ namespace SOLVATOR
 			}
 			for (int j = 0; j < count; j++)
 			{
-				shownLinks[j].cachedTransform.localPosition = new Vector3((float)(startX + j * 120), -93f, 0f);
+				shownLinks[j].cachedTransform.localPosition = new Vector3(startX + j * 120, -93f, 0f);
 			}
 		}
 
@@ -274,17 +274,12 @@ namespace SOLVATOR
 
 		private void normalStoreDirectBuy(int id)
 		{
-			StoreType storeType = StoreType.eNormal;
-			Item item = new Item();
-			item.baseID = id;
-			StoreInfoTab storeInfo = null;
-			StoreItem storeItem = null;
-			storeInfo = this.getStoreInfo(item.baseID, storeType);
+			StoreInfoTab storeInfo = this.getStoreInfo(id, StoreType.eNormal);
 			if (storeInfo == null)
 			{
 				return;
 			}
-			storeItem = LocalMng.Instance.getStoreItem(storeInfo.id);
+			StoreItem storeItem = LocalMng.Instance.getStoreItem(storeInfo.id);
 			if (storeItem == null)
 			{
 				// Without a live store entry the quick buy is still sent by store id.
@@ -310,16 +305,13 @@ namespace SOLVATOR
 		{
 			Item item = new Item();
 			item.baseID = id;
-			StoreInfoTab storeInfo = null;
-			StoreItem storeItem = null;
-			int price = 0;
-			storeInfo = this.getStoreInfo(item.baseID, storeType);
+			StoreInfoTab storeInfo = this.getStoreInfo(item.baseID, storeType);
 			if (storeInfo == null)
 			{
 				return;
 			}
-			price = storeInfo.singlePrice.Count;
-			storeItem = LocalMng.Instance.getStoreItem(storeInfo.id);
+			int price = storeInfo.singlePrice.Count;
+			StoreItem storeItem = LocalMng.Instance.getStoreItem(storeInfo.id);
 			// An item with no store entry right now may appear only by refresh, so the matching
 			// shop is opened instead when the town screen is up.
 			if (storeItem == null)
@@ -354,7 +346,7 @@ namespace SOLVATOR
 			if (storeItem.rebate > 0u)
 			{
 				// rebate is in tenths, so price 95 at rebate 8 gives ceil(760 / 10) = 76.
-				price = Mathf.CeilToInt((float)((long)storeInfo.singlePrice.Count * (long)((ulong)storeItem.rebate)) / 10f);
+				price = Mathf.CeilToInt(storeInfo.singlePrice.Count * storeItem.rebate / 10f);
 			}
 			// Kept for onBuyOK; reset to -1 there so one confirmation sends at most one purchase.
 			this.curStoreID = storeInfo.id;
@@ -390,7 +382,7 @@ namespace SOLVATOR
 			int buyCount = (int)datas[1];
 			StoreItem storeItem = new StoreItem();
 			storeItem.baseID = this.curStoreID;
-			storeItem.buyCount = new uint?((uint)buyCount);
+			storeItem.buyCount = (uint)buyCount;
 			this.curStoreID = -1;
 			if (storeItem.buyCount != null && storeItem.buyCount.Value != 0u)
 			{
@@ -481,8 +473,7 @@ namespace SOLVATOR
 			}
 			if (bestMapID > 0)
 			{
-				SceneInfoTab info = ResTableMng.Instance.getInfo<SceneInfoTab>(bestMapID);
-				return info;
+				return ResTableMng.Instance.getInfo<SceneInfoTab>(bestMapID);
 			}
 			return null;
 		}

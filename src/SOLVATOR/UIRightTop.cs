@@ -32,9 +32,9 @@ namespace SOLVATOR
 			}
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
+			base.reset(arg1, arg2, arg3);
 			Unit ctrlUnit = MonoSingleton<SceneCamera>.Instance.CtrlUnit;
 			// With no controlled unit the toggle keeps its last value.
 			if (ctrlUnit != null)
@@ -43,11 +43,11 @@ namespace SOLVATOR
 			}
 		}
 
-		private void onSendLocalMsg(CMessage A)
+		private void onSendLocalMsg(CMessage msg)
 		{
 			if (isShow())
 			{
-				switch (A.m_protoBody.cmd)
+				switch (msg.m_protoBody.cmd)
 				{
 				// A change of controlled unit re-reads that unit's AI flag into the toggle.
 				case CmdEnum.lCtrlUnit:
@@ -72,9 +72,9 @@ namespace SOLVATOR
 			IBaseUI<UIMsgbox>.Instance.setParentUI(this);
 		}
 
-		private void callbackClickHome(UIMsgbox.Ret A)
+		private void callbackClickHome(UIMsgbox.Ret ret)
 		{
-			if (A.bOK)
+			if (ret.bOK)
 			{
 				MonoSingleton<SceneMng>.Instance.loadSceneAsync(SceneMng.TownSceneID);
 			}

@@ -56,12 +56,12 @@ namespace SOLVATOR
 			IBaseUIShareData.regeditSceneReleaseUI(this);
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
+			base.reset(arg1, arg2, arg3);
 			// A null reward is replaced by an empty one so the animation still runs and shows zero
 			// exp, money and items.
-			m_mapDoneReward = (MapDoneReward)A;
+			m_mapDoneReward = (MapDoneReward)arg1;
 			if (m_mapDoneReward == null)
 			{
 				Debug.LogWarning("map reward is null.");

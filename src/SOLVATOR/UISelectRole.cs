@@ -70,11 +70,11 @@ namespace SOLVATOR
 			}
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
+			base.reset(arg1, arg2, arg3);
 			// The index is clamped to the jobs, 0..2, each with a toggle and a description.
-			m_curGlobalIndex = Mathf.Clamp((int)A, 0, 2);
+			m_curGlobalIndex = Mathf.Clamp((int)arg1, 0, 2);
 			m_toggleJob1.value = (m_curGlobalIndex == 0);
 			m_toggleJob2.value = (m_curGlobalIndex == 1);
 			m_toggleJob3.value = (m_curGlobalIndex == 2);
@@ -107,18 +107,18 @@ namespace SOLVATOR
 			}
 		}
 
-		private void onPostNetMsg(CMessage A)
+		private void onPostNetMsg(CMessage msg)
 		{
 			// Ignores messages from any socket other than the main session, and any while hidden.
-			if (isShow() && A.m_socketHashCode == MonoSingleton<NetMng>.Instance.m_mainTcpSession.SocketHashCode)
+			if (isShow() && msg.m_socketHashCode == MonoSingleton<NetMng>.Instance.m_mainTcpSession.SocketHashCode)
 			{
-				switch (A.m_protoBody.cmd)
+				switch (msg.m_protoBody.cmd)
 				{
 				case CmdEnum.RoleCreate:
 					IBaseUI<UIMsgbox>.simpleHide();
 					// The server reply replaces the local role before entering the story map; the
 					// platform is told after, using the server-assigned id and name.
-					MonoSingleton<LocalMng>.Instance.m_roleInfo = (RoleInfo)A.GetProtoObj(typeof(RoleInfo));
+					MonoSingleton<LocalMng>.Instance.m_roleInfo = (RoleInfo)msg.GetProtoObj(typeof(RoleInfo));
 					MonoSingleton<LocalMng>.Instance.m_roleInfo.updateVocationData();
 					MonoSingleton<LocalMng>.Instance.startEnterStoryMap();
 					MonoSingleton<PlatformMng>.Instance.CreateRole(MonoSingleton<LocalMng>.Instance.m_roleInfo.dbid, MonoSingleton<LocalMng>.Instance.m_roleInfo.name);
@@ -137,12 +137,12 @@ namespace SOLVATOR
 			MonoSingleton<LocalMng>.Instance.clearWithoutLogin();
 		}
 
-		public void onSelectRole(UIToggle A, int a)
+		public void onSelectRole(UIToggle toggle, int jobIndex)
 		{
 			// Toggles also fire when turned off; only the newly set one resets.
-			if (A.value)
+			if (toggle.value)
 			{
-				reset(a);
+				reset(jobIndex);
 			}
 		}
 

@@ -31,12 +31,12 @@ namespace SOLVATOR
 			{
 				ServerList serverInfoList = MonoSingleton<LocalMng>.Instance.m_serverInfoList;
 				// Pages of six, rounded up: 13 servers give 3 pages; an empty list still gives 1.
-				int num = serverInfoList.servers.Count / 6;
+				int pages = serverInfoList.servers.Count / 6;
 				if (serverInfoList.servers.Count % 6 > 0)
 				{
-					num++;
+					pages++;
 				}
-				return Mathf.Max(1, num);
+				return Mathf.Max(1, pages);
 			}
 		}
 
@@ -47,8 +47,8 @@ namespace SOLVATOR
 		{
 			get
 			{
-				int num = m_curGlobalIndex / 6;
-				if (num == m_curPage)
+				int page = m_curGlobalIndex / 6;
+				if (page == m_curPage)
 				{
 					return m_curGlobalIndex % 6;
 				}
@@ -72,14 +72,14 @@ namespace SOLVATOR
 			}
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
+			base.reset(arg1, arg2, arg3);
 			ServerList serverInfoList = MonoSingleton<LocalMng>.Instance.m_serverInfoList;
 			int count = serverInfoList.servers.Count;
-			int p = (int)A;
-			int num = (int)a;
-			int num2 = -1;
+			int page = (int)arg1;
+			int index = (int)arg2;
+			int historyIndex = -1;
 			// The first history entry for this account is found in the current list by name, not
 			// by id; if it is not found the recent button is hidden.
 			List<HistoryServerCfg> historyServerCfgList = MonoSingleton<Config>.Instance.getHistoryServerCfgList(MonoSingleton<NetMng>.Instance.m_curLoginInfo.account, true);
@@ -90,21 +90,21 @@ namespace SOLVATOR
 					ServerInfo serverInfo = serverInfoList.servers[i];
 					if (serverInfo.serverName.Equals(historyServerCfgList[0].serverInfo.serverName))
 					{
-						num2 = i;
+						historyIndex = i;
 						break;
 					}
 				}
 			}
 			// A negative selection, as from simpleShow(0, -1), falls back to the recent server.
-			if (num < 0)
+			if (index < 0)
 			{
-				num = num2;
+				index = historyIndex;
 			}
-			m_curPage = Mathf.Clamp(p, 0, PageCount - 1);
+			m_curPage = Mathf.Clamp(page, 0, PageCount - 1);
 			// With an empty list, count - 1 is -1, so the index ends at -1 and onSelectOK does
 			// nothing.
-			m_curGlobalIndex = Mathf.Min(Mathf.Max(num, 0), count - 1);
-			m_curHistoryIndex = num2;
+			m_curGlobalIndex = Mathf.Min(Mathf.Max(index, 0), count - 1);
+			m_curHistoryIndex = historyIndex;
 			setItem(m_serverNearBtn, m_curHistoryIndex);
 			for (int j = 0; j < 6; j++)
 			{
@@ -115,55 +115,55 @@ namespace SOLVATOR
 			m_pageDownBtn.gameObject.SetActive(m_curPage > 0);
 		}
 
-		private void setItem(UIButton A, int a)
+		private void setItem(UIButton button, int index)
 		{
 			ServerList serverInfoList = MonoSingleton<LocalMng>.Instance.m_serverInfoList;
-			if (a >= 0 && a < serverInfoList.servers.Count)
+			if (index >= 0 && index < serverInfoList.servers.Count)
 			{
-				A.gameObject.SetActive(true);
-				UILabel component = GameUtil.findChild<UILabel>(A.transform, "Txt_name");
-				UISprite component2 = GameUtil.findChild<UISprite>(A.transform, "Img_selectFlag");
-				UISprite component3 = GameUtil.findChild<UISprite>(A.transform, "Img_flag");
-				ServerInfo serverInfo = serverInfoList.servers[a];
-				component.text = serverInfo.serverName;
-				component2.gameObject.SetActive(m_curGlobalIndex == a);
+				button.gameObject.SetActive(true);
+				UILabel txtName = GameUtil.findChild<UILabel>(button.transform, "Txt_name");
+				UISprite imgSelectFlag = GameUtil.findChild<UISprite>(button.transform, "Img_selectFlag");
+				UISprite imgFlag = GameUtil.findChild<UISprite>(button.transform, "Img_flag");
+				ServerInfo serverInfo = serverInfoList.servers[index];
+				txtName.text = serverInfo.serverName;
+				imgSelectFlag.gameObject.SetActive(m_curGlobalIndex == index);
 				// Status bits are checked in priority order: 1 maintenance, then 0x10, 8, 0x20.
 				// Only the first one set picks the flag.
 				if ((serverInfo.gameServerStatus & 1) == 1)
 				{
-					component3.spriteName = "weihu";
+					imgFlag.spriteName = "weihu";
 				}
 				else if ((serverInfo.gameServerStatus & 0x10) == 16)
 				{
-					component3.spriteName = "zuixin";
+					imgFlag.spriteName = "zuixin";
 				}
 				else if ((serverInfo.gameServerStatus & 8) == 8)
 				{
-					component3.spriteName = "huobao";
+					imgFlag.spriteName = "huobao";
 				}
 				else if ((serverInfo.gameServerStatus & 0x20) == 32)
 				{
-					component3.spriteName = "xinpin";
+					imgFlag.spriteName = "xinpin";
 				}
 				else
 				{
-					component3.spriteName = "empty";
+					imgFlag.spriteName = "empty";
 				}
 				// The click handler's first parameter is rebound to this button's global index on
 				// every refresh.
-				A.onClick[0].parameters[0] = new EventDelegate.Parameter(a);
+				button.onClick[0].parameters[0] = new EventDelegate.Parameter(index);
 			}
 			else
 			{
-				A.gameObject.SetActive(false);
+				button.gameObject.SetActive(false);
 			}
 		}
 
-		private void onPostNetMsg(CMessage A)
+		private void onPostNetMsg(CMessage msg)
 		{
-			if (isShow() && A.m_socketHashCode == MonoSingleton<NetMng>.Instance.m_mainTcpSession.SocketHashCode)
+			if (isShow() && msg.m_socketHashCode == MonoSingleton<NetMng>.Instance.m_mainTcpSession.SocketHashCode)
 			{
-				switch (A.m_protoBody.cmd)
+				switch (msg.m_protoBody.cmd)
 				{
 				case CmdEnum.ConnectSucc:
 				{
@@ -179,7 +179,7 @@ namespace SOLVATOR
 				}
 				case CmdEnum.Login:
 				{
-					NoticeRet noticeRet = (NoticeRet)A.GetProtoObj(typeof(NoticeRet));
+					NoticeRet noticeRet = (NoticeRet)msg.GetProtoObj(typeof(NoticeRet));
 					switch (noticeRet.ret)
 					{
 					// A ret of 0 asks for the role list; any other code shows its text as a
@@ -195,7 +195,7 @@ namespace SOLVATOR
 					break;
 				}
 				case CmdEnum.RoleList:
-					MonoSingleton<LocalMng>.Instance.m_roleInfo = (RoleInfo)A.GetProtoObj(typeof(RoleInfo));
+					MonoSingleton<LocalMng>.Instance.m_roleInfo = (RoleInfo)msg.GetProtoObj(typeof(RoleInfo));
 					MonoSingleton<LocalMng>.Instance.m_roleInfo.updateVocationData();
 					// No vocations means a new account; fades to black for 2 seconds, then opens
 					// role creation.
@@ -225,9 +225,9 @@ namespace SOLVATOR
 			MonoSingleton<PlatformMng>.Instance.LoginOut();
 		}
 
-		public void onSelectServer(int A)
+		public void onSelectServer(int index)
 		{
-			reset(m_curPage, A);
+			reset(m_curPage, index);
 		}
 
 		public void onPageUp()

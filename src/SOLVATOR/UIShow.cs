@@ -19,11 +19,11 @@ namespace SOLVATOR
 			m_itemShowPanel2.gameObject.SetActive(false);
 		}
 
-		public override void reset(object A, object a, object B)
+		public override void reset(object arg1, object arg2, object arg3)
 		{
-			base.reset(A, a, B);
-			Item item = (Item)A;
-			ItemInfoTab infoTab = (ItemInfoTab)a;
+			base.reset(arg1, arg2, arg3);
+			Item item = (Item)arg1;
+			ItemInfoTab infoTab = (ItemInfoTab)arg2;
 			// The table row is looked up from baseID when none is passed; a baseID of 0 or less is
 			// never looked up.
 			if (infoTab == null && item != null && item.baseID > 0)
@@ -42,19 +42,19 @@ namespace SOLVATOR
 				item.baseID = infoTab.id;
 				item.curCount = 1u;
 			}
-			Item item2 = null;
+			Item wornItem = null;
 			if (infoTab.type == ItemType.Equip)
 			{
 				VocationData vocData = MonoSingleton<LocalMng>.Instance.m_roleInfo.getVocData(infoTab.needVocation);
 				if (vocData != null)
 				{
 					// equipPart is 1-based; slot 1 maps to index 0.
-					item2 = vocData.equips[(byte)infoTab.equipPart - 1];
+					wornItem = vocData.equips[(byte)infoTab.equipPart - 1];
 				}
 			}
 			// Comparing: the new item on the left with its close button hidden; the worn item on
 			// the right holds the only close button.
-			if (item2 != null && item2.baseID > 0)
+			if (wornItem != null && wornItem.baseID > 0)
 			{
 				m_itemShowPanel1.gameObject.SetActive(true);
 				m_itemShowPanel1.m_cacheTrans.localPosition = new Vector3(-165f, 0f, 0f);
@@ -63,7 +63,7 @@ namespace SOLVATOR
 				m_itemShowPanel2.gameObject.SetActive(true);
 				m_itemShowPanel2.m_cacheTrans.localPosition = new Vector3(165f, 0f, 0f);
 				m_itemShowPanel2.m_btnClose.gameObject.SetActive(true);
-				m_itemShowPanel2.setData(null, item2, true);
+				m_itemShowPanel2.setData(null, wornItem, true);
 			}
 			else
 			{

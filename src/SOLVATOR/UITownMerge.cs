@@ -134,16 +134,16 @@ namespace SOLVATOR
                 MonoSingleton<LocalMng>.Instance.releaseListener(onSendLocalMsg);
         }
 
-        public override void reset( object A , object a , object B )
+        public override void reset( object arg1 , object arg2 , object arg3 )
         {
-            base.reset(A , a , B);
+            base.reset(arg1 , arg2 , arg3);
 
-            // A is the class index, a the tab as an int, and B is read through Convert.ToBoolean,
-            // so callers may pass any convertible value.
-            m_curVocDataIndex = ( int )A;
-            m_curTab = ( Tab )( int )a;
+            // arg1 is the class index, arg2 the tab as an int, and arg3 is read through
+            // Convert.ToBoolean, so callers may pass any convertible value.
+            m_curVocDataIndex = ( int )arg1;
+            m_curTab = ( Tab )( int )arg2;
 
-            bool resetByAttr = System.Convert.ToBoolean(B);
+            bool resetByAttr = System.Convert.ToBoolean(arg3);
             // With resetByAttr the selection jumps to a suit and slot the player can afford; if
             // none is found both fall back to the first entry.
             if( resetByAttr && MonoSingleton<LocalMng>.Instance.matchSuitMergeCostEnough( m_curVocDataIndex , out m_curSelectSuitIndex , out m_curSelectSlotIndex ) == false )
@@ -268,19 +268,19 @@ namespace SOLVATOR
                     m_toggleJobs[i].value = (m_curVocDataIndex == i);
 
                     VocationData data = MonoSingleton<LocalMng>.Instance.m_roleInfo.vocations[i];
-                    UISprite label1 = Util.getChildComponent<UISprite>(m_toggleJobs[i].transform, "Background");
-                    UISprite label2 = Util.getChildComponent<UISprite>(m_toggleJobs[i].transform, "Checkmark");
+                    UISprite background = Util.getChildComponent<UISprite>(m_toggleJobs[i].transform, "Background");
+                    UISprite checkmark = Util.getChildComponent<UISprite>(m_toggleJobs[i].transform, "Checkmark");
 
                     // A class value other than the three handled leaves the Background sprite as
                     // it was, and Checkmark copies it.
                     if ( data.vocation == (uint)LocalMng.EAccount.eWarrior )
-                        label1.spriteName = "wa_label";
+                        background.spriteName = "wa_label";
                     else if ( data.vocation == (uint)LocalMng.EAccount.eArcher )
-                        label1.spriteName = "ra_label";
+                        background.spriteName = "ra_label";
                     else if ( data.vocation == (uint)LocalMng.EAccount.eMaster )
-                        label1.spriteName = "ga_label";
+                        background.spriteName = "ga_label";
 
-                    label2.spriteName = label1.spriteName;
+                    checkmark.spriteName = background.spriteName;
                 }
                 else
                 {
@@ -602,8 +602,8 @@ namespace SOLVATOR
                 (exInfo.costs[1].Count));
 
             // Quality Changed
-            m_gmBtnLeftQuality.gameObject.SetActive(((byte)m_gmCurSelectQuality > (byte)MinGemQuality));
-            m_gmBtnRightQuality.gameObject.SetActive(((byte)m_gmCurSelectQuality < (byte)MaxGemQuality));
+            m_gmBtnLeftQuality.gameObject.SetActive((m_gmCurSelectQuality > MinGemQuality));
+            m_gmBtnRightQuality.gameObject.SetActive((m_gmCurSelectQuality < MaxGemQuality));
 
 
             // reset
@@ -796,9 +796,9 @@ namespace SOLVATOR
         IEnumerator delayShowItemGot( Item item , float waitTime)
         {
             yield return new WaitForSeconds(waitTime);
-            List<Item> msg = new List<Item>();
-            msg.Add(item);
-            IBaseUI<UIGotItemTip>.simpleShow(msg, 0, 0);
+            List<Item> items = new List<Item>();
+            items.Add(item);
+            IBaseUI<UIGotItemTip>.simpleShow(items, 0, 0);
         }
         
         #endregion

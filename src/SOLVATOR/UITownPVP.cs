@@ -83,7 +83,7 @@ namespace SOLVATOR
             }
         }
 
-        public override void show(object A, object a, object B)
+        public override void show(object arg1, object arg2, object arg3)
         {
             // Sub-panels start hidden on every show. reset refreshes only panels that are active,
             // so a new showing opens with none of them.
@@ -94,15 +94,15 @@ namespace SOLVATOR
             m_pvpStorePanel.gameObject.SetActive(false);
             // The ranking always reopens on its first page.
             m_curTopPage = 1;
-            base.show(A, a, B);
+            base.show(arg1, arg2, arg3);
         }
 
-        public override void reset(object A, object a, object B)
+        public override void reset(object arg1, object arg2, object arg3)
         {
-            base.reset(A, a, B);
+            base.reset(arg1, arg2, arg3);
             // Any mode value is forced into 0..3. Mode 0 shows only the mode picker, and modes 1
             // to 3 show the main panel. resetMain fills rows only for modes 1 and 2.
-            m_curMode = Mathf.Clamp((int)A, 0, 3);
+            m_curMode = Mathf.Clamp((int)arg1, 0, 3);
             m_groupMainPanel.SetActive(m_curMode > 0);
             m_groupModePanel.SetActive(m_curMode == 0);
             if (m_curMode == 0)
@@ -202,7 +202,7 @@ namespace SOLVATOR
             {
                 TopPage topPage = MonoSingleton<LocalMng>.Instance.getPVPTargetTopInfos2();
                 int topInfosNum = topPage == null || topPage.topInfos == null ? 0 : topPage.topInfos.Count;
-                for (int i = 0, imax = (int)m_itemPVPs.Length; i < imax; ++i)
+                for (int i = 0, imax = m_itemPVPs.Length; i < imax; ++i)
                 {
                     if (i < topInfosNum)
                     {
@@ -246,9 +246,9 @@ namespace SOLVATOR
                     // The subtraction runs only after the >= check has failed, so the unsigned
                     // result cannot wrap. For example, 125 seconds shows "02:05". Minutes are not
                     // capped at 60, so 3700 seconds shows "61:40".
-                    uint num = time - MonoSingleton<NetMng>.Instance.CurServerTime32;
+                    uint remain = time - MonoSingleton<NetMng>.Instance.CurServerTime32;
                     m_labelCD.gameObject.SetActive(true);
-                    m_labelCD.text = string.Format("挑战冷却: [ff0000]{0}", string.Format("{0:00}:{1:00}", num / 60, num % 60));
+                    m_labelCD.text = string.Format("挑战冷却: [ff0000]{0}", string.Format("{0:00}:{1:00}", remain / 60, remain % 60));
                 }
             }
             else if (m_curMode == 2)
@@ -260,9 +260,9 @@ namespace SOLVATOR
                 }
                 else
                 {
-                    uint num = time - MonoSingleton<NetMng>.Instance.CurServerTime32;
+                    uint remain = time - MonoSingleton<NetMng>.Instance.CurServerTime32;
                     m_labelCD.gameObject.SetActive(true);
-                    m_labelCD.text = string.Format("挑战冷却: [ff0000]{0}", string.Format("{0:00}:{1:00}", num / 60, num % 60));
+                    m_labelCD.text = string.Format("挑战冷却: [ff0000]{0}", string.Format("{0:00}:{1:00}", remain / 60, remain % 60));
                 }
             }
         }
@@ -281,18 +281,18 @@ namespace SOLVATOR
                 pvpRecordList = MonoSingleton<LocalMng>.Instance.getPVPRecordList2();
                 m_pvpRecordTitle.text = "混战记录";
             }
-            int num = pvpRecordList == null || pvpRecordList.pvpRecords == null ? 0 : pvpRecordList.pvpRecords.Count;
-            int cnum = m_itemPVPRecords.Count;
+            int recordCount = pvpRecordList == null || pvpRecordList.pvpRecords == null ? 0 : pvpRecordList.pvpRecords.Count;
+            int itemCount = m_itemPVPRecords.Count;
             // Rows are pooled. Existing items are reused, new ones are created only past the pool
             // size, and surplus items are cleared with null rather than destroyed, so the pool
             // never shrinks.
-            for (int i = 0, imax = Mathf.Max(cnum, num); i < imax; ++i)
+            for (int i = 0, imax = Mathf.Max(itemCount, recordCount); i < imax; ++i)
             {
-                if (i < num)
+                if (i < recordCount)
                 {
                     PVPRecord pvpRecord = pvpRecordList.pvpRecords[i];
                     ItemPVPRecord itemPVPRecord = null;
-                    if (i < cnum)
+                    if (i < itemCount)
                     {
                         itemPVPRecord = m_itemPVPRecords[i];
                         itemPVPRecord.setData(pvpRecord);
@@ -306,7 +306,7 @@ namespace SOLVATOR
                     // 145. Row 2 sits at y -55.
                     itemPVPRecord.cacheTrans.localPosition = new Vector3(24, 145 - i * 100, 0);
                 }
-                else if (i < cnum)
+                else if (i < itemCount)
                 {
                     m_itemPVPRecords[i].setData(null);
                 }
@@ -417,15 +417,15 @@ namespace SOLVATOR
             {
                 m_itemMoreUp.gameObject.SetActive(false);
             }
-            int num = topPage.topInfos == null ? 0 : topPage.topInfos.Count;
-            int cnum = m_itemPVPTops.Count;
-            for (int i = 0, imax = Mathf.Max(cnum, num); i < imax; ++i)
+            int topCount = topPage.topInfos == null ? 0 : topPage.topInfos.Count;
+            int itemCount = m_itemPVPTops.Count;
+            for (int i = 0, imax = Mathf.Max(itemCount, topCount); i < imax; ++i)
             {
-                if (i < num)
+                if (i < topCount)
                 {
                     TopInfo topInfo = topPage.topInfos[i];
                     ItemTop itemTop = null;
-                    if (i < cnum)
+                    if (i < itemCount)
                     {
                         itemTop = m_itemPVPTops[i];
                         itemTop.setData(topInfo, TopType.ePVP);
@@ -438,7 +438,7 @@ namespace SOLVATOR
                     itemTop.cacheTrans.localPosition = new Vector3(0, listTopY, 0);
                     listTopY -= 100;
                 }
-                else if (i < cnum)
+                else if (i < itemCount)
                 {
                     m_itemPVPTops[i].setData(null, TopType.ePVP);
                 }
@@ -472,15 +472,15 @@ namespace SOLVATOR
             m_pvpStoreCupRaceMoney.text = string.Format("{0}{1}",
                 new CommonFlagData(CommonFlag.eCupRaceMoney).ColorCode, MonoSingleton<LocalMng>.Instance.m_roleInfo.cupRaceMoney);
             List<StoreItem> storeItems = MonoSingleton<LocalMng>.Instance.getStoreItemsByType(StoreType.ePVPItem);
-            int num = storeItems.Count;
-            int cnum = m_pvpStoreItems.Count;
-            for (int i = 0, imax = Mathf.Max(cnum, num); i < imax; ++i)
+            int storeCount = storeItems.Count;
+            int itemCount = m_pvpStoreItems.Count;
+            for (int i = 0, imax = Mathf.Max(itemCount, storeCount); i < imax; ++i)
             {
                 ItemStore item = null;
-                if (i < num)
+                if (i < storeCount)
                 {
                     StoreItem storeItem = storeItems[i];
-                    if (i < cnum)
+                    if (i < itemCount)
                     {
                         item = m_pvpStoreItems[i];
                         item.setData(storeItem, null, null);
@@ -496,7 +496,7 @@ namespace SOLVATOR
                         m_pvpStoreItems.Add(item);
                     }
                 }
-                else if (i < cnum)
+                else if (i < itemCount)
                 {
                     m_pvpStoreItems[i].setData(null, null, null);
                 }
@@ -505,13 +505,13 @@ namespace SOLVATOR
             m_pvpStoreScrollView.SetDragAmount(0, 0, false);
         }
 
-        private void onSendLocalMsg(GameNet.Protocol.CMessage A)
+        private void onSendLocalMsg(GameNet.Protocol.CMessage msg)
         {
             // Messages that arrive while hidden are ignored. The next show will reset from current
             // data anyway.
             if (!isShow())
                 return;
-            switch (A.m_protoBody.cmd)
+            switch (msg.m_protoBody.cmd)
             {
                 case CmdEnum.lTopUpdate:
                 case CmdEnum.lMissionUpdate:
@@ -658,9 +658,9 @@ namespace SOLVATOR
             IBaseUI<UIMsgbox>.Instance.setParentUI(this);
         }
 
-        private void callbackClearCD(UIMsgbox.Ret A)
+        private void callbackClearCD(UIMsgbox.Ret ret)
         {
-            if (A.bOK)
+            if (ret.bOK)
             {
                 if (m_curMode == 1)
                 {
@@ -702,12 +702,12 @@ namespace SOLVATOR
             IBaseUI<UIMsgbox>.Instance.setParentUI(this);
         }
 
-        private void callbackBuyCount(UIMsgbox.Ret A)
+        private void callbackBuyCount(UIMsgbox.Ret ret)
         {
-            if (A.bOK)
+            if (ret.bOK)
             {
                 StoreItem storeItem = new StoreItem();
-                storeItem.baseID = (int)A.callBackParam;
+                storeItem.baseID = (int)ret.callBackParam;
                 storeItem.buyCount = 1;
                 MonoSingleton<NetMng>.Instance.SendProto(CmdEnum.StoreBuy, storeItem);
             }
@@ -783,14 +783,14 @@ namespace SOLVATOR
             IBaseUI<UIMsgbox>.Instance.setParentUI(this);
         }
 
-        private void callbackRefreshByMoney(UIMsgbox.Ret A)
+        private void callbackRefreshByMoney(UIMsgbox.Ret ret)
         {
-            if (A.bOK)
+            if (ret.bOK)
             {
-                ProtoInt p = new ProtoInt();
-                p.param = 0;
-                p.param2 = 3;
-                MonoSingleton<NetMng>.Instance.SendProto(CmdEnum.StoreRandomRefresh, p);
+                ProtoInt req = new ProtoInt();
+                req.param = 0;
+                req.param2 = 3;
+                MonoSingleton<NetMng>.Instance.SendProto(CmdEnum.StoreRandomRefresh, req);
             }
         }
     }

@@ -53,15 +53,15 @@ namespace SOLVATOR
         }
 
         /// <summary>
-        /// a is true to reload equipment from the bag and drop any pending selection; false only
-        /// redraws the current split. B is passed on to the panels as bMoveRight.
+        /// arg2 is true to reload equipment from the bag and drop any pending selection; false only
+        /// redraws the current split. arg3 is passed on to the panels as bMoveRight.
         /// </summary>
-        public override void reset(object A, object a, object B)
+        public override void reset(object arg1, object arg2, object arg3)
         {
-            base.reset(A, a, B);
+            base.reset(arg1, arg2, arg3);
 
-            bool bReloadItems = System.Convert.ToBoolean(a);
-            bool bMoveRight = System.Convert.ToBoolean(B);
+            bool bReloadItems = System.Convert.ToBoolean(arg2);
+            bool bMoveRight = System.Convert.ToBoolean(arg3);
 
             // A reload clears the recover list because its entries may no longer exist in the
             // refreshed bag.
@@ -131,15 +131,14 @@ namespace SOLVATOR
                         continue;
                     }
 
-                    System.Predicate<CommonFlagData> cmp = (CommonFlagData A)=> {return A.ID == itemID;};
-                    CommonFlagData item1 = results.Find(cmp);
-                    if(item1 == null)
+                    CommonFlagData result = results.Find(data => data.ID == itemID);
+                    if(result == null)
                     {
                         results.Add(new CommonFlagData(itemID, itemCount));
                     }
                     else
                     {
-                        item1.Count += itemCount;
+                        result.Count += itemCount;
                     }
                 }
             }
@@ -169,13 +168,13 @@ namespace SOLVATOR
             m_btnOK.isEnabled = m_listRecoverItem.Count > 0;
         }
 
-        private void onSendLocalMsg(CMessage A)
+        private void onSendLocalMsg(CMessage msg)
         {
             if(!this.isShow())
             {
                 return;
             }
-            switch (A.m_protoBody.cmd)
+            switch (msg.m_protoBody.cmd)
             {
                 case CmdEnum.lRoleInfoUpdate:
                 case CmdEnum.lBagItemUpdate:
@@ -186,30 +185,30 @@ namespace SOLVATOR
             }
         }
 
-        public void onClickBagItem(ItemSlot A)
+        public void onClickBagItem(ItemSlot slot)
         {
             // flag2 and flag1 are slot markers that ask for confirmation before an item is queued;
             // flag2 is checked first, so its message wins when both are set. Unflagged items are
             // queued straight away through the same callback path.
-            if(A.flag2.gameObject.activeSelf)
+            if(slot.flag2.gameObject.activeSelf)
             {
                 UIMsgbox.option.reset();
                 UIMsgbox.option.style = UIMsgbox.Style.OK_CANCEL_BTN;
-                UIMsgbox.option.strContent = string.Format("确定将{1}{0}[-]放入回收栏中?\n[ff0000](该装备与穿戴装备强化等级相同时\n该装备战力更高)", A.item.name, Quality.color(A.item.quality));
+                UIMsgbox.option.strContent = string.Format("确定将{1}{0}[-]放入回收栏中?\n[ff0000](该装备与穿戴装备强化等级相同时\n该装备战力更高)", slot.item.name, Quality.color(slot.item.quality));
                 UIMsgbox.option.callbackObj = this.gameObject;
                 UIMsgbox.option.callbackFun = "callbackClickBagItem";
-                UIMsgbox.option.callbackParam = A.item;
+                UIMsgbox.option.callbackParam = slot.item;
                 UIMsgbox.option.contentLineWidth = 600;
                 IBaseUI<UIMsgbox>.simpleShow(0, 0, 0);
             }
-            else if(A.flag1.gameObject.activeSelf)
+            else if(slot.flag1.gameObject.activeSelf)
             {
                 UIMsgbox.option.reset();
                 UIMsgbox.option.style = UIMsgbox.Style.OK_CANCEL_BTN;
-                UIMsgbox.option.strContent = string.Format("确定将{1}{0}[-]放入回收栏中?\n[ff0000](该装备比穿戴装备战力高)", A.item.name, Quality.color(A.item.quality));
+                UIMsgbox.option.strContent = string.Format("确定将{1}{0}[-]放入回收栏中?\n[ff0000](该装备比穿戴装备战力高)", slot.item.name, Quality.color(slot.item.quality));
                 UIMsgbox.option.callbackObj = this.gameObject;
                 UIMsgbox.option.callbackFun = "callbackClickBagItem";
-                UIMsgbox.option.callbackParam = A.item;
+                UIMsgbox.option.callbackParam = slot.item;
                 UIMsgbox.option.contentLineWidth = 600;
                 IBaseUI<UIMsgbox>.simpleShow(0, 0, 0);
             }
@@ -217,25 +216,25 @@ namespace SOLVATOR
             {
                 UIMsgbox.Ret param = new UIMsgbox.Ret();
                 param.bOK = true;
-                param.callBackParam = A.item;
+                param.callBackParam = slot.item;
                 this.callbackClickBagItem(param);
             }
         }
 
-        private void callbackClickBagItem(UIMsgbox.Ret A)
+        private void callbackClickBagItem(UIMsgbox.Ret ret)
         {
-            if(A.bOK)
+            if(ret.bOK)
             {
-                Item recoverItem = (Item)A.callBackParam;
+                Item recoverItem = (Item)ret.callBackParam;
                 m_listRecoverItem.Add(recoverItem);
 
                 this.reset(0, false, false);
             }
         }
 
-        public void onClickRecoverItem(ItemSlot A)
+        public void onClickRecoverItem(ItemSlot slot)
         {
-            m_listRecoverItem.Remove(A.item);
+            m_listRecoverItem.Remove(slot.item);
 
             this.reset(0, false, false);
         }

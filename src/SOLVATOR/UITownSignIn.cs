@@ -29,16 +29,16 @@ namespace SOLVATOR
         /// the VIP level needed to double it. A bad line is logged and skipped, which moves every
         /// later day's reward up by one day. The reader is closed after use.
         /// </summary>
-        public static void loadRewardViews(StringReader A)
+        public static void loadRewardViews(StringReader reader)
         {
             s_rewardViews.Clear();
             s_doubleNeedVIPs.Clear();
 
-            if(A != null)
+            if(reader != null)
             {
                 int iLine = 0;
                 string line;
-                while((line = A.ReadLine()) != null)
+                while((line = reader.ReadLine()) != null)
                 {
                     ++iLine;
                     if(line.Length > 0 && line[0] != '#')
@@ -56,7 +56,7 @@ namespace SOLVATOR
                         }
                     }
                 }
-                A.Close();
+                reader.Close();
             }
         }
 
@@ -78,11 +78,11 @@ namespace SOLVATOR
             }
         }
 
-        public override void reset(object A, object a, object B)
+        public override void reset(object arg1, object arg2, object arg3)
         {
-            base.reset(A, a, B);
+            base.reset(arg1, arg2, arg3);
             
-            bool bMoveRight = System.Convert.ToBoolean(B);
+            bool bMoveRight = System.Convert.ToBoolean(arg3);
             int depthPlus = m_bg.depth + 1;
 
             // The current date is server seconds added to a base tick value, not the device clock,
@@ -119,11 +119,11 @@ namespace SOLVATOR
         {
             // The matcher is built once and kept in a static field so no new lambda is created on
             // each call. It finds the first shown cell whose flag is 1, meaning claimable.
-            if(s_unGotRewardMatcher==null)s_unGotRewardMatcher=(A)=>
+            if(s_unGotRewardMatcher==null)s_unGotRewardMatcher=(info)=>
             {
-                if(A.IsShow())
+                if(info.IsShow())
                 {
-                    GridDynItemSignIn item = A.obj as GridDynItemSignIn;
+                    GridDynItemSignIn item = info.obj as GridDynItemSignIn;
                     if(item != null)
                     {
                         return item.signFlag == 1;
@@ -131,9 +131,7 @@ namespace SOLVATOR
                 }
                 return false;
             };
-            System.Predicate<UIGridDyn.ItemInfo> cmp =s_unGotRewardMatcher;
-
-            UIGridDyn.ItemInfo retinfo = m_rewardGrid.FindItemInfo(cmp);
+            UIGridDyn.ItemInfo retinfo = m_rewardGrid.FindItemInfo(s_unGotRewardMatcher);
             if(retinfo != null && retinfo.itemGameObject != null)
             {
                 return retinfo.itemGameObject.GetComponent<ItemSignIn>();
@@ -179,13 +177,13 @@ namespace SOLVATOR
             }
         }
 
-        private void onSendLocalMsg(CMessage A)
+        private void onSendLocalMsg(CMessage msg)
         {
             if(!this.isShow())
             {
                 return;
             }
-            switch (A.m_protoBody.cmd)
+            switch (msg.m_protoBody.cmd)
             {
                 case CmdEnum.lRoleInfoUpdate:
                     this.reset(0, 0, false);
@@ -193,11 +191,11 @@ namespace SOLVATOR
             }
         }
 
-        public void onClickItem(ItemSignIn A)
+        public void onClickItem(ItemSignIn item)
         {
             // The cell name is its 0-based index, as set in reset, so adding 1 gives the day of
             // the month.
-            int signDay = int.Parse(A.name) + 1;
+            int signDay = int.Parse(item.name) + 1;
             int signFlag = MonoSingleton<LocalMng>.Instance.getSignInGetFlag(signDay);
             // Flag 1 means claimable, and the claim is sent as a bitmask with bit signDay set. Any
             // other flag just opens the reward preview.
@@ -209,7 +207,7 @@ namespace SOLVATOR
             }
             else
             {
-                IBaseUI<UIShow>.simpleShow(A.data.TempItem, null, 0);
+                IBaseUI<UIShow>.simpleShow(item.data.TempItem, null, 0);
             }
         }
 

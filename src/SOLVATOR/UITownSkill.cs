@@ -85,7 +85,7 @@ namespace SOLVATOR
             // which skill or stage was clicked.
             for(int i = 0, imax = m_btnSkills.Length; i < imax; ++i)
             {
-                m_btnSkills[i].onClick[0].parameters[0] = new EventDelegate.Parameter((SkillIndex)(SkillIndex.SP1+i));
+                m_btnSkills[i].onClick[0].parameters[0] = new EventDelegate.Parameter(SkillIndex.SP1+i);
             }
             for(int i = 0, imax = m_btnSkillStages.Length; i < imax; ++i)
             {
@@ -105,17 +105,17 @@ namespace SOLVATOR
             }
         }
 
-        public override void reset(object A, object a, object B)
+        public override void reset(object arg1, object arg2, object arg3)
         {
-            base.reset(A, a, B);
+            base.reset(arg1, arg2, arg3);
 
             // Arguments are vocation index, skill index and stage. Each is clamped so an
             // out-of-range value from a handler or refresh falls back to a valid one.
-            m_curVocDataIndex = UnityEngine.Mathf.Clamp((int)A, 0, this.VocDataCount - 1);
+            m_curVocDataIndex = UnityEngine.Mathf.Clamp((int)arg1, 0, this.VocDataCount - 1);
 
             int skillCount = this.CurVocData.skillIDs.Count - 1;
-            m_curViewSkillIndex = (SkillIndex)UnityEngine.Mathf.Clamp((int)a, (int)SkillIndex.SP1, (int)SkillIndex.SP1 + skillCount - 1);
-            m_curViewSkillStage = UnityEngine.Mathf.Clamp((int)B, 0, this.CurViewSkillMaxStage - 1);
+            m_curViewSkillIndex = (SkillIndex)UnityEngine.Mathf.Clamp((int)arg2, (int)SkillIndex.SP1, (int)SkillIndex.SP1 + skillCount - 1);
+            m_curViewSkillStage = UnityEngine.Mathf.Clamp((int)arg3, 0, this.CurViewSkillMaxStage - 1);
 
             m_title.text = string.Format("{0}技能", this.CurVocData.name);
 
@@ -171,34 +171,34 @@ namespace SOLVATOR
             // none can be afforded.
             m_btnUpgradeAll.isEnabled = !bSkillMax;
 
-            SkillInfoTab skillInfo1 = MonoSingleton<ResTableMng>.Instance.getInfo<SkillInfoTab>(this.CurViewSkillID);
-            if(skillInfo1.level > 0)
+            SkillInfoTab viewSkillInfo = MonoSingleton<ResTableMng>.Instance.getInfo<SkillInfoTab>(this.CurViewSkillID);
+            if(viewSkillInfo.level > 0)
             {
-                m_labelViewSkillName.text = string.Format("Lv.{0} {1}", skillInfo1.level, skillInfo1.name);
+                m_labelViewSkillName.text = string.Format("Lv.{0} {1}", viewSkillInfo.level, viewSkillInfo.name);
             }
             else
             {
                 // At level 0 only the name is shown; the level argument is passed but not used by
                 // the format.
-                m_labelViewSkillName.text = string.Format("{1}", skillInfo1.level, skillInfo1.name);
+                m_labelViewSkillName.text = string.Format("{1}", viewSkillInfo.level, viewSkillInfo.name);
             }
             
             if(MonoSingleton<ResTableMng>.Instance.hasKey<SkillInfoTab>(this.CurViewSkillID + 1))
             {
-                SkillInfoTab nextSkillInfo1 = MonoSingleton<ResTableMng>.Instance.getInfo<SkillInfoTab>(this.CurViewSkillID + 1);
+                SkillInfoTab nextViewSkillInfo = MonoSingleton<ResTableMng>.Instance.getInfo<SkillInfoTab>(this.CurViewSkillID + 1);
 
-                if(this.CurVocData.level >= nextSkillInfo1.learnLevel)
+                if(this.CurVocData.level >= nextViewSkillInfo.learnLevel)
                 {
                     m_btnUpgrade.isEnabled = true;	
-                    m_labelViewSkillNeed.text = string.Format("{1}消耗金币: {0}", nextSkillInfo1.learnCost.Count, MonoSingleton<LocalMng>.Instance.checkCommonFlagDataCount(nextSkillInfo1.learnCost) ? "[00ff00]" : "[ff0000]");	
+                    m_labelViewSkillNeed.text = string.Format("{1}消耗金币: {0}", nextViewSkillInfo.learnCost.Count, MonoSingleton<LocalMng>.Instance.checkCommonFlagDataCount(nextViewSkillInfo.learnCost) ? "[00ff00]" : "[ff0000]");	
                 }
                 else
                 {
                     m_btnUpgrade.isEnabled = false;
-                    m_labelViewSkillNeed.text = string.Format("[ff0000]学习等级: {0}", nextSkillInfo1.learnLevel);
+                    m_labelViewSkillNeed.text = string.Format("[ff0000]学习等级: {0}", nextViewSkillInfo.learnLevel);
                 }
 
-                if(this.CurVocData.level >= nextSkillInfo1.learnLevel && MonoSingleton<LocalMng>.Instance.checkCommonFlagDataCount(nextSkillInfo1.learnCost))
+                if(this.CurVocData.level >= nextViewSkillInfo.learnLevel && MonoSingleton<LocalMng>.Instance.checkCommonFlagDataCount(nextViewSkillInfo.learnCost))
                 {
                     // The button effect is created once, the first time an upgrade is both
                     // reachable and affordable. After that it is only shown or hidden.
@@ -237,15 +237,15 @@ namespace SOLVATOR
                     m_togJobs[i].gameObject.SetActive(true);
                     m_togJobs[i].value = (m_curVocDataIndex == i);
                     VocationData vdata = MonoSingleton<LocalMng>.Instance.m_roleInfo.vocations[i];
-                    if(vdata.vocation == 1)
+                    if(vdata.vocation == (uint)LocalMng.EAccount.eWarrior)
                     {
                         m_togJobBgs[i].spriteName = "wa_label";
                     }
-                    else if(vdata.vocation == 2)
+                    else if(vdata.vocation == (uint)LocalMng.EAccount.eArcher)
                     {
                         m_togJobBgs[i].spriteName = "ra_label";
                     }
-                    else if(vdata.vocation == 3)
+                    else if(vdata.vocation == (uint)LocalMng.EAccount.eMaster)
                     {
                         m_togJobBgs[i].spriteName = "ga_label";
                     }
@@ -321,13 +321,13 @@ namespace SOLVATOR
             }
         }
 
-        private void onSendLocalMsg(CMessage A)
+        private void onSendLocalMsg(CMessage msg)
         {
             if(!this.isShow())
             {
                 return;
             }
-            switch (A.m_protoBody.cmd)
+            switch (msg.m_protoBody.cmd)
             {
                 case CmdEnum.lRoleInfoUpdate:
                     // A role update redraws the screen with the current selection, so the view
@@ -388,21 +388,21 @@ namespace SOLVATOR
             MonoSingleton<NetMng>.Instance.SendProto(CmdEnum.UpgradeSkill, sidlist);
         }
 
-        public void onClickSkill(SkillIndex A)
+        public void onClickSkill(SkillIndex skillIndex)
         {
             // Indexes past the vocation's listed skills show a tip and do not change the
             // selection.
-            if((int)A >= (int)SkillIndex.SP1 + this.CurVocData.skillIDs.Count - 1)
+            if((int)skillIndex >= (int)SkillIndex.SP1 + this.CurVocData.skillIDs.Count - 1)
             {
                 IBaseUI<UIFloatMng>.Instance.genTopTip("[ff0000]该技能暂未开启", 28);
                 return;
             }
-            this.reset(m_curVocDataIndex, A, 0);
+            this.reset(m_curVocDataIndex, skillIndex, 0);
         }
 
-        public void onClickSkillStage(int A)
+        public void onClickSkillStage(int stage)
         {
-            this.reset(m_curVocDataIndex, m_curViewSkillIndex, A);
+            this.reset(m_curVocDataIndex, m_curViewSkillIndex, stage);
         }
     }
 }
