@@ -4,7 +4,6 @@ using Build;
 using Config;
 using SOLVATOR;
 using SOLVATOR.LuaFunc;
-using ISDKCB = System.Collections.Generic.Dictionary<string, object>;
 
 namespace SOLVATOR
 {
@@ -104,7 +103,7 @@ public class PlatformImpl : PlatformBase
         UCGameSdk.pay(false, storeChargeInfo.singleRmbFen / 100.0f, SdkSettings.ServerId, m_selectRoleID.ToString(), m_selectRoleName, m_selectRoleLevel.ToString(), storeChargeInfo.cpOrderID, SdkSettings.PayExtraData);
     }
 
-    protected override void OnInit(ISDKCB cbInitRslt)
+    protected override void OnInit(Dictionary<string, object> cbInitRslt)
     {
         base.OnInit(cbInitRslt);
 
@@ -120,7 +119,7 @@ public class PlatformImpl : PlatformBase
         }
     }
 
-    protected override void OnLogin(ISDKCB cbLoginRslt)
+    protected override void OnLogin(Dictionary<string, object> cbLoginRslt)
     {
         base.OnLogin(cbLoginRslt);
 
@@ -159,7 +158,7 @@ public class PlatformImpl : PlatformBase
         }
     }
 
-    protected override void OnLoginOut(ISDKCB cbLogoutRslt)
+    protected override void OnLoginOut(Dictionary<string, object> cbLogoutRslt)
     {
         base.OnLoginOut(cbLogoutRslt);
 
@@ -176,7 +175,7 @@ public class PlatformImpl : PlatformBase
         }
     }
 
-    protected override void OnPay(ISDKCB cbPayRslt)
+    protected override void OnPay(Dictionary<string, object> cbPayRslt)
     {
         EndSDKPay();
 
@@ -191,7 +190,7 @@ public class PlatformImpl : PlatformBase
         }
     }
 
-    protected override void OnExit(ISDKCB cbExitRslt)
+    protected override void OnExit(Dictionary<string, object> cbExitRslt)
     {
         int code = (int)(long)cbExitRslt["code"];
         // Only SuccessCode, the user confirming the exit, quits; any other code keeps the game running.

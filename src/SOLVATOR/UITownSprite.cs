@@ -231,17 +231,17 @@ namespace SOLVATOR
 			int oldCount = m_groupSpriteListItems.Count;
 			for (int i = 0, iCnt = showSpriteInfos.Count; i < iCnt; i++)
 			{
-				SpriteStageInfoTab t = showSpriteInfos[i];
-				SpriteInfo info = MonoSingleton<LocalMng>.Instance.getSpriteInfo(t.id);
+				SpriteStageInfoTab stageInfo = showSpriteInfos[i];
+				SpriteInfo info = MonoSingleton<LocalMng>.Instance.getSpriteInfo(stageInfo.id);
 				ItemSprite item = null;
 				if (i < oldCount)
 				{
 					item = m_groupSpriteListItems[i];
-					item.setData(t, info);
+					item.setData(stageInfo, info);
 				}
 				else
 				{
-					item = ItemSprite.dynamicCreate(t, info, m_groupSpriteListBg.depth,
+					item = ItemSprite.dynamicCreate(stageInfo, info, m_groupSpriteListBg.depth,
 						true, m_groupSpriteListScrollView.panel.cachedTransform, base.gameObject, "onClickSpriteItem");
 					// New rows are stacked 130 units apart from y=170, so index 0 sits at 170,
 					// index 1 at 40, index 2 at -90; reused rows keep the position they were
@@ -346,7 +346,7 @@ namespace SOLVATOR
 			m_groupInfoRightSingleAttrExpBar.value = Util.progress(nowExp, needExp);
 			m_groupInfoRightSingleAttrExpLabel.text = string.Format("[ffff00]Lv.{0}[-] {1}/{2}", info.level, nowExp, needExp);
 
-			int stuffCnt = MonoSingleton<LocalMng>.Instance.getBagItemCountByID(202001);
+			int stuffCnt = MonoSingleton<LocalMng>.Instance.getBagItemCountByID(LocalMng.SpriteLevelUpStuffID);
 			m_groupInfoRightSingleAttrOKLabel.text = string.Format("{0}{1}", (stuffCnt <= 0) ? "[ff0000]" : "[ffffff]", stuffCnt);
 			// Level-up is only allowed while the pet is below the player's own level.
 			m_groupInfoRightSingleAttrOK.isEnabled = info.level < MonoSingleton<LocalMng>.Instance.m_roleInfo.level;
@@ -609,7 +609,7 @@ namespace SOLVATOR
 		{
 			// Stops before sending when the player lacks even one level-up item; the check itself
 			// reports the shortage.
-			if (IBaseUI<UITownMain>.Instance.checkCommonFlagDataCostEnough(new CommonFlagData(202001, 1)) == false)
+			if (IBaseUI<UITownMain>.Instance.checkCommonFlagDataCostEnough(new CommonFlagData(LocalMng.SpriteLevelUpStuffID, 1)) == false)
 			{
 				return;
 			}
@@ -622,8 +622,8 @@ namespace SOLVATOR
 			// Both values are unsigned, so if nowExp ever exceeds needExp this subtraction wraps
 			// to a very large number instead of going negative.
 			uint needLevelExp = needExp - nowExp;
-			int normalExpNeedStuffCnt = ((int)needLevelExp + 99) / 100;
-			int nowStuffCnt = MonoSingleton<LocalMng>.Instance.getBagItemCountByID(202001);
+			int normalExpNeedStuffCnt = ((int)needLevelExp + LocalMng.SpriteLevelUpStuffExp - 1) / LocalMng.SpriteLevelUpStuffExp;
+			int nowStuffCnt = MonoSingleton<LocalMng>.Instance.getBagItemCountByID(LocalMng.SpriteLevelUpStuffID);
 
 			SpriteInfo newInfo = new SpriteInfo();
 			newInfo.baseID = info.baseID;
@@ -638,18 +638,18 @@ namespace SOLVATOR
 			m_groupInfoSkillView.SetActive(true);
 			m_groupInfoSkillViewTitle.text = skill.title.text;
 			m_groupInfoSkillViewLv.text = skill.level.text;
-			SkillInfoTab t1 = MonoSingleton<ResTableMng>.Instance.getInfo<SkillInfoTab>(skill.spriteInfo.skillID);
-			SkillInfoTab t2;
+			SkillInfoTab skillInfo = MonoSingleton<ResTableMng>.Instance.getInfo<SkillInfoTab>(skill.spriteInfo.skillID);
+			SkillInfoTab nextSkillInfo;
 			// The next skill level is looked up as the following id; when absent, the text reports
 			// the maximum level.
-			MonoSingleton<ResTableMng>.Instance.tryGetInfo<SkillInfoTab>(skill.spriteInfo.skillID + 1, out t2);
-			if (t2 != null)
+			MonoSingleton<ResTableMng>.Instance.tryGetInfo<SkillInfoTab>(skill.spriteInfo.skillID + 1, out nextSkillInfo);
+			if (nextSkillInfo != null)
 			{
-				m_groupInfoSkillViewDesc.text = string.Format("当前等级效果:\n[00ff00]{0}\n\n[ffffff]下一等级效果:\n[00ff00]{1}", t1.desc, t2.desc);
+				m_groupInfoSkillViewDesc.text = string.Format("当前等级效果:\n[00ff00]{0}\n\n[ffffff]下一等级效果:\n[00ff00]{1}", skillInfo.desc, nextSkillInfo.desc);
 			}
 			else
 			{
-				m_groupInfoSkillViewDesc.text = string.Format("当前等级效果:\n[00ff00]{0}\n\n[ffffff]下一等级效果:\n[ff0000]已经是最高级", t1.desc);
+				m_groupInfoSkillViewDesc.text = string.Format("当前等级效果:\n[00ff00]{0}\n\n[ffffff]下一等级效果:\n[ff0000]已经是最高级", skillInfo.desc);
 			}
 		}
 

@@ -89,14 +89,14 @@ namespace SOLVATOR
         }
 
         /// <summary>
-        /// A is the StoreType to show, as an int. B true keeps the current scroll position. Any
-        /// false or zero value scrolls back to the top.
+        /// arg1 is the StoreType to show, as an int. arg3 true keeps the current scroll position.
+        /// Any false or zero value scrolls back to the top.
         /// </summary>
-        public override void reset(object A, object a, object B)
+        public override void reset(object arg1, object arg2, object arg3)
         {
-            base.reset(A, a, B);
-            this.m_curStoreType = (StoreType) ((int) A);
-            bool isResetScrollView = !Convert.ToBoolean(B);
+            base.reset(arg1, arg2, arg3);
+            this.m_curStoreType = (StoreType) ((int) arg1);
+            bool isResetScrollView = !Convert.ToBoolean(arg3);
             // An empty top-up tab is moved off screen to 9999 instead of being deactivated. The
             // layout pass below recognizes hidden tabs by an x of 9998 or more.
             if (this.ChargeStoreItemCount == 0)
@@ -127,21 +127,21 @@ namespace SOLVATOR
             }
             // Visible tabs are packed left to right, 150 units apart. For example, with regular
             // hidden, VIP goes to x 0 and top-up to x 150.
-            Vector3 v = new Vector3(0f, 0f, 0f);
+            Vector3 tabPos = new Vector3(0f, 0f, 0f);
             if (this.m_toggleNormal.transform.localPosition.x < 9998f)
             {
-                this.m_toggleNormal.transform.localPosition = v;
-                v.x += 150f;
+                this.m_toggleNormal.transform.localPosition = tabPos;
+                tabPos.x += 150f;
             }
             if (this.m_toggleVipItem.transform.localPosition.x < 9998f)
             {
-                this.m_toggleVipItem.transform.localPosition = v;
-                v.x += 150f;
+                this.m_toggleVipItem.transform.localPosition = tabPos;
+                tabPos.x += 150f;
             }
             if (this.m_toggleCharge.transform.localPosition.x < 9998f)
             {
-                this.m_toggleCharge.transform.localPosition = v;
-                v.x += 150f;
+                this.m_toggleCharge.transform.localPosition = tabPos;
+                tabPos.x += 150f;
             }
             this.m_toggleNormal.value = this.m_curStoreType == StoreType.eNormal;
             this.m_toggleVipItem.value = this.m_curStoreType == StoreType.eVipItem;
@@ -166,8 +166,8 @@ namespace SOLVATOR
                     }
                     if (info.id == 2)
                     {
-                        Mission mission2 = SOLVATOR.MonoSingleton<LocalMng>.Instance.getMission(0x11);
-                        if ((mission2 != null) && (mission2.RemainDays != 0))
+                        Mission mission = SOLVATOR.MonoSingleton<LocalMng>.Instance.getMission(0x11);
+                        if ((mission != null) && (mission.RemainDays != 0))
                         {
                             continue;
                         }
@@ -177,48 +177,48 @@ namespace SOLVATOR
             }
             // Entries with no discount sort as 10, the same as a full-price rebate of ten. Lower
             // rebate values come first, and ties are broken by ascending id.
-            infoList.Sort(delegate (StoreInfoTab w, StoreInfoTab x) {
-                int num;
-                int num2;
-                StoreItem item = SOLVATOR.MonoSingleton<LocalMng>.Instance.getStoreItem(w.id);
-                StoreItem item2 = SOLVATOR.MonoSingleton<LocalMng>.Instance.getStoreItem(x.id);
-                if (item != null)
+            infoList.Sort(delegate (StoreInfoTab left, StoreInfoTab right) {
+                int leftRebate;
+                int rightRebate;
+                StoreItem leftItem = SOLVATOR.MonoSingleton<LocalMng>.Instance.getStoreItem(left.id);
+                StoreItem rightItem = SOLVATOR.MonoSingleton<LocalMng>.Instance.getStoreItem(right.id);
+                if (leftItem != null)
                 {
-                    num = (int) item.rebate;
+                    leftRebate = (int) leftItem.rebate;
                 }
                 else
                 {
-                    num = 0;
+                    leftRebate = 0;
                 }
-                if (item2 != null)
+                if (rightItem != null)
                 {
-                    num2 = (int) item2.rebate;
+                    rightRebate = (int) rightItem.rebate;
                 }
                 else
                 {
-                    num2 = 0;
+                    rightRebate = 0;
                 }
-                if (num == 0)
+                if (leftRebate == 0)
                 {
-                    num = 10;
+                    leftRebate = 10;
                 }
-                if (num2 == 0)
+                if (rightRebate == 0)
                 {
-                    num2 = 10;
+                    rightRebate = 10;
                 }
-                if (num < num2)
+                if (leftRebate < rightRebate)
                 {
                     return -1;
                 }
-                if (num > num2)
+                if (leftRebate > rightRebate)
                 {
                     return 1;
                 }
-                if (w.id < x.id)
+                if (left.id < right.id)
                 {
                     return -1;
                 }
-                if (w.id > x.id)
+                if (left.id > right.id)
                 {
                     return 1;
                 }
@@ -234,16 +234,16 @@ namespace SOLVATOR
                 ItemStore itemGUI = null;
                 if (i < newItemCount)
                 {
-                    StoreInfoTab info2 = infoList[i];
-                    StoreItem storeItem = SOLVATOR.MonoSingleton<LocalMng>.Instance.getStoreItem(info2.id);
+                    StoreInfoTab info = infoList[i];
+                    StoreItem storeItem = SOLVATOR.MonoSingleton<LocalMng>.Instance.getStoreItem(info.id);
                     if (i < oldItemCount)
                     {
                         itemGUI = this.m_itemStores[i];
-                        itemGUI.setData(storeItem, info2, null);
+                        itemGUI.setData(storeItem, info, null);
                     }
                     else
                     {
-                        itemGUI = ItemStore.dynamicCreate(storeItem, info2, this.m_storePanelBg.depth, true, this.m_storeScrollView.panel.cachedTransform);
+                        itemGUI = ItemStore.dynamicCreate(storeItem, info, this.m_storePanelBg.depth, true, this.m_storeScrollView.panel.cachedTransform);
                         // Two columns, 410 units apart and centred on x 0. Each row steps down
                         // 145. For example, index 3 sits at (205, -85).
                         itemGUI.cacheTrans.localPosition = new Vector3(-205f + ((i % 2) * 410f), 60f - (145 * (i / 2)), 0f);
@@ -299,7 +299,7 @@ namespace SOLVATOR
                 {
                     case CmdEnum.lMissionUpdate:
                     case CmdEnum.lStoreUpdate:
-                        // B is true here, so store or mission updates refresh the list without
+                        // arg3 is true here, so store or mission updates refresh the list without
                         // jumping the scroll position.
                         this.reset(this.m_curStoreType, 0, true);
                         break;

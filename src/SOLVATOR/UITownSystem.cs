@@ -59,19 +59,19 @@ namespace SOLVATOR
         }
 
         /// <summary>
-        /// B true scrolls the portrait list back to the top. reset from role updates passes false
-        /// so the list stays where it is.
+        /// arg3 true scrolls the portrait list back to the top. reset from role updates passes
+        /// false so the list stays where it is.
         /// </summary>
-        public override void reset(object A, object a, object B)
+        public override void reset(object arg1, object arg2, object arg3)
         {
-            base.reset(A, a, B);
-            RoleInfo m_roleInfo = SOLVATOR.MonoSingleton<LocalMng>.Instance.m_roleInfo;
-            this.m_name.text = m_roleInfo.formatName;
-            this.m_photo.spriteName = m_roleInfo.photo;
-            this.m_lv.text = string.Format("Lv.{0}", m_roleInfo.level);
-            this.m_expBar.value = Util.progress(m_roleInfo.exp.Value, SOLVATOR.MonoSingleton<LocalMng>.Instance.getLevelExp(m_roleInfo.level));
-            this.m_expNum.text = string.Format("{0}/{1}", m_roleInfo.exp, SOLVATOR.MonoSingleton<LocalMng>.Instance.getLevelExp(m_roleInfo.level));
-            if (Convert.ToBoolean(B))
+            base.reset(arg1, arg2, arg3);
+            RoleInfo roleInfo = SOLVATOR.MonoSingleton<LocalMng>.Instance.m_roleInfo;
+            this.m_name.text = roleInfo.formatName;
+            this.m_photo.spriteName = roleInfo.photo;
+            this.m_lv.text = string.Format("Lv.{0}", roleInfo.level);
+            this.m_expBar.value = Util.progress(roleInfo.exp.Value, SOLVATOR.MonoSingleton<LocalMng>.Instance.getLevelExp(roleInfo.level));
+            this.m_expNum.text = string.Format("{0}/{1}", roleInfo.exp, SOLVATOR.MonoSingleton<LocalMng>.Instance.getLevelExp(roleInfo.level));
+            if (Convert.ToBoolean(arg3))
             {
                 this.m_photoScrollView.InvalidateBounds();
                 this.m_photoScrollView.SetDragAmount(0f, 0f, false);
@@ -181,10 +181,10 @@ namespace SOLVATOR
             this.m_hadChanged = true;
         }
 
-        public void onChangePhoto(UISprite A)
+        public void onChangePhoto(UISprite photo)
         {
             RoleInfo msg = new RoleInfo {
-                photoID = int.Parse(A.spriteName)
+                photoID = int.Parse(photo.spriteName)
             };
             SOLVATOR.MonoSingleton<NetMng>.Instance.SendProto(CmdEnum.ChangePhoto, msg);
         }

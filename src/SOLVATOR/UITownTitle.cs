@@ -46,19 +46,18 @@ namespace SOLVATOR
             }
         }
 
-        public override void reset(object A, object a, object B)
+        public override void reset(object arg1, object arg2, object arg3)
         {
-            base.reset(A, a, B);
-            // A null or none tab falls back to the all tab. B, when null, defaults to scrolling
+            base.reset(arg1, arg2, arg3);
+            // A null or none tab falls back to the all tab. arg3, when null, defaults to scrolling
             // back to the top.
-            this.m_curTab = (A != null) ? ((Tab) ((int) A)) : Tab.none;
+            this.m_curTab = (arg1 != null) ? ((Tab) ((int) arg1)) : Tab.none;
             this.m_curTab = (this.m_curTab != Tab.none) ? this.m_curTab : Tab.all;
             this.m_toggleAll.value = this.m_curTab == Tab.all;
             this.m_toggleGained.value = this.m_curTab == Tab.gained;
-            ItemTitle newItem = (a != null) ? ((ItemTitle) a) : null;
-            this.changeItem(newItem);
+            this.changeItem((ItemTitle) arg2);
             this.setData();
-            bool resetScrollView = (B != null) ? ((bool) B) : true;
+            bool resetScrollView = (arg3 != null) ? ((bool) arg3) : true;
             if (resetScrollView)
             {
                 this.m_ScrollView.InvalidateBounds();
@@ -101,7 +100,7 @@ namespace SOLVATOR
             if (this.m_objLines.Count == 0)
             {
                 // Ten header lines are created once, one per title type from 1 to 10.
-                for (int a = 1; a < 11; a++)
+                for (int typeNum = 1; typeNum < 11; typeNum++)
                 {
                     GameObject go = SOLVATOR.IBaseUIShareData.cloneUIPrefab("ItemTitleLine");
                     go.transform.parent = this.m_ScrollView.panel.cachedTransform;
@@ -137,7 +136,7 @@ namespace SOLVATOR
                             }
                             // 0x8d is 141, so columns sit at x -141 and 141. The row steps down
                             // 110 after the right-hand column is filled.
-                            this.m_itemTitles[itemIndex].cacheTrans.localPosition = new Vector3((float)(modePosX * 0x8d), (float)posY, 0f);
+                            this.m_itemTitles[itemIndex].cacheTrans.localPosition = new Vector3(modePosX * 0x8d, posY, 0f);
                             if (modePosX > 0)
                             {
                                 posY -= 110;
@@ -152,7 +151,7 @@ namespace SOLVATOR
                         if (tempLastTitle.baseID > 0)
                         {
                             this.m_objLines[typeNum - 1].SetActive(true);
-                            this.m_objLines[typeNum - 1].transform.localPosition = new Vector3(0f, (float)tempRealY, 0f);
+                            this.m_objLines[typeNum - 1].transform.localPosition = new Vector3(0f, tempRealY, 0f);
                             if (this.m_objLines[typeNum - 1].GetComponentInChildren<UILabel>() != null)
                             {
                                 this.m_objLines[typeNum - 1].GetComponentInChildren<UILabel>().text = tempLastTitle.typeString;
@@ -203,7 +202,7 @@ namespace SOLVATOR
                         {
                             this.m_itemTitles[itemIndex].setData(tempInfoTab, true, false);
                         }
-                        this.m_itemTitles[itemIndex].cacheTrans.localPosition = new Vector3((float)(modePosX * 0x8d), (float)posY, 0f);
+                        this.m_itemTitles[itemIndex].cacheTrans.localPosition = new Vector3(modePosX * 0x8d, posY, 0f);
                         if (modePosX > 0)
                         {
                             posY -= 110;
@@ -221,9 +220,9 @@ namespace SOLVATOR
                 {
                     this.m_itemTitles[j].setData(null, false, false);
                 }
-                for (int a = 0; a < this.m_objLines.Count; a++)
+                for (int i = 0; i < this.m_objLines.Count; i++)
                 {
-                    this.m_objLines[a].SetActive(false);
+                    this.m_objLines[i].SetActive(false);
                 }
             }
             // Selects the first widget when nothing is selected. On the gained tab with no titles,
@@ -276,7 +275,7 @@ namespace SOLVATOR
                             }
                             if (tempTitle.timeout == 0)
                             {
-                                this.m_txtTimeout.text = string.Format("永久有效", new object[0]);
+                                this.m_txtTimeout.text = "永久有效";
                             }
                             else if (lastTime >= 0x15180)
                             {
@@ -405,9 +404,9 @@ namespace SOLVATOR
             }
         }
 
-        public void onClickItem(ItemTitle A)
+        public void onClickItem(ItemTitle item)
         {
-            this.reset(this.m_curTab, A, false);
+            this.reset(this.m_curTab, item, false);
         }
 
         /// <summary>
