@@ -9,7 +9,7 @@ namespace SOLVATOR
 	[AddComponentMenu("GUISingletons/UIPlayerMenu")]
 	public class UIPlayerMenu : IBaseUI<UIPlayerMenu>
 	{
-		protected struct SimpleRoleInfo
+		internal struct SimpleRoleInfo
 		{
 			public uint dbid;
 			public string name;
@@ -283,14 +283,14 @@ namespace SOLVATOR
 
 		private void onSolo(UIPlayerMenu.SimpleRoleInfo info)
 		{
-			LocalMng.Instance.StartCoroutine(this.delaySolo(info));
+			LocalMng.Instance.StartCoroutine(UIPlayerMenu.delaySolo(info));
 		}
 
 		/// <summary>
 		/// Same polling as delayViewRole; the duel scene loads only from town, after the opponent's
 		/// info is stored for it.
 		/// </summary>
-		private IEnumerator delaySolo(SimpleRoleInfo simpleInfo)
+		internal static IEnumerator delaySolo(SimpleRoleInfo simpleInfo)
 		{
 			while (true)
 			{

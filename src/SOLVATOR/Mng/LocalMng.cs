@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using GameNet.Protocol;
 
@@ -263,7 +262,7 @@ namespace SOLVATOR
 			case CmdEnum.PVPStart2:
 				// The challenge is fought as a duel is.
 				TopInfo opponent = (TopInfo)msg.GetProtoObj(typeof(TopInfo));
-				StartCoroutine(startSolo(opponent.dbid, opponent.name));
+				StartCoroutine(UIPlayerMenu.delaySolo(new UIPlayerMenu.SimpleRoleInfo { dbid = opponent.dbid, name = opponent.name }));
 				break;
 			case CmdEnum.PVPClearCD:
 				m_roleInfo.pvpNextTime = 0;
@@ -365,21 +364,6 @@ namespace SOLVATOR
 			{
 				sendLocalMsg(update2);
 			}
-		}
-
-		/// <summary>
-		/// Fights the role of that id in the solo scene once it is got, as a duel does.
-		/// </summary>
-		private IEnumerator startSolo(uint dbid, string name)
-		{
-			RoleInfo roleInfo = getOtherRoleInfo(dbid, name, true);
-			while (!roleInfo.isComplete)
-			{
-				yield return 0;
-				roleInfo = getOtherRoleInfo(dbid, name, true);
-			}
-			m_socialSoloRoleInfo = roleInfo;
-			MonoSingleton<SceneMng>.Instance.loadSceneAsync(SceneMng.SocialSoloSceneID, 0f, false);
 		}
 
 		private void addBagItem(int baseID, uint count)
