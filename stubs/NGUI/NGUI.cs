@@ -131,8 +131,7 @@ public class UIToggle : MonoBehaviour
     void Start()
     {
         m_started = true;
-        m_value = !m_value;
-        Set(!m_value);
+        Set(m_value);
     }
 
     private void Set(bool state)
