@@ -106,7 +106,7 @@ namespace SOLVATOR
 					}
 					else if (sourceMap.Length == 0 || sourceMap[0] == 0)
 					{
-						int quickObtainMapDifficulty = this.getQuickObtainMapDifficulty(info);
+						int quickObtainMapDifficulty = UIQuickObtain.getQuickObtainMapDifficulty(info);
 						this.m_txtFB.text = string.Format("[00ff00] 所有{0}副本掉落", (quickObtainMapDifficulty != 0) ? "精英" : "普通");
 					}
 					else
@@ -173,7 +173,7 @@ namespace SOLVATOR
 					}
 					else
 					{
-						int quickObtainMapDifficulty = this.getQuickObtainMapDifficulty(info);
+						int quickObtainMapDifficulty = UIQuickObtain.getQuickObtainMapDifficulty(info);
 						if (quickObtainMapDifficulty >= 0)
 						{
 							SceneInfoTab lastUnLockMap = LocalMng.Instance.getLastUnLockMap(quickObtainMapDifficulty + 1);
@@ -192,13 +192,13 @@ namespace SOLVATOR
 			}
 		}
 
-		private int getQuickObtainMapDifficulty(ItemInfoTab itemInfo)
+		internal static int getQuickObtainMapDifficulty(ItemInfoTab itemInfo)
 		{
 			if (itemInfo == null)
 			{
 				return -1;
 			}
-			string quickObtainWay = this.getQuickObtainWay(itemInfo.quickObtain, UIQuickObtain.UIType.Map);
+			string quickObtainWay = UIQuickObtain.getQuickObtainWay(itemInfo.quickObtain, UIQuickObtain.UIType.Map);
 			if (string.IsNullOrEmpty(quickObtainWay))
 			{
 				return -1;
@@ -210,7 +210,7 @@ namespace SOLVATOR
 			return difficulty;
 		}
 
-		private string getQuickObtainWay(string quickObtainStr, UIQuickObtain.UIType uiType)
+		private static string getQuickObtainWay(string quickObtainStr, UIQuickObtain.UIType uiType)
 		{
 			string result = string.Empty;
 			// Returns the first entry whose type matches, or empty if none does.
@@ -432,7 +432,7 @@ namespace SOLVATOR
 			ItemInfoTab info = ResTableMng.Instance.getInfo<ItemInfoTab>(this.curBaseID);
 			if (info != null)
 			{
-				string text = this.getQuickObtainWay(info.quickObtain, UIQuickObtain.UIType.Lhmy);
+				string text = UIQuickObtain.getQuickObtainWay(info.quickObtain, UIQuickObtain.UIType.Lhmy);
 				if (!string.IsNullOrEmpty(text))
 				{
 					int wayParam = int.Parse(text.Split(new char[]{':'})[1]);

@@ -46,14 +46,11 @@ namespace SOLVATOR
 			}
 			if (scriptSource == "0")
 			{
-				foreach (string way in quickObtain.Split(';'))
+				int difficulty = UIQuickObtain.getQuickObtainMapDifficulty(this);
+				SceneInfoTab last = difficulty < 0 ? null : MonoSingleton<LocalMng>.Instance.getLastUnLockMap(difficulty + 1);
+				if (last != null)
 				{
-					string[] parts = way.Split(':');
-					SceneInfoTab last = parts[0] == "1" ? MonoSingleton<LocalMng>.Instance.getLastUnLockMap(UnityEngine.Mathf.Clamp(int.Parse(parts[1]), 0, 2) + 1) : null;
-					if (last != null)
-					{
-						best = last.id;
-					}
+					best = last.id;
 				}
 			}
 			if (best > 0 && !onlyCheck)
