@@ -272,35 +272,6 @@ namespace SOLVATOR
 			return storeInfoTab;
 		}
 
-		private void normalStoreDirectBuy(int id)
-		{
-			StoreInfoTab storeInfo = this.getStoreInfo(id, StoreType.eNormal);
-			if (storeInfo == null)
-			{
-				return;
-			}
-			StoreItem storeItem = LocalMng.Instance.getStoreItem(storeInfo.id);
-			if (storeItem == null)
-			{
-				// Without a live store entry the quick buy is still sent by store id.
-				LocalMng.Instance.quickStoreBuy(storeInfo.id);
-				base.hide();
-				return;
-			}
-			// 9999 stands for no limit when the row has no VIP purchase cap.
-			int remainCount = 9999;
-			if (storeInfo.buyCountWithVIP > 0)
-			{
-				remainCount = storeItem.remainCount;
-			}
-			if (remainCount == 0)
-			{
-				return;
-			}
-			LocalMng.Instance.quickStoreBuy(storeInfo.id);
-			base.hide();
-		}
-
 		private void directBuy(int id, StoreType storeType)
 		{
 			Item item = new Item();
