@@ -268,8 +268,8 @@ namespace SOLVATOR
                     m_toggleJobs[i].value = (m_curVocDataIndex == i);
 
                     VocationData data = MonoSingleton<LocalMng>.Instance.m_roleInfo.vocations[i];
-                    UISprite background = Util.getChildComponent<UISprite>(m_toggleJobs[i].transform, "Background");
-                    UISprite checkmark = Util.getChildComponent<UISprite>(m_toggleJobs[i].transform, "Checkmark");
+                    UISprite background = GameUtil.findChild<UISprite>(m_toggleJobs[i].transform, "Background");
+                    UISprite checkmark = GameUtil.findChild<UISprite>(m_toggleJobs[i].transform, "Checkmark");
 
                     // A class value other than the three handled leaves the Background sprite as
                     // it was, and Checkmark copies it.

@@ -33,15 +33,6 @@ namespace SOLVATOR
 		{
 			return Array.ConvertAll(list.Split(new char[] { separator }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
 		}
-
-		/// <summary>
-		/// The component of a child found by name (or path).
-		/// </summary>
-		public static T getChildComponent<T>(Transform parent, string name) where T : Component
-		{
-			Transform child = parent.Find(name);
-			return child == null ? null : child.GetComponent<T>();
-		}
 	}
 
 	/// <summary>
