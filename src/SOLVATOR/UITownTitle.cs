@@ -369,7 +369,7 @@ namespace SOLVATOR
             base.Update();
             if (Util.minuteChanged)
             {
-                // While this flag is set, the screen rebuilds every frame.
+                // On the frame the server clock's minute changes, the screen rebuilds, so time left counts down.
                 this.reset(this.m_curTab, this.m_curItem, false);
             }
         }
